@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Obreria
+{
+    public class DotLight : MonoBehaviour
+    {
+        public SpriteRenderer spRend;
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Serializable so Unity saves these fields when held by a component.
+/// </summary>
+[Serializable]
+public class Tasks {
+	public string Was;
+	public string Wo;
+	public string Womit;
+	public TaskStatus taskStatus;
+} 
