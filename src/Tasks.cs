@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Threading.Tasks;
 
 /// <summary>
 /// Serializable so Unity saves these fields when held by a component.

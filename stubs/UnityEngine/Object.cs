@@ -1,45 +1,366 @@
-// Stand-in for the Unity engine (UnityEngine.Object, Component, Behaviour, MonoBehaviour, GameObject, Transform).
+// Stand-in for the Unity engine (UnityEngine.Object, Component, Behaviour, MonoBehaviour, HideFlags).
 // Not the engine: plain state and a frame loop (Engine.cs) so the project's scripts can run without Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        private string m_Name;
         public HideFlags hideFlags;
         internal bool destroyed;
+        internal bool pendingDestroy;
+
+        public virtual string name
+        {
+            get { return m_Name; }
+            set { m_Name = value; }
+        }
+
+        public int GetInstanceID()
+        {
+            return RuntimeHelpers.GetHashCode(this);
+        }
+
+        // Unity's "fake null": an object that was destroyed compares equal to null.
+        static bool IsNull(Object o)
+        {
+            return ReferenceEquals(o, null) || o.destroyed;
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a);
+            bool bn = IsNull(b);
+            if (an || bn)
+                return an && bn;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return !IsNull(o);
+        }
+
+        public override bool Equals(object other)
+        {
+            if (other == null)
+                return destroyed;
+            return ReferenceEquals(this, other);
+        }
+
+        public override int GetHashCode()
+        {
+            return RuntimeHelpers.GetHashCode(this);
+        }
+
+        public override string ToString()
+        {
+            return (name ?? "") + " (" + GetType().FullName + ")";
+        }
+
+        internal Object CloneShallow()
+        {
+            return (Object)MemberwiseClone();
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj))
+                return;
+            Engine.QueueDestroy(obj, t);
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            if (IsNull(obj))
+                return;
+            Engine.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject;
+            if (go == null && target is Component)
+                go = ((Component)target).gameObject;
+            if (go == null)
+                return;
+            Transform root = go.transform;
+            while (root.parent != null)
+                root = root.parent;
+            root.gameObject.persistent = true;
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return Engine.Instantiate(original, null, false, null, null);
+        }
+
+        public static Object Instantiate(Object original, Transform parent)
+        {
+            return Engine.Instantiate(original, parent, false, null, null);
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            return Engine.Instantiate(original, null, false, position, rotation);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Engine.Instantiate(original, null, false, null, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Engine.Instantiate(original, parent, false, null, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        {
+            return (T)Engine.Instantiate(original, parent, worldPositionStays, null, null);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)Engine.Instantiate(original, null, false, position, rotation);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            return (T)Engine.Instantiate(original, parent, false, position, rotation);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return (T)FindObjectOfType(typeof(T));
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (Object o in Engine.LiveObjects(type))
+                return o;
+            return null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (Object o in Engine.LiveObjects(typeof(T)))
+                found.Add((T)o);
+            return found.ToArray();
+        }
+
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            return new List<Object>(Engine.LiveObjects(type)).ToArray();
+        }
     }
 
     public class Component : Object
     {
-        public GameObject gameObject;
-        public Transform transform { get { return gameObject != null ? gameObject.transform : null; } }
+        internal GameObject m_GameObject;
+        // Added while a scene, clone or blank's component was being built: no messages until the engine wakes it.
+        internal bool sleeping;
+
+        public GameObject gameObject { get { return m_GameObject; } }
+
+        public Transform transform { get { return m_GameObject != null ? m_GameObject.transform : null; } }
+
+        public override string name
+        {
+            get { return m_GameObject != null ? m_GameObject.name : base.name; }
+            set
+            {
+                if (m_GameObject != null)
+                    m_GameObject.name = value;
+                else
+                    base.name = value;
+            }
+        }
+
+        public string tag
+        {
+            get { return m_GameObject.tag; }
+            set { m_GameObject.tag = value; }
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return m_GameObject.CompareTag(tag);
+        }
+
+        public T GetComponent<T>()
+        {
+            return m_GameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return m_GameObject.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return m_GameObject.GetComponents<T>();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return m_GameObject.GetComponentInChildren<T>(false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return m_GameObject.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return m_GameObject.GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return m_GameObject.GetComponentInParent<T>();
+        }
     }
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        internal bool m_Enabled = true;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value)
+                    return;
+                m_Enabled = value;
+                Engine.EnabledChanged(this);
+            }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; }
+        }
     }
 
     public class MonoBehaviour : Behaviour
     {
+        // Engine bookkeeping: Awake called, Start called, OnEnable called last (not OnDisable).
+        internal bool awoken;
+        internal bool started;
+        internal bool enabledCalled;
+
+        public bool useGUILayout = true;
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return Engine.StartCoroutine(this, routine, null);
+        }
+
+        public Coroutine StartCoroutine(string methodName)
+        {
+            return Engine.StartCoroutine(this, methodName, null, false);
+        }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            return Engine.StartCoroutine(this, methodName, value, true);
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.StopCoroutines(this, routine, null, null);
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            Engine.StopCoroutines(this, null, routine, null);
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopCoroutines(this, null, null, methodName);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopAllCoroutines(this);
+        }
+
+        public void Invoke(string methodName, float time)
+        {
+            Engine.AddInvoke(this, methodName, time, -1f);
+        }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            Engine.AddInvoke(this, methodName, time, repeatRate);
+        }
+
+        public void CancelInvoke()
+        {
+            Engine.CancelInvoke(this, null);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
+        }
+
+        public bool IsInvoking()
+        {
+            return Engine.IsInvoking(this, null);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.IsInvoking(this, methodName);
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
     }
 
-    public class GameObject : Object
+    // An asset holding data; CreateInstance makes a blank one (the scene loader fills its fields like a script's).
+    public class ScriptableObject : Object
     {
-        public Transform transform;
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            return (T)CreateInstance(typeof(T));
+        }
+
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+            so.name = "";
+            return so;
+        }
     }
 
-    public class Transform : Component
-    {
-    }
-
-    public class RectTransform : Transform
-    {
-    }
-
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 }

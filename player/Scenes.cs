@@ -1,0 +1,114 @@
+// The player's scene table: per build index and name, which of the project's scripts the scene holds, the list sizes
+// the code's indices need where the loader's default (10) is wrong, and the few inspector values a job needs.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+    public static List<SceneDef> Table = new List<SceneDef>
+    {
+        // The app-wide objects live here and persist (DontDestroyOnLoad); the splash then loads "Game".
+        new SceneDef(0, "Splash", typeof(SpalshEnagler), typeof(OBTATIAHud), typeof(SoundManager), typeof(SettingsManager),
+            typeof(PushManager), typeof(CheckInternet), typeof(APIFunc), typeof(LocalNotifications))
+        {
+            listCounts = { { "SettingsManager.LangToggle", 4 } }
+        },
+        new SceneDef(1, "Game", typeof(LoginActivity))
+        {
+            listCounts = { { "LoginActivity.LangToggle", 4 } }
+        },
+        new SceneDef(2, "LevelScreen", typeof(LevelScreen), typeof(WalletManage), typeof(WithdrawalScripts),
+            typeof(PaymentManager), typeof(DataScreen))
+        {
+            listCounts =
+            {
+                { "LevelScreen.UICard", 52 },
+                { "LevelScreen.RegMessage", 0 },
+                { "LevelScreen.ImpMessage", 0 },
+                { "WithdrawalScripts.docs", 2 },
+                { "WithdrawalScripts.DocUploadStatus", 2 },
+                { "WithdrawalScripts.UploadInfo", 2 }
+            }
+        },
+        new SceneDef(3, "Table", typeof(NodeWork.TeenPatiNode), typeof(EmojiManagment), typeof(InGameExchange))
+        {
+            listCounts =
+            {
+                { "TeenPatiNode.UICards", 52 },
+                { "TeenPatiNode.GamePlayersUI", 5 },
+                { "TeenPatiNode.GamePlayersUI5", 5 },
+                { "TeenPatiNode.OwnPlayer", 5 },
+                { "TeenPatiNode.SeatButtons", 5 },
+                { "TeenPatiNode.SeatButtons5", 5 },
+                { "TeenPatiNode.SidePots", 3 },
+                { "TeenPatiNode.SidePotsAnimPos", 3 },
+                { "TeenPatiNode.SidePotAmounts", 3 },
+                { "TeenPatiNode.AllInPlayers", 0 },
+                { "TeenPatiNode.toggletype", 3 },
+                { "UIPlayer.Cards", 3 },
+                { "UIPlayer.VisibalCards", 3 },
+                { "UIPlayer.EndTransform", 3 },
+                { "EmojiManagment.DefaultPositions", 5 }
+            }
+        },
+        new SceneDef(4, "MasterMenu", typeof(Uihandler)),
+        new SceneDef(5, "Title7UP", typeof(TitleScreen), typeof(SoundManagerIK)),
+        // SoundManagerIK again, so the scene also runs when loaded first (a second one destroys itself).
+        new SceneDef(6, "Playarea7UP", typeof(GameHandler), typeof(SoundManagerIK))
+        {
+            listCounts = { { "GameHandler.Cards", 52 }, { "GameHandler.Sp", 52 } },
+            setup = SevenUpDeck
+        },
+        new SceneDef(7, "BlackJack", typeof(GameManager), typeof(GoldManager), typeof(UIManager), typeof(SoundHandlerNew),
+            typeof(SoundManagerBJ), typeof(SaveLoadManager))
+        {
+            listCounts =
+            {
+                { "GameManager.cards", 52 },
+                { "GameManager.playCards", 0 },
+                { "GameManager.computerCards", 0 },
+                { "GameManager.humanCards", 0 }
+            },
+            setup = BlackJackDeck
+        },
+        new SceneDef(8, "Slot", typeof(MxSlotMachine), typeof(BackToBack)),
+        new SceneDef(9, "FortuneWheel", typeof(Obreria.FortuneWheel), typeof(Obreria.FortuneWheelConfig))
+    };
+
+    // A deck in suit order, ace to king per suit: rank = index % 13 + 1.
+    static int Rank(int index)
+    {
+        return index % 13 + 1;
+    }
+
+    // 7 Up 7 Down: below 7 is low, 7 is neutral, above 7 is high.
+    static void SevenUpDeck(MonoBehaviour script)
+    {
+        GameHandler game = script as GameHandler;
+        if (game == null)
+        {
+            return;
+        }
+        for (int i = 0; i < game.Cards.Count; i++)
+        {
+            int rank = Rank(i);
+            game.Cards[i].cardvalue = rank < 7 ? CardValue.Low : rank == 7 ? CardValue.Neutral : CardValue.High;
+        }
+    }
+
+    // Blackjack: number cards count their rank, faces 10, the ace is marked (the code counts it 11 or 1).
+    static void BlackJackDeck(MonoBehaviour script)
+    {
+        GameManager game = script as GameManager;
+        if (game == null)
+        {
+            return;
+        }
+        for (int i = 0; i < game.cards.Count; i++)
+        {
+            int rank = Rank(i);
+            game.cards[i].isAce = rank == 1;
+            game.cards[i].value = rank == 1 ? 11 : Mathf.Min(rank, 10);
+        }
+    }
+}

@@ -1,0 +1,85 @@
+// Stand-in for UnityEngine.Application: an Android device's app; data folder from GAME_DATA (default ./data), network from NO_NETWORK,
+// OpenURL and Quit printed.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16,
+        WebGLPlayer = 17
+    }
+
+    public static class Application
+    {
+        public static bool runInBackground;
+        public static int targetFrameRate = -1;
+
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isMobilePlatform { get { return true; } }
+        public static string version { get { return "1.0"; } }
+        public static string identifier { get { return "com.cardgames.app"; } }
+
+        public static string persistentDataPath
+        {
+            get
+            {
+                string dir = Environment.GetEnvironmentVariable("GAME_DATA");
+                if (string.IsNullOrEmpty(dir))
+                    dir = "data";
+                dir = Path.GetFullPath(dir);
+                Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+
+        public static string temporaryCachePath
+        {
+            get
+            {
+                string dir = Path.Combine(persistentDataPath, "cache");
+                Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        public static NetworkReachability internetReachability
+        {
+            get
+            {
+                return Environment.GetEnvironmentVariable("NO_NETWORK") == "1"
+                    ? NetworkReachability.NotReachable
+                    : NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
+        }
+
+        public static void OpenURL(string url)
+        {
+            Console.Out.WriteLine("open url: " + url);
+        }
+
+        // Printed; the player stops after the frame in which the app asked to quit.
+        public static void Quit()
+        {
+            Console.Out.WriteLine("quit");
+            Engine.QuitRequested = true;
+        }
+
+        public static void LoadLevel(int index)
+        {
+            SceneManagement.SceneManager.LoadScene(index);
+        }
+    }
+}
