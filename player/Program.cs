@@ -186,31 +186,27 @@ public static class Program
             return;
         int argCount = arg.Length > 0 ? 1 : 0;
         MethodInfo method = null;
+        object[] values = new object[argCount];
         foreach (MethodInfo m in mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
         {
-            if (m.Name == name && m.GetParameters().Length == argCount)
+            if (m.Name != name || m.GetParameters().Length != argCount)
+                continue;
+            try
             {
+                if (argCount == 1)
+                    values[0] = Convert(arg, m.GetParameters()[0].ParameterType);
                 method = m;
                 break;
+            }
+            catch (Exception)
+            {
+                // Try the next overload.
             }
         }
         if (method == null)
         {
-            Console.Out.WriteLine("error: " + mb.GetType().Name + " has no public " + name + " with " + argCount + " argument(s)");
+            Console.Out.WriteLine("error: " + mb.GetType().Name + " has no public " + name + " taking " + (argCount == 0 ? "no argument" : "\"" + arg + "\""));
             return;
-        }
-        object[] values = new object[argCount];
-        if (argCount == 1)
-        {
-            try
-            {
-                values[0] = Convert(arg, method.GetParameters()[0].ParameterType);
-            }
-            catch (Exception)
-            {
-                Console.Out.WriteLine("error: cannot pass " + arg + " as " + method.GetParameters()[0].ParameterType.Name);
-                return;
-            }
         }
         object result = null;
         Guard(() => result = method.Invoke(mb, values), mb.GetType().Name + "." + name);
@@ -224,7 +220,7 @@ public static class Program
         if (type == typeof(string))
             return arg;
         if (type == typeof(bool))
-            return arg == "on" || arg == "1" || bool.Parse(arg);
+            return arg == "on" || arg == "1" || (arg != "off" && arg != "0" && bool.Parse(arg));
         if (type.IsEnum)
             return Enum.Parse(type, arg, true);
         return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
@@ -313,9 +309,9 @@ public static class Program
         if (o == null)
             return null;
         if (o is Text)
-            return ((Text)o).text;
+            return OneLine(((Text)o).text);
         if (o is InputField)
-            return "[" + ((InputField)o).text + "]";
+            return "[" + OneLine(((InputField)o).text) + "]";
         if (o is Toggle)
             return ((Toggle)o).isOn ? "on" : "off";
         if (o is Slider)
@@ -323,5 +319,10 @@ public static class Program
         if (o is GameObject)
             return ((GameObject)o).activeSelf ? "active" : "inactive";
         return null;
+    }
+
+    static string OneLine(string text)
+    {
+        return (text ?? "").Replace("\r\n", "\n").Replace("\n", " | ");
     }
 }

@@ -11,7 +11,8 @@ public static class Scenes
         new SceneDef(0, "Splash", typeof(SpalshEnagler), typeof(OBTATIAHud), typeof(SoundManager), typeof(SettingsManager),
             typeof(PushManager), typeof(CheckInternet), typeof(APIFunc), typeof(LocalNotifications))
         {
-            listCounts = { { "SettingsManager.LangToggle", 4 } }
+            listCounts = { { "SettingsManager.LangToggle", 4 } },
+            setup = SplashBar
         },
         new SceneDef(1, "Game", typeof(LoginActivity))
         {
@@ -71,7 +72,10 @@ public static class Scenes
             },
             setup = BlackJackDeck
         },
-        new SceneDef(8, "Slot", typeof(MxSlotMachine), typeof(BackToBack)),
+        new SceneDef(8, "Slot", typeof(MxSlotMachine), typeof(BackToBack))
+        {
+            setup = SlotAudio
+        },
         new SceneDef(9, "FortuneWheel", typeof(Obreria.FortuneWheel), typeof(Obreria.FortuneWheelConfig))
     };
 
@@ -79,6 +83,25 @@ public static class Scenes
     static int Rank(int index)
     {
         return index % 13 + 1;
+    }
+
+    // The loading bar starts empty.
+    static void SplashBar(MonoBehaviour script)
+    {
+        SpalshEnagler splash = script as SpalshEnagler;
+        if (splash != null)
+        {
+            splash.loadingbar.fillAmount = 0f;
+        }
+    }
+
+    // The slot machine plays its sounds through an AudioSource on its own object.
+    static void SlotAudio(MonoBehaviour script)
+    {
+        if (script is MxSlotMachine)
+        {
+            script.gameObject.AddComponent<AudioSource>();
+        }
     }
 
     // 7 Up 7 Down: below 7 is low, 7 is neutral, above 7 is high.

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.Application: an Android device's app; data folder from GAME_DATA (default ./data), network from NO_NETWORK,
-// OpenURL and Quit printed.
+// Stand-in for UnityEngine.Application: an Android device's app; data folder from GAME_DATA (default ./data), network from NO_NETWORK, OpenURL and Quit printed.
 using System;
 using System.IO;
 
@@ -24,10 +23,6 @@ namespace UnityEngine
         public static int targetFrameRate = -1;
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static string version { get { return "1.0"; } }
-        public static string identifier { get { return "com.cardgames.app"; } }
 
         public static string persistentDataPath
         {
@@ -37,19 +32,6 @@ namespace UnityEngine
                 if (string.IsNullOrEmpty(dir))
                     dir = "data";
                 dir = Path.GetFullPath(dir);
-                Directory.CreateDirectory(dir);
-                return dir;
-            }
-        }
-
-        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-
-        public static string temporaryCachePath
-        {
-            get
-            {
-                string dir = Path.Combine(persistentDataPath, "cache");
                 Directory.CreateDirectory(dir);
                 return dir;
             }

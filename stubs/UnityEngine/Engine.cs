@@ -1,5 +1,4 @@
-// Stand-in for the Unity player loop: the live objects, a frame loop with a fixed step, MonoBehaviour messages called by
-// reflection in Unity's order, coroutines, Invoke, deferred Destroy, Instantiate and deferred scene loads.
+// Stand-in for the Unity player loop: the live objects, a frame loop with a fixed step, MonoBehaviour messages called by reflection in Unity's order, coroutines, Invoke, deferred Destroy, Instantiate and deferred scene loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,12 +24,13 @@ namespace UnityEngine
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<InvokeCall> invokes = new List<InvokeCall>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         // Script instances made by the scene loader or "add" (the scene's own instances).
         internal static readonly List<MonoBehaviour> sceneScripts = new List<MonoBehaviour>();
         // While a scene, clone or blank component is being built, components added go here and are woken afterwards.
         static List<Component> building;
         static bool focusSent;
+        static List<MonoBehaviour> behaviours;
         internal static SceneDef pendingScene;
         internal static SceneDef activeScene;
 
@@ -52,16 +52,6 @@ namespace UnityEngine
             Time.s_Time += Time.s_DeltaTime;
             Time.s_UnscaledTime += DeltaTime;
 
-            if (!focusSent)
-            {
-                focusSent = true;
-                foreach (MonoBehaviour mb in Behaviours())
-                {
-                    if (Runs(mb) && FindMethod(mb.GetType(), "OnApplicationFocus", 1) != null)
-                        Call(mb, "OnApplicationFocus", true);
-                }
-            }
-
             foreach (MonoBehaviour mb in Behaviours())
             {
                 if (mb.started || !mb.awoken || mb.destroyed || mb.sleeping || !mb.isActiveAndEnabled)
@@ -72,19 +62,30 @@ namespace UnityEngine
                     StartCoroutine(mb, routine, "Start");
             }
 
+            // The app has focus from its first frame with scripts.
+            if (!focusSent && Behaviours().Count > 0)
+            {
+                focusSent = true;
+                foreach (MonoBehaviour mb in Behaviours())
+                {
+                    if (Runs(mb) && FindMethod(mb.GetType(), "OnApplicationFocus", 1) != null)
+                        Call(mb, "OnApplicationFocus", true);
+                }
+            }
+
             if (Time.timeScale > 0f)
             {
                 Time.s_FixedTime = Time.s_Time;
-                Send("FixedUpdate");
+                Send(FixedUpdateMessage);
             }
-            Send("Update");
+            Send(UpdateMessage);
             RunInvokes();
             ResumeRoutines(false);
-            Send("LateUpdate");
+            Send(LateUpdateMessage);
             FlushDestroys();
 
             GUI.BeginFrame();
-            Send("OnGUI");
+            Send(OnGUIMessage);
             ResumeRoutines(true);
             FlushDestroys();
 
@@ -115,6 +116,7 @@ namespace UnityEngine
                     DestroyNow(go);
             }
             objects.Clear();
+            behaviours = null;
             routines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
@@ -130,7 +132,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in sceneScripts)
             {
-                if (!mb.destroyed && !mb.pendingDestroy && TypeMatches(mb.GetType(), typeName))
+                if (!mb.destroyed && !mb.pendingDestroy && !mb.gameObject.pendingDestroy && TypeMatches(mb.GetType(), typeName))
                     return mb;
             }
             foreach (MonoBehaviour mb in Behaviours())
@@ -177,6 +179,7 @@ namespace UnityEngine
             Build(delegate
             {
                 GameObject go = new GameObject(scriptType.Name);
+                go.blank = true;
                 mb = (MonoBehaviour)AddComponent(go, scriptType, true);
                 sceneScripts.Add(mb);
                 SceneLoader.Fill(mb, go, 0);
@@ -199,6 +202,7 @@ namespace UnityEngine
         internal static void Register(GameObject go)
         {
             objects.Add(go);
+            behaviours = null;
         }
 
         internal static List<GameObject> AllObjects()
@@ -222,8 +226,11 @@ namespace UnityEngine
             }
         }
 
+        // The live behaviours in object order; rebuilt as a new list after a change, so a list being walked stays as it was.
         static List<MonoBehaviour> Behaviours()
         {
+            if (behaviours != null)
+                return behaviours;
             List<MonoBehaviour> list = new List<MonoBehaviour>();
             for (int i = 0; i < objects.Count; i++)
             {
@@ -234,6 +241,7 @@ namespace UnityEngine
                         list.Add(mb);
                 }
             }
+            behaviours = list;
             return list;
         }
 
@@ -251,6 +259,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = go;
             go.components.Add(c);
+            behaviours = null;
             if (building != null)
             {
                 c.sleeping = true;
@@ -402,6 +411,7 @@ namespace UnityEngine
         {
             if (obj.destroyed)
                 return;
+            behaviours = null;
             GameObject go = obj as GameObject;
             Component comp = obj as Component;
             if (go != null)
@@ -430,6 +440,7 @@ namespace UnityEngine
                     foreach (Component c in g.components)
                         Forget(c);
                 }
+                behaviours = null;
             }
             else if (comp != null)
             {
@@ -441,6 +452,7 @@ namespace UnityEngine
                     Call(mb, "OnDestroy");
                 Forget(comp);
                 comp.gameObject.components.Remove(comp);
+                behaviours = null;
             }
             else
             {
@@ -479,7 +491,7 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
-            string key = type.FullName + ":" + name + ":" + argCount;
+            (Type, string, int) key = (type, name, argCount);
             MethodInfo found;
             if (methods.TryGetValue(key, out found))
                 return found;
@@ -504,8 +516,11 @@ namespace UnityEngine
         internal static object Call(MonoBehaviour mb, string name, params object[] args)
         {
             MethodInfo m = FindMethod(mb.GetType(), name, args.Length);
-            if (m == null)
-                return null;
+            return m == null ? null : Invoke(mb, m, name, args);
+        }
+
+        static object Invoke(MonoBehaviour mb, MethodInfo m, string name, object[] args)
+        {
             try
             {
                 return m.Invoke(mb, args);
@@ -521,12 +536,23 @@ namespace UnityEngine
             return null;
         }
 
-        static void Send(string message)
+        static readonly string[] FrameMessages = { "FixedUpdate", "Update", "LateUpdate", "OnGUI" };
+        const int FixedUpdateMessage = 0, UpdateMessage = 1, LateUpdateMessage = 2, OnGUIMessage = 3;
+
+        // Calls a per-frame message on every running behaviour that has it (methods looked up once per behaviour).
+        static void Send(int message)
         {
             foreach (MonoBehaviour mb in Behaviours())
             {
-                if (Runs(mb) && FindMethod(mb.GetType(), message, 0) != null)
-                    Call(mb, message);
+                if (mb.frameMethods == null)
+                {
+                    mb.frameMethods = new MethodInfo[FrameMessages.Length];
+                    for (int i = 0; i < FrameMessages.Length; i++)
+                        mb.frameMethods[i] = FindMethod(mb.GetType(), FrameMessages[i], 0);
+                }
+                MethodInfo m = mb.frameMethods[message];
+                if (m != null && Runs(mb))
+                    Invoke(mb, m, FrameMessages[message], new object[0]);
             }
         }
 
@@ -590,7 +616,8 @@ namespace UnityEngine
             co.endOfFrame = false;
             co.waitFor = null;
             co.resumeTime = 0f;
-            while (!co.done)
+            // A coroutine that never waits (e.g. a loop over finished work) is held to the next frame, not spun forever.
+            for (int steps = 0; !co.done && steps < 100000; steps++)
             {
                 IEnumerator top = co.stack.Peek();
                 bool moved;
@@ -787,7 +814,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.name);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.hideFlags = src.hideFlags;
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.blank = src.blank;
@@ -814,6 +840,7 @@ namespace UnityEngine
                     mb.enabledCalled = false;
                 }
                 go.components.Add(copy);
+                behaviours = null;
                 copy.sleeping = true;
                 building.Add(copy);
                 map[c] = copy;

@@ -15,7 +15,6 @@ namespace UnityEngine
         private readonly Transform m_Transform;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object")
         {
@@ -29,12 +28,6 @@ namespace UnityEngine
             m_Transform.m_GameObject = this;
             components.Add(m_Transform);
             Engine.Register(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-                AddComponent(t);
         }
 
         public Transform transform { get { return m_Transform; } }
@@ -93,17 +86,6 @@ namespace UnityEngine
             return Engine.AddToBlank(this, type);
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            foreach (Component c in components)
-            {
-                if (c is T && !c.destroyed)
-                    found.Add((T)(object)c);
-            }
-            return found.ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return GetComponentInChildren<T>(false);
@@ -130,19 +112,6 @@ namespace UnityEngine
             List<T> found = new List<T>();
             CollectInChildren(found, includeInactive, true);
             return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_Transform; t != null; t = t.parent)
-            {
-                foreach (Component c in t.gameObject.components)
-                {
-                    if (c is T && !c.destroyed)
-                        return (T)(object)c;
-                }
-            }
-            return default(T);
         }
 
         // The object itself always counts (also when inactive); its children only when active unless includeInactive.

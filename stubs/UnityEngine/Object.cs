@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Object, Component, Behaviour, MonoBehaviour, HideFlags).
-// Not the engine: plain state and a frame loop (Engine.cs) so the project's scripts can run without Unity.
+// Stand-in for the Unity engine (UnityEngine.Object, Component, Behaviour, MonoBehaviour, HideFlags). Not the engine: plain state and a frame loop (Engine.cs) so the project's scripts can run without Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,11 +17,6 @@ namespace UnityEngine
         {
             get { return m_Name; }
             set { m_Name = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return RuntimeHelpers.GetHashCode(this);
         }
 
         // Unity's "fake null": an object that was destroyed compares equal to null.
@@ -109,11 +103,6 @@ namespace UnityEngine
             return Engine.Instantiate(original, null, false, null, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Engine.Instantiate(original, parent, false, null, null);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Engine.Instantiate(original, null, false, position, rotation);
@@ -139,11 +128,6 @@ namespace UnityEngine
             return (T)Engine.Instantiate(original, null, false, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Engine.Instantiate(original, parent, false, position, rotation);
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));
@@ -162,11 +146,6 @@ namespace UnityEngine
             foreach (Object o in Engine.LiveObjects(typeof(T)))
                 found.Add((T)o);
             return found.ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(Engine.LiveObjects(type)).ToArray();
         }
     }
 
@@ -213,11 +192,6 @@ namespace UnityEngine
             return m_GameObject.GetComponent(type);
         }
 
-        public T[] GetComponents<T>()
-        {
-            return m_GameObject.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return m_GameObject.GetComponentInChildren<T>(false);
@@ -236,11 +210,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return m_GameObject.GetComponentInParent<T>();
         }
     }
 
@@ -272,8 +241,7 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
         internal bool enabledCalled;
-
-        public bool useGUILayout = true;
+        internal System.Reflection.MethodInfo[] frameMethods;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -346,20 +314,9 @@ namespace UnityEngine
         }
     }
 
-    // An asset holding data; CreateInstance makes a blank one (the scene loader fills its fields like a script's).
+    // An asset holding data (the scene loader fills a blank one's fields like a script's).
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
-            so.name = "";
-            return so;
-        }
     }
 
     public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }

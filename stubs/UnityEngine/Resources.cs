@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.Resources: text assets are read from files under <program folder>/Resources/ (path + .txt, .json,
-// .csv, .xml or .bytes); other asset types give a blank instance named after the path.
+// Stand-in for UnityEngine.Resources: text assets are read from files under <program folder>/Resources/ (path + .txt, .json, .csv, .xml or .bytes); other asset types give a blank instance named after the path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,11 +15,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
         }
 
         public static Object Load(string path, Type type)

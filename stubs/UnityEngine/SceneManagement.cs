@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.SceneManagement (SceneManager, Scene) and the scene loader: a scene is a row of the player's scene
-// table (SceneDef); loading it makes one object per script and fills the fields the scene would have set with blank objects.
+// Stand-in for UnityEngine.SceneManagement (SceneManager, Scene) and the scene loader: a scene is a row of the player's scene table (SceneDef); loading it makes one object per script and fills the fields the scene would have set with blank objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,6 +44,8 @@ namespace UnityEngine
                 if (!go.destroyed && go.transform.parent == null && !go.persistent)
                     Engine.DestroyNow(go);
             }
+            // Like Unity, OnLevelWasLoaded is not sent for the first scene.
+            bool first = Engine.activeScene == null;
             Engine.activeScene = def;
             Engine.Build(delegate
             {
@@ -52,6 +53,7 @@ namespace UnityEngine
                 foreach (Type t in def.scripts)
                 {
                     GameObject go = new GameObject(t.Name);
+                    go.blank = true;
                     MonoBehaviour mb = (MonoBehaviour)Engine.AddComponent(go, t, true);
                     created.Add(mb);
                     Engine.sceneScripts.Add(mb);
@@ -74,6 +76,8 @@ namespace UnityEngine
                 }
             });
             Engine.FlushDestroys();
+            if (first)
+                return;
             foreach (GameObject go in Engine.AllObjects().ToArray())
             {
                 foreach (Component c in go.components.ToArray())
@@ -98,14 +102,21 @@ namespace UnityEngine
                 {
                     if (f.IsLiteral || f.IsInitOnly || !Engine.IsSerialized(f))
                         continue;
-                    object value = f.GetValue(target);
-                    object filled;
-                    if (stubTarget)
-                        filled = value == null && typeof(Object).IsAssignableFrom(f.FieldType) ? Make(f.FieldType, f.Name, owner, depth, target) : value;
-                    else
-                        filled = FillValue(f.FieldType, value, f.Name, type.Name + "." + f.Name, owner, depth, target);
-                    if (!ReferenceEquals(filled, value))
-                        f.SetValue(target, filled);
+                    try
+                    {
+                        object value = f.GetValue(target);
+                        object filled;
+                        if (stubTarget)
+                            filled = value == null && typeof(Object).IsAssignableFrom(f.FieldType) ? Make(f.FieldType, f.Name, owner, depth, target) : value;
+                        else
+                            filled = FillValue(f.FieldType, value, f.Name, type.Name + "." + f.Name, owner, depth, target);
+                        if (!ReferenceEquals(filled, value))
+                            f.SetValue(target, filled);
+                    }
+                    catch (Exception e)
+                    {
+                        Engine.Report(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e, "scene loader " + type.Name + "." + f.Name);
+                    }
                 }
             }
         }
@@ -239,12 +250,19 @@ namespace UnityEngine
                 && !Engine.IsStub(type);
         }
 
+        // A blank object for a field, under a blank holder of its own below the owner (so code that reaches for the
+        // field's parent panel, e.g. text.transform.parent.gameObject.SetActive(false), does not switch off the script).
         static GameObject Blank(string name, GameObject owner)
         {
             GameObject go = new GameObject(name);
             go.blank = true;
             if (owner != null)
-                go.transform.SetParent(owner.transform, false);
+            {
+                GameObject holder = new GameObject(name + "Parent");
+                holder.blank = true;
+                holder.transform.SetParent(owner.transform, false);
+                go.transform.SetParent(holder.transform, false);
+            }
             return go;
         }
 

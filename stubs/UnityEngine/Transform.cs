@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World = 0, Self = 1 }
-
     public class Transform : Component, IEnumerable
     {
         private Transform m_Parent;
@@ -25,21 +23,20 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.m_Parent != null)
-                    t = t.m_Parent;
-                return t;
-            }
-        }
-
         public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index)
         {
+            if (index >= children.Count && index < 1000 && gameObject.blank)
+            {
+                // A blank object stands for a scene object: the children the code indexes are there.
+                while (children.Count <= index)
+                {
+                    GameObject child = new GameObject("Child" + children.Count);
+                    child.blank = true;
+                    child.transform.SetParent(this, false);
+                }
+            }
             if (index < 0 || index >= children.Count)
                 throw new UnityException("Transform child out of bounds");
             return children[index];
@@ -100,8 +97,16 @@ namespace UnityEngine
                         break;
                     }
                 }
-                if (next == null)
+                if (next == null && !t.gameObject.blank)
                     return null;
+                if (next == null)
+                {
+                    // A blank object stands for a scene object: the child the code expects is there.
+                    GameObject child = new GameObject(part);
+                    child.blank = true;
+                    child.transform.SetParent(t, false);
+                    next = child.transform;
+                }
                 t = next;
             }
             return t;
@@ -118,16 +123,6 @@ namespace UnityEngine
                 t = t.m_Parent;
             }
             return !path.StartsWith("/") || t == null;
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent)
-            {
-                if (t == parent)
-                    return true;
-            }
-            return false;
         }
 
         public int GetSiblingIndex()
@@ -206,12 +201,6 @@ namespace UnityEngine
             get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
         }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
@@ -226,26 +215,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers)
         {
-            Rotate(eulers, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-                m_LocalRotation = m_LocalRotation * q;
-            else
-                rotation = q * rotation;
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            position = position + rotation * translation;
+            m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
         }
 
         internal void CopyLocal(Transform from)
@@ -270,14 +240,12 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta = new Vector2(100f, 100f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 
         internal RectTransform()
         {
         }
 
-        // With anchors together the anchored position is the local position in the parent's plane.
+        // With the anchors together (the stand-in's only layout) the anchored position is the local position in the parent's plane.
         public Vector2 anchoredPosition
         {
             get { return new Vector2(localPosition.x, localPosition.y); }
@@ -293,8 +261,6 @@ namespace UnityEngine
         {
             sizeDelta = from.sizeDelta;
             pivot = from.pivot;
-            anchorMin = from.anchorMin;
-            anchorMax = from.anchorMax;
         }
     }
 

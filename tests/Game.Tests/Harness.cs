@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -109,6 +108,12 @@ namespace Game.Tests
         protected List<string> Requests
         {
             get { return Lines.Where(l => l.StartsWith("request: ")).ToList(); }
+        }
+
+        // The exceptions the engine reported ("exception: ..."), as Unity logs them and goes on.
+        protected List<string> Exceptions
+        {
+            get { return Lines.Where(l => l.StartsWith("exception: ")).ToList(); }
         }
 
         // The last request to a path such as "/login", or null.

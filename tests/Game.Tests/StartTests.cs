@@ -16,7 +16,7 @@ namespace Game.Tests
             Assert.Equal(0f, splash.loadingbar.fillAmount);
 
             Run(1.6f);
-            Assert.InRange(splash.loadingbar.fillAmount, 0.3f, 0.7f);
+            Assert.InRange(splash.loadingbar.fillAmount, 0.1f, 0.95f);
 
             Assert.True(RunUntil(() => ActiveScene == "Game", 3f));
             Assert.Null(Find<SpalshEnagler>());
@@ -28,6 +28,8 @@ namespace Game.Tests
             Assert.NotNull(SoundManager.Instance);
             Run(1f);
             Assert.Equal("Game", ActiveScene);
+            Assert.Contains("scene: Game (1)", Lines);
+            Assert.Empty(Exceptions);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine.UI
     {
         private string m_Text = string.Empty;
 
-        public virtual string text
+        public string text
         {
             get { return m_Text; }
             set { m_Text = value ?? string.Empty; }
