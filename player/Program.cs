@@ -275,6 +275,12 @@ public static class Program
     // Prints the script's visible state: texts, input texts, toggles, sliders, which of its objects are active.
     static void Show(string name)
     {
+        // "show GUI": the IMGUI labels and buttons ("[label]") drawn in the last frame.
+        if (name == "GUI")
+        {
+            Console.Out.WriteLine("gui: " + string.Join(" ", GUI.DrawnLabels));
+            return;
+        }
         MonoBehaviour mb = Script(name);
         if (mb == null)
             return;
@@ -316,8 +322,22 @@ public static class Program
             return ((Toggle)o).isOn ? "on" : "off";
         if (o is Slider)
             return ((Slider)o).value.ToString(CultureInfo.InvariantCulture);
+        // A Transform field is shown once it stands off the origin (moved, turned or scaled), e.g. by a tween.
+        if (o is Transform)
+        {
+            Transform t = (Transform)o;
+            if (t.position == Vector3.zero && t.eulerAngles == Vector3.zero && t.localScale == Vector3.one)
+                return null;
+            return "position " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale;
+        }
+        if (o is Dropdown)
+            return OneLine(((Dropdown)o).captionText.text) + " {" + string.Join(", ", ((Dropdown)o).options.ConvertAll(d => d.text)) + "}";
         if (o is GameObject)
-            return ((GameObject)o).activeSelf ? "active" : "inactive";
+        {
+            // A label object (info line, toast) also shows the text of the first Text under it.
+            Text[] texts = ((GameObject)o).GetComponentsInChildren<Text>(true);
+            return (((GameObject)o).activeSelf ? "active" : "inactive") + (texts.Length > 0 ? " \"" + OneLine(texts[0].text) + "\"" : "");
+        }
         return null;
     }
 

@@ -26,6 +26,8 @@ public static class Scenes
                 { "LevelScreen.UICard", 52 },
                 { "LevelScreen.RegMessage", 0 },
                 { "LevelScreen.ImpMessage", 0 },
+                { "WalletManage.chipstomoney", 6 },
+                { "WalletManage.moneytochips", 6 },
                 { "WithdrawalScripts.docs", 2 },
                 { "WithdrawalScripts.DocUploadStatus", 2 },
                 { "WithdrawalScripts.UploadInfo", 2 }
@@ -63,12 +65,16 @@ public static class Scenes
         new SceneDef(7, "BlackJack", typeof(GameManager), typeof(GoldManager), typeof(UIManager), typeof(SoundHandlerNew),
             typeof(SoundManagerBJ), typeof(SaveLoadManager))
         {
+            // GameManager shows the round's result through the UIManager on its own object.
+            sameObject = { { typeof(UIManager), typeof(GameManager) } },
             listCounts =
             {
                 { "GameManager.cards", 52 },
                 { "GameManager.playCards", 0 },
                 { "GameManager.computerCards", 0 },
-                { "GameManager.humanCards", 0 }
+                { "GameManager.humanCards", 0 },
+                { "UIManager.uiObjects", 4 },
+                { "UIManager.NewUI", 5 }
             },
             setup = BlackJackDeck
         },
@@ -77,7 +83,33 @@ public static class Scenes
             setup = SlotAudio
         },
         new SceneDef(9, "FortuneWheel", typeof(Obreria.FortuneWheel), typeof(Obreria.FortuneWheelConfig))
+        {
+            setup = WheelParts
+        }
     };
+
+    static Scenes()
+    {
+        SceneDef.added = DeveloperScript;
+    }
+
+    // The inspector values a developer sets on a test script attached with "add".
+    static void DeveloperScript(MonoBehaviour script)
+    {
+        BlackJackCardLogic cardLogic = script as BlackJackCardLogic;
+        if (cardLogic != null)
+        {
+            // The 14 values its Random.Range(0, 14) draws from (ace as 1, 2-10, three faces, ace as 11); no cards held yet.
+            cardLogic.Cards = new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 10, 10, 10, 11 };
+            cardLogic.Havecard = new List<int>();
+        }
+        TestScript testScript = script as TestScript;
+        if (testScript != null)
+        {
+            // The XML test-case file it reads (shipped beside the program under Resources/).
+            testScript.jsondata = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "TestCases.xml");
+        }
+    }
 
     // A deck in suit order, ace to king per suit: rank = index % 13 + 1.
     static int Rank(int index)
@@ -93,6 +125,13 @@ public static class Scenes
         {
             splash.loadingbar.fillAmount = 0f;
         }
+        // The internet watchdog's dialogs start hidden.
+        CheckInternet watchdog = script as CheckInternet;
+        if (watchdog != null)
+        {
+            watchdog.NetfailedUI.SetActive(false);
+            watchdog.NetFailedFirst.SetActive(false);
+        }
     }
 
     // The slot machine plays its sounds through an AudioSource on its own object.
@@ -101,6 +140,25 @@ public static class Scenes
         if (script is MxSlotMachine)
         {
             script.gameObject.AddComponent<AudioSource>();
+        }
+    }
+
+    // The fortune wheel's parts, one per prize, children of one holder on the wheel in sibling order.
+    static void WheelParts(MonoBehaviour script)
+    {
+        Obreria.FortuneWheel wheel = script as Obreria.FortuneWheel;
+        if (wheel == null)
+        {
+            return;
+        }
+        GameObject parts = new GameObject("Parts");
+        parts.transform.SetParent(wheel.transform, false);
+        for (int i = 0; i < Object.FindObjectOfType<Obreria.FortuneWheelConfig>().prizes.Length; i++)
+        {
+            GameObject go = new GameObject("Part" + i);
+            go.transform.SetParent(parts.transform, false);
+            Obreria.WheelPart part = go.AddComponent<Obreria.WheelPart>();
+            part.valueText = go.AddComponent<TextMesh>();
         }
     }
 
@@ -122,6 +180,29 @@ public static class Scenes
     // Blackjack: number cards count their rank, faces 10, the ace is marked (the code counts it 11 or 1).
     static void BlackJackDeck(MonoBehaviour script)
     {
+        // The table's bet limit and payout: bets from 10 silver, a win pays the bet once more.
+        GoldManager gold = script as GoldManager;
+        if (gold != null)
+        {
+            gold.minimumBet = 10;
+            gold.howMuchToMultiplyOnWin = 1;
+        }
+        // The game opens on its main menu (uiObjects: 0 menu, 1 play, 2 pause, 3 out of silver); result panels hidden.
+        UIManager ui = script as UIManager;
+        if (ui != null)
+        {
+            for (int i = 0; i < ui.uiObjects.Count; i++)
+            {
+                ui.uiObjects[i].SetActive(i == 0);
+            }
+            ui.nomoney = ui.uiObjects[3];
+            ui.PlayScreenUI.SetActive(false);
+            ui.quitGameObject.SetActive(false);
+            foreach (GameObject panel in ui.NewUI)
+            {
+                panel.SetActive(false);
+            }
+        }
         GameManager game = script as GameManager;
         if (game == null)
         {

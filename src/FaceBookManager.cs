@@ -77,10 +77,11 @@ public class FaceBookManager : MonoBehaviour {
 
     /// <summary>
     /// Runs once SDK init completes. The profile is fetched only when a previous session was
-    /// restored.
+    /// restored. The app link sets AppLinkURL, which Share and Invite need.
     /// </summary>
     private void SetInit()
     {
+        FB.GetAppLink(DealWithAppLink);
         if (FB.IsLoggedIn)
         {
             GetProfile();

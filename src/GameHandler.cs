@@ -292,9 +292,7 @@ public class GameHandler : MonoBehaviour {
         PlayImage.transform.DOShakePosition(1, new Vector3(0.7f, 0, 0), 4, 90, false, true);
         InPlayAmount -= BatAmount;
         loseammount += BatAmount;
-        // Takes the remaining table amount, not the stake, from SILVER. A win later overwrites
-        // SILVER with InPlayAmount.
-        GameConstant.SILVER -= InPlayAmount;
+        GameConstant.SILVER -= BatAmount;
         InPlayAmountText.text = "$ " + InPlayAmount.ToString();
         yield return new WaitForSeconds(1f);
         WinLossCanvas.SetActive(true);
@@ -359,7 +357,7 @@ public class GameHandler : MonoBehaviour {
             
             WinCoins.GetComponent<RectTransform>().localPosition = new Vector3(230, 350);
             InPlayAmountText.text = "$ " + InPlayAmount.ToString();
-            GameConstant.SILVER = InPlayAmount;
+            GameConstant.SILVER += (BatAmount * 2);
             Debug.Log("Win");
         }
         else

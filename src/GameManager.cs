@@ -559,6 +559,7 @@ public class GameManager : MonoBehaviour
             else
             {
                 GoldManager.currentGold -= GoldManager.currentBet;
+                GoldManager.loseammount += GoldManager.currentBet;
                 // After a loss the bet is capped at the remaining gold. Example: gold 120, bet 100
                 // leaves gold 20 and bet 20.
                 if (GoldManager.currentBet >= GoldManager.currentGold)
@@ -566,7 +567,6 @@ public class GameManager : MonoBehaviour
                     GoldManager.currentBet = GoldManager.currentGold;
                 }
                 Debug.Log("You Loase 1");
-                GoldManager.loseammount += GoldManager.currentBet;
                StartCoroutine(Youlosegame());
                 gameObject.GetComponent<UIManager>().Lose(true);
             }
@@ -584,12 +584,12 @@ public class GameManager : MonoBehaviour
             else if (computerHandValue > humanHandValue)
             {
                 GoldManager.currentGold -= GoldManager.currentBet;
+                GoldManager.loseammount += GoldManager.currentBet;
                 if (GoldManager.currentBet >= GoldManager.currentGold)
                 {
                     GoldManager.currentBet = GoldManager.currentGold;
                 }
                 Debug.Log("You Loase 2");
-                GoldManager.loseammount += GoldManager.currentBet;
                  StartCoroutine(Youlosegame());
                 
             }

@@ -19,14 +19,10 @@ public static class GetRandoms
     public static int GetRandomExpact(int start, int end, List<int> expact)
     {
         int value = Random.Range(start, end);
-        // Each entry is checked only once, in list order; a redraw is not compared against earlier
-        // entries.
-        for (int i = 0; i < expact.Count; i++)
+        // Redraws until the value is none of the entries, so a redraw cannot land on an earlier one.
+        while (expact.Contains(value))
         {
-            while (value == expact[i])
-            {
-                value = Random.Range(start, end);
-            }
+            value = Random.Range(start, end);
         }
         return value;
     }

@@ -2096,7 +2096,7 @@ public class LevelScreen : MonoBehaviour {
 		SoundManager.Instance.PlayTapSound ();
 		if (inpjoinbootamount.text != string.Empty && inpjoinbootamount.text != null) 
 		{
-			int buy = int.Parse (inpjoinbootamount.text);
+			int buy = int.Parse (inpjoinbootamount.text.Replace (",", ""));
 			if (buy >= userTablesList [OpentableID].tableminbuy) 
 			{
 				if(MyChipsintable >= buy)
@@ -2402,7 +2402,7 @@ public class LevelScreen : MonoBehaviour {
 
 	public void Action_DeleteMyGroup()
 	{
-		deletecndcounter = 2;
+		deletecndcounter = 0;
 		txtDeletecnftext.text = "Are you sure you want to delete group?";
 		SoundManager.Instance.PlayTapSound ();
 		DeleteGroupCnfUI.SetActive (true);

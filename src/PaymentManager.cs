@@ -34,6 +34,7 @@ public class PaymentManager : MonoBehaviour
         // Listen to messages sent from the loaded page.
         int height = UniWebViewHelper.screenHeight;
         _webView.OnReceivedMessage += OnReceivedMessage;
+        _webView.OnWebViewShouldClose += Closeme;
         _webView.toolBarShow = true;
         _webView.Load();
         _webView.Show();
@@ -43,7 +44,7 @@ public class PaymentManager : MonoBehaviour
     void OnReceivedMessage(UniWebView webView, UniWebViewMessage message)
     {
         Debug.Log("Call Here" + message.path);
-        webView.OnWebViewShouldClose += this.Closeme;
+        Closeme(webView);
         Destroy(webView);
         _webView = null;
     }

@@ -50,12 +50,12 @@ public class SoundHandlerNew : MonoBehaviour {
 	}
 		public void ClickSound()
 		{ 
-			if (soundOn == true)
+			if (SoundManager.Sounds)
 				click.Play ();
 		}
 		public void CardPlaceSound()
 		{
-			if (soundOn == true)
+			if (SoundManager.Sounds)
 				cardPlace.Play ();
 		}
 	}

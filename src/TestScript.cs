@@ -48,14 +48,14 @@ public class TestScript : MonoBehaviour
 
             // We have the start element.
 
+            // Each case is a new TestCase, so the suite keeps every case rather than the last one many times.
+            tc = new TestCase();
+
             // Get the attribute values.
             tc.id = reader.GetAttribute("id");
             tc.kind = reader.GetAttribute("kind");
 
-            // Read the start element <testcase ...>
-            reader.Read();
-
-            // Read whitespace
+            // Read the start element <testcase ...>; whitespace is ignored, so this reaches <arg1>.
             reader.Read();
 
             // Read arg1 element.
@@ -63,9 +63,6 @@ public class TestScript : MonoBehaviour
 
             // Read arg2 element.
             tc.arg2 = reader.ReadElementString("arg2");
-
-            // Read whitespace
-            reader.Read();
 
             // Read the expected element.
             tc.expected = reader.ReadElementString("expected");

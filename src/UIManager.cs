@@ -90,11 +90,11 @@ public class UIManager : MonoBehaviour {
         if (nomoney.activeSelf)
         {
             GoldManager.Instant.GetUpdateBalance();
-        }
 
         GoldManager.loseammount = 0;
         GoldManager.winaamount = 0;
         GoldManager.finalresult = 0;
+        }
 
 
         soundManager.ClickSound ();

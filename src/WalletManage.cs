@@ -47,6 +47,7 @@ public class WalletManage : MonoBehaviour
     {
         SoundManager.Instance.PlayTapSound();
         MoneyManagmentScreen.SetActive(true);
+        StartCoroutine(GetMoneyConversion());
     }
 
     public void Action_MoneyManagment_Close()
@@ -118,7 +119,7 @@ public class WalletManage : MonoBehaviour
         if (GameConstant.MoneyConeversationData != null)
         {
             int i = 0;
-            for (i = 0; i < chipstomoney.Count; i++)
+            for (i = 0; i < GameConstant.MoneyConeversationData.chipsToMoney.Count; i++)
             {
                 chipstomoney[i].Chips.transform.parent.gameObject.SetActive(true);
                 chipstomoney[i].Chips.text = GameConstant.MoneyConeversationData.chipsToMoney[i].chips.ToString();
@@ -128,7 +129,7 @@ public class WalletManage : MonoBehaviour
             {
                 chipstomoney[i].Chips.transform.parent.gameObject.SetActive(false);
             }
-            for (i = 0; i < moneytochips.Count; i++)
+            for (i = 0; i < GameConstant.MoneyConeversationData.moneyToChips.Count; i++)
             {
                 moneytochips[i].Chips.transform.parent.gameObject.SetActive(true);
                 moneytochips[i].Chips.text = GameConstant.MoneyConeversationData.moneyToChips[i].chips.ToString();
@@ -138,6 +139,28 @@ public class WalletManage : MonoBehaviour
             {
                 moneytochips[i].Chips.transform.parent.gameObject.SetActive(false);
             }
+        }
+    }
+
+    // The conversion rates (MoneyClasses.MoneyManage) for buying and selling chips, shown in the rate rows.
+    IEnumerator GetMoneyConversion()
+    {
+        OBTATIAHud.Instance.ShowHud();
+        WWWForm form = new WWWForm();
+        form.AddField("token", GameConstant.AUTH_KEY);
+
+        WWW www = new WWW("http://203.0.113.10:3001/money_conversion", form);
+        yield return www;
+        MoneyClasses.MoneyManage moneymanage = www.error == null ? JsonUtility.FromJson<MoneyClasses.MoneyManage>(www.text) : null;
+        if (moneymanage != null && moneymanage.status == "1")
+        {
+            GameConstant.MoneyConeversationData = moneymanage.dataconversation;
+            SetValues();
+            OBTATIAHud.Instance.HudHide();
+        }
+        else
+        {
+            OBTATIAHud.Instance.HudHideFailed();
         }
     }
 

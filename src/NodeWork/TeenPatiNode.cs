@@ -2915,7 +2915,7 @@ namespace NodeWork
             {
                 BlindText.text = MoveAmount.ToString();
             }
-            MeDoubleBat = true;
+            MeDoubleBat = false;
             BatMinusButton.interactable = false;
             BatPlusButton.interactable = true;
         }

@@ -22,6 +22,11 @@ namespace Obreria
         public float spinTime = 5f;
         public int fullTurns = 5;
 
+        /// <summary>
+        /// Shows the reward once the wheel stops.
+        /// </summary>
+        public UnityEngine.UI.Text rewardText;
+
         public AudioSource tickSource;
         public AudioClip tickSound;
         public Color pinLitColor = new Color(1f, 0.85f, 0.2f, 1f);
@@ -93,6 +98,7 @@ namespace Obreria
             int prize = config.prizes[SelectedReward];
             int win = config.spinCost * prize;
             Debug.Log("Fortune wheel stopped on part " + SelectedReward + ": X" + prize + ", won " + win);
+            rewardText.text = "X" + prize + ": " + win;
             StartCoroutine(APIFunc.instant.UpdateBalance(win - config.spinCost));
         }
 

@@ -53,6 +53,18 @@ namespace Facebook.Unity
             }
         }
 
+        // The app was not opened from an app link: the result carries an empty Url.
+        public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
+        {
+            Console.WriteLine("facebook: get app link");
+            FacebookResult result = new FacebookResult(new Dictionary<string, object>());
+            result.Url = "";
+            if (callback != null)
+            {
+                callback(result);
+            }
+        }
+
         public static void LogOut()
         {
             Console.WriteLine("facebook: logout");

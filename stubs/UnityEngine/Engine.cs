@@ -183,6 +183,17 @@ namespace UnityEngine
                 mb = (MonoBehaviour)AddComponent(go, scriptType, true);
                 sceneScripts.Add(mb);
                 SceneLoader.Fill(mb, go, 0);
+                if (SceneDef.added != null)
+                {
+                    try
+                    {
+                        SceneDef.added(mb);
+                    }
+                    catch (Exception e)
+                    {
+                        Report(e, "SceneDef.added(" + scriptType.Name + ")");
+                    }
+                }
             });
             return mb;
         }

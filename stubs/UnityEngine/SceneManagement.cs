@@ -17,6 +17,11 @@ namespace UnityEngine
         public Dictionary<string, int> listCounts = new Dictionary<string, int>();
         // Called for each scene script after its fields are filled, before Awake.
         public Action<MonoBehaviour> setup;
+        // Called for each script the player's "add" attaches, after its fields are filled, before Awake (the inspector
+        // values a developer sets on a test script).
+        public static Action<MonoBehaviour> added;
+        // Script -> an earlier script of the scene whose object it sits on (default: an object of its own).
+        public Dictionary<Type, Type> sameObject = new Dictionary<Type, Type>();
 
         public SceneDef()
         {
@@ -52,7 +57,9 @@ namespace UnityEngine
                 List<MonoBehaviour> created = new List<MonoBehaviour>();
                 foreach (Type t in def.scripts)
                 {
-                    GameObject go = new GameObject(t.Name);
+                    Type host;
+                    MonoBehaviour hostScript = def.sameObject != null && def.sameObject.TryGetValue(t, out host) ? created.Find(c => c.GetType() == host) : null;
+                    GameObject go = hostScript != null ? hostScript.gameObject : new GameObject(t.Name);
                     go.blank = true;
                     MonoBehaviour mb = (MonoBehaviour)Engine.AddComponent(go, t, true);
                     created.Add(mb);
@@ -233,6 +240,9 @@ namespace UnityEngine
             }
             if (typeof(UnityEventBase).IsAssignableFrom(type) && !type.IsAbstract)
                 return Activator.CreateInstance(type, true);
+            // The inspector keeps a curve field as an empty curve, never null.
+            if (type == typeof(AnimationCurve))
+                return new AnimationCurve();
             if (IsPlainSerializable(type) && depth < MaxDepth && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
             {
                 object o = Activator.CreateInstance(type, true);
