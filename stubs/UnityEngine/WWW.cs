@@ -115,6 +115,14 @@ namespace UnityEngine
                 error = "Cannot connect to destination host";
                 return new byte[0];
             }
+            // Only loopback is reached directly: any other host goes through the http_proxy setting or is not contacted.
+            Uri uri = new Uri(url);
+            Uri proxy = HttpClient.DefaultProxy.GetProxy(uri);
+            if ((proxy == null || proxy == uri) && !uri.IsLoopback)
+            {
+                error = "Cannot connect to destination host (no http_proxy set)";
+                return new byte[0];
+            }
             try
             {
                 HttpRequestMessage request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url);
