@@ -1,8 +1,6 @@
 // Stand-in for the UniWebView 2 web view component: pages loaded through the proxy, show/hide printed, page messages played by ReceivePageMessage.
 using System;
 using System.Collections.Generic;
-using System.Threading.Tasks;
-using System.Net.Http;
 using UnityEngine;
 
 public class UniWebView : MonoBehaviour
@@ -151,7 +149,7 @@ public class UniWebView : MonoBehaviour
     }
 
     // Returns null when the page answered (any HTTP status, as the web view shows error pages too), else the error.
-    // Only loopback is reached: other hosts go through the configured proxy or are not contacted.
+    // The page is fetched as the app's other requests are (WWW: through the proxy setting, loopback only without it).
     private static string Fetch(string page)
     {
         Uri uri;
@@ -159,29 +157,14 @@ public class UniWebView : MonoBehaviour
         {
             return "unsupported url: " + page;
         }
-        if (Environment.GetEnvironmentVariable("NO_NETWORK") == "1")
+        WWW www = new WWW(page);
+        string status;
+        if (!www.responseHeaders.TryGetValue("STATUS", out status))
         {
-            return "net::ERR_INTERNET_DISCONNECTED";
+            return www.error;
         }
-        Uri proxy = HttpClient.DefaultProxy.GetProxy(uri);
-        bool proxied = proxy != null && proxy != uri;
-        if (!proxied && !uri.IsLoopback)
-        {
-            return "net::ERR_PROXY_CONNECTION_FAILED (no http_proxy set)";
-        }
-        try
-        {
-            using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
-            using (HttpResponseMessage response = client.Send(new HttpRequestMessage(HttpMethod.Get, uri)))
-            {
-                Console.WriteLine("webview: loaded " + page + " " + (int)response.StatusCode);
-                return null;
-            }
-        }
-        catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
-        {
-            return e.Message;
-        }
+        Console.WriteLine("webview: loaded " + page + " " + status.Split(' ')[1]);
+        return null;
     }
 }
 
