@@ -110,10 +110,14 @@ namespace UnityEngine
         {
             pendingScene = null;
             building = null;
-            foreach (GameObject go in new List<GameObject>(objects))
+            // OnDisable/OnDestroy may make objects again (an Instance getter): those go too, a few passes at most.
+            for (int pass = 0; pass < 5 && objects.Exists(go => !go.destroyed); pass++)
             {
-                if (!go.destroyed && go.transform.parent == null)
-                    DestroyNow(go);
+                foreach (GameObject go in new List<GameObject>(objects))
+                {
+                    if (!go.destroyed && go.transform.parent == null)
+                        DestroyNow(go);
+                }
             }
             objects.Clear();
             behaviours = null;

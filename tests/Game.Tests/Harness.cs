@@ -56,9 +56,9 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            Engine.Reset();
             // The Facebook stand-in's session is static: a test's login must not reach the next test's lobby.
             Facebook.Unity.FB.LogOut();
+            Engine.Reset();
             Console.SetOut(consoleOut);
             foreach (KeyValuePair<string, string> setting in savedSettings)
             {
