@@ -15,15 +15,6 @@ namespace Game.Tests
             "\"profile_pic\":\"\",\"profile_icon\":2,\"groupicon\":1,\"groupid\":7,\"grouplevel\":1,\"groupname\":\"Club\"," +
             "\"best_hand\":[1,2,3],\"best_hand_type\":\"trail\"}}";
 
-        public AccountTests()
-        {
-            // The Facebook session is static in the stand-in: start every test signed out.
-            if (FB.IsLoggedIn)
-            {
-                FB.LogOut();
-            }
-        }
-
         LoginActivity Login
         {
             get { return LoginActivity.Instance; }

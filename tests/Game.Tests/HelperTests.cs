@@ -436,9 +436,8 @@ namespace Game.Tests
         {
             Set("FB_USER", "1001,Asha Rao");
             Add<OBTATIAHud>();
-            // The SDK stand-in's state as at the app's start (an earlier test may have signed in).
+            // The SDK stand-in's state as at the app's start (an earlier test may have initialised it).
             typeof(Facebook.Unity.FB).GetProperty("IsInitialized").SetValue(null, false);
-            Facebook.Unity.FB.LogOut();
             FBTest test = Add<FBTest>();
             Run(0.1f);
             test.FBLogin();
