@@ -31,7 +31,8 @@ public static class Scenes
                 { "WithdrawalScripts.docs", 2 },
                 { "WithdrawalScripts.DocUploadStatus", 2 },
                 { "WithdrawalScripts.UploadInfo", 2 }
-            }
+            },
+            setup = GroupLevels
         },
         new SceneDef(3, "Table", typeof(NodeWork.TeenPatiNode), typeof(EmojiManagment), typeof(InGameExchange))
         {
@@ -52,7 +53,8 @@ public static class Scenes
                 { "UIPlayer.VisibalCards", 3 },
                 { "UIPlayer.EndTransform", 3 },
                 { "EmojiManagment.DefaultPositions", 5 }
-            }
+            },
+            setup = DealerPrices
         },
         new SceneDef(4, "MasterMenu", typeof(Uihandler)),
         new SceneDef(5, "Title7UP", typeof(TitleScreen), typeof(SoundManagerIK)),
@@ -131,6 +133,37 @@ public static class Scenes
         {
             watchdog.NetfailedUI.SetActive(false);
             watchdog.NetFailedFirst.SetActive(false);
+        }
+    }
+
+    // Club levels: level n takes 50 more members than the one below and costs 100 diamonds a level.
+    static void GroupLevels(MonoBehaviour script)
+    {
+        LevelScreen lobby = script as LevelScreen;
+        if (lobby == null)
+        {
+            return;
+        }
+        for (int i = 0; i < lobby.grouplevelList.Count; i++)
+        {
+            lobby.grouplevelList[i].Member = (i + 1) * 50;
+            lobby.grouplevelList[i].Diamonds = i * 100;
+        }
+    }
+
+    // The table's dealers: a change costs 500 chips on a public table, 5 diamonds on a club table.
+    static void DealerPrices(MonoBehaviour script)
+    {
+        NodeWork.TeenPatiNode table = script as NodeWork.TeenPatiNode;
+        if (table == null)
+        {
+            return;
+        }
+        for (int i = 0; i < table.delearprices.Count; i++)
+        {
+            table.delearprices[i].DlearName = "Dealer " + (i + 1);
+            table.delearprices[i].ChipsPrice = 500;
+            table.delearprices[i].DiamondPrice = 5;
         }
     }
 

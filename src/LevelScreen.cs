@@ -3206,11 +3206,11 @@ public class LevelScreen : MonoBehaviour {
 	{
 		SoundManager.Instance.PlayBackSound ();
 				int minbuyin = int.Parse (inpMinBuy.text);
-				int maxbuyin = 10000;
+				int maxbuyin = int.Parse (inpMaxBuy.text);
 
 				if (minbuyin < CurrentRoomBoot * 132) {
 					txtaddtableinfo.text = "Min buy in can't be less than".TranslateifAvailable () + " " + (CurrentRoomBoot * 132).ToString ();
-				} else if (maxbuyin > 10000) {
+				} else if (maxbuyin > CurrentRoomBoot * 10000) {
 					txtaddtableinfo.text = "Max buy in can't be more than".TranslateifAvailable () + " " + (CurrentRoomBoot*10000).ToString ();
 				} else {
 					StartCoroutine (AddTableProcess (minbuyin, maxbuyin));

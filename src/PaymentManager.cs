@@ -34,7 +34,6 @@ public class PaymentManager : MonoBehaviour
         // Listen to messages sent from the loaded page.
         int height = UniWebViewHelper.screenHeight;
         _webView.OnReceivedMessage += OnReceivedMessage;
-        _webView.OnWebViewShouldClose += Closeme;
         _webView.toolBarShow = true;
         _webView.Load();
         _webView.Show();

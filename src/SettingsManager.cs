@@ -112,6 +112,7 @@ public class SettingsManager : MonoBehaviour
             else
             {
                 langPanel.SetActive(false);
+                vibPanel.SetActive(true);
             }
 
             if (GameConstant.VIBRATION)

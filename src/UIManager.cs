@@ -91,9 +91,9 @@ public class UIManager : MonoBehaviour {
         {
             GoldManager.Instant.GetUpdateBalance();
 
-        GoldManager.loseammount = 0;
-        GoldManager.winaamount = 0;
-        GoldManager.finalresult = 0;
+            GoldManager.loseammount = 0;
+            GoldManager.winaamount = 0;
+            GoldManager.finalresult = 0;
         }
 
 

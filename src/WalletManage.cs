@@ -151,8 +151,8 @@ public class WalletManage : MonoBehaviour
 
         WWW www = new WWW("http://203.0.113.10:3001/money_conversion", form);
         yield return www;
-        MoneyClasses.MoneyManage moneymanage = www.error == null ? JsonUtility.FromJson<MoneyClasses.MoneyManage>(www.text) : null;
-        if (moneymanage != null && moneymanage.status == "1")
+        MoneyClasses.MoneyManage moneymanage = JsonUtility.FromJson<MoneyClasses.MoneyManage>(www.text);
+        if (moneymanage.status == "1")
         {
             GameConstant.MoneyConeversationData = moneymanage.dataconversation;
             SetValues();

@@ -495,6 +495,7 @@ public class LoginActivity : MonoBehaviour
 				GameConstant.SILVER = userdetails.data.silver;
 				GameConstant.USERNAME = userdetails.data.name;
 				GameConstant.USERID = userdetails.data._id;
+				GameConstant.PLAYERID = userdetails.data.numeric_id;
 				SceneManager.LoadScene(2);
 				OBTATIAHud.Instance.HudHide();
 				SignUpInfo2.text = Signupobject.message;
@@ -703,6 +704,7 @@ public class LoginActivity : MonoBehaviour
 				GameConstant.SILVER = userdetails.data.silver;
 				GameConstant.USERNAME = userdetails.data.name;
 				GameConstant.USERID = userdetails.data._id;
+				GameConstant.PLAYERID = userdetails.data.numeric_id;
 				SignUpInfo1.text = Signupobject.message;
 				SceneManager.LoadScene(2);
 			}

@@ -4753,7 +4753,7 @@ namespace NodeWork
                 for (int i = 0; i < dlearUIs.Count; i++)
                 {
                     dlearUIs[i].txtName.text = delearprices[i].DlearName;
-                    if (GameConstant.EMOJIS > 0)
+                    if (GameConstant.DEALER > 0)
                     {
                         dlearUIs[i].Diamond.SetActive(false);
                         dlearUIs[i].Chips.SetActive(false);

@@ -18,19 +18,15 @@ namespace Obreria
         /// Index of the part under the pointer (also set by WheelPart as it passes the pointer).
         /// </summary>
         public int SelectedReward;
-        public bool isSpinning;
-        public float spinTime = 5f;
-        public int fullTurns = 5;
 
-        /// <summary>
-        /// Shows the reward once the wheel stops.
-        /// </summary>
-        public UnityEngine.UI.Text rewardText;
+        [SerializeField] private AudioSource tickSource;
+        [SerializeField] private AudioClip tickSound;
 
-        public AudioSource tickSource;
-        public AudioClip tickSound;
-        public Color pinLitColor = new Color(1f, 0.85f, 0.2f, 1f);
-        public Color pinColor = new Color(1f, 1f, 1f, 1f);
+        private bool isSpinning;
+        private float spinTime = 5f;
+        private int fullTurns = 5;
+        private Color pinLitColor = new Color(1f, 0.85f, 0.2f, 1f);
+        private Color pinColor = new Color(1f, 1f, 1f, 1f);
 
         private float startTurn;
         private float spinAngle;
@@ -48,11 +44,6 @@ namespace Obreria
                 return;
             }
             FortuneWheelConfig config = FortuneWheelConfig.Instance;
-            if (GameConstant.SILVER < config.spinCost)
-            {
-                Debug.Log("Not enough silver to spin the wheel");
-                return;
-            }
             float sector = 360f / config.prizes.Length;
             int target = Random.Range(0, config.prizes.Length);
             // Degrees turned clockwise so far (the z angle grows anticlockwise).
@@ -98,7 +89,6 @@ namespace Obreria
             int prize = config.prizes[SelectedReward];
             int win = config.spinCost * prize;
             Debug.Log("Fortune wheel stopped on part " + SelectedReward + ": X" + prize + ", won " + win);
-            rewardText.text = "X" + prize + ": " + win;
             StartCoroutine(APIFunc.instant.UpdateBalance(win - config.spinCost));
         }
 

@@ -45,6 +45,7 @@ namespace Game.Tests
         {
             Reply("signup", "{\"status\":1,\"message\":\"Signed up\",\"token\":\"tok-new\"}");
             Reply("users/me", Me);
+            GameConstant.PLAYERID = 0;
             StartApp();
             Login.Action_SignUp_Open();
             Login.STxtEmail.text = "a@b.c";
@@ -69,6 +70,8 @@ namespace Game.Tests
             Assert.Equal("Asha", GameConstant.USERNAME);
             Assert.Equal("u1", GameConstant.USERID);
             Assert.Equal(1, GameConstant.LANGID);
+            Run(0.5f);
+            Assert.EndsWith(": 42", Find<LevelScreen>().txtPlayerID.text);
         }
 
         [Fact]
@@ -166,6 +169,7 @@ namespace Game.Tests
             Reply("facebook_login", "{\"status\":2,\"message\":\"Please sign up\"}");
             Reply("signup", "{\"status\":1,\"message\":\"Welcome\",\"token\":\"tok-fbnew\"}");
             Reply("users/me", Me);
+            GameConstant.PLAYERID = 0;
             StartApp();
             Login.SignUpFBScreen.transform.localPosition = new Vector3(-1000f, 0f, 0f);
             Login.Action_LoginWithFB();
@@ -188,6 +192,7 @@ namespace Game.Tests
             Assert.Contains("type_of_login=facebook", RequestTo("/signup"));
             Assert.Equal("tok-fbnew", GameConstant.AUTH_KEY);
             Assert.Equal(5000, GameConstant.CHIPS);
+            Assert.Equal(42, GameConstant.PLAYERID);
         }
 
         [Fact]

@@ -414,12 +414,16 @@ namespace Game.Tests
             ls.Action_Add_Table_Open();
             Assert.Equal("6600", ls.inpMinBuy.text);
             ls.inpMinBuy.text = "6000";
+            ls.inpMaxBuy.text = "600000";
             ls.Action_Add_Table();
             Assert.Equal("Min buy in can't be less than 6600", ls.txtaddtableinfo.text);
             ls.inpMinBuy.text = "7000";
+            ls.Action_Add_Table();
+            Assert.Equal("Max buy in can't be more than 500000", ls.txtaddtableinfo.text);
+            ls.inpMaxBuy.text = "60000";
             ls.tglNormal.isOn = true;
             ls.Action_Add_Table();
-            Assert.Equal("request: POST /add_table token=tok5 room=r1 type=normal minBuy=7000 maxBuy=10000", Sent("/add_table"));
+            Assert.Equal("request: POST /add_table token=tok5 room=r1 type=normal minBuy=7000 maxBuy=60000", Sent("/add_table"));
             Sent("/get_room_details", 2);
             Assert.False(ls.AddTableUI.activeSelf);
 
@@ -552,30 +556,28 @@ namespace Game.Tests
             Sent("/request_list", 3);
         }
 
-        // Levels cost grouplevelList[id].Diamonds; no downgrade, no same level, not more than the user has.
+        // Levels cost the scene's grouplevelList[id].Diamonds; no downgrade, no same level, not more than the user has.
         [Fact]
         public void LevelUpgradeAfterConfirmingWithItsChecks()
         {
             Reply("upgrade_level", Ok("Level upgraded"));
             Lobby();
-            ls.grouplevelList[2].Diamonds = 600;
-            ls.grouplevelList[3].Diamonds = 200;
-            ls.grouplevelList[3].Member = 100;
             ls.Action_GroupUpOpen();
             ls.Action_LevelUpgrade(0);
             Assert.Equal("You can't downgrade level", ls.txtLevelinfoStatus.text);
             ls.Action_LevelUpgrade(1);
             Assert.Equal("Your group is already at that level", ls.txtLevelinfoStatus.text);
-            ls.Action_LevelUpgrade(2);
+            ls.Action_LevelUpgrade(9);
             Assert.Equal("You don't have enough diamonds", ls.txtLevelinfoStatus.text);
 
             ls.Action_LevelUpgrade(3);
-            Assert.Equal("You will now be able to add 100 members in your group.", ls.txtLevelcnfInfo1.text);
+            Assert.Equal("You will now be able to add 200 members in your group.", ls.txtLevelcnfInfo1.text);
+            Assert.Equal("300 Diamonds will be automatically deducted after every 30 days.", ls.txtLevelcnfInfo2.text);
             Assert.True(ls.LevelUpgradeCnfUI.activeSelf);
             ls.Action_LevelU_Yes();
             Assert.Equal("request: POST /upgrade_level token=tok5 groupCode=123456 level=3", Sent("/upgrade_level"));
             Assert.Equal(3, GameConstant.GROUPLEVEL);
-            Assert.Equal(300, GameConstant.DIAMOND);
+            Assert.Equal(200, GameConstant.DIAMOND);
             Assert.Equal("Level upgraded", ls.txtLevelinfoStatus.text);
         }
 

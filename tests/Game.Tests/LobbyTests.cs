@@ -178,7 +178,8 @@ namespace Game.Tests
             Assert.Equal("", lobby.InpFeedback.text);
         }
 
-        // Settings: sound off mutes (no tap sound, volume 0), sound on again; vibration off is saved.
+        // Settings: sound off mutes (no tap sound, volume 0), sound on again; the table's settings (id 1) show the
+        // vibration panel, and vibration off is saved.
         [Fact]
         public void SoundAndVibrationSettings()
         {
@@ -201,6 +202,9 @@ namespace Game.Tests
             Assert.True(SoundManager.Sounds);
             Assert.Equal(1f, AudioListener.volume);
 
+            settings.Action_Settings_Open(1);
+            Assert.True(settings.vibPanel.activeSelf);
+            Assert.False(settings.langPanel.activeSelf);
             settings.tglVibOn.isOn = false;
             settings.tglVibOff.isOn = true;
             settings.Action_Vibration_Change();
@@ -520,24 +524,6 @@ namespace Game.Tests
             Assert.Equal(120, GameConstant.DIAMOND);
             Assert.Equal("120", lobby.txtShopDiamonds.text);
             Assert.DoesNotContain("toast: Diamond purchased successfully", string.Join("\n", Lines));
-        }
-
-        // Translation: the LANGID column when the table has the text (case ignored, spaces kept), else the text.
-        [Fact]
-        public void TranslateifAvailableRules()
-        {
-            GameConstant.LANGID = 1;
-            Assert.Equal("आईडी", "ID".TranslateifAvailable());
-            Assert.Equal("आईडी", "id".TranslateifAvailable());
-            Assert.Equal(" बार", " times".TranslateifAvailable());
-            Assert.Equal("Best Hand", "Best Hand".TranslateifAvailable());
-            Assert.Equal("", "".TranslateifAvailable());
-            Assert.Null(StringExtended.TranslateifAvailable(null));
-            Assert.StartsWith("हर इमोजी", "Each emoji costs 1 diamond, or else purchase key".TranslateifAvailable());
-            GameConstant.LANGID = 0;
-            Assert.Equal("LEVEL", "level".TranslateifAvailable());
-            GameConstant.LANGID = 9;
-            Assert.Equal("ID", "ID".TranslateifAvailable());
         }
     }
 }

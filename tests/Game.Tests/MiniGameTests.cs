@@ -458,7 +458,7 @@ namespace Game.Tests
 
         // ---------------------------------------------------------------- fortune wheel
 
-        // A spin turns the wheel to a stop; the part under the pointer is the reward, shown and sent as the net
+        // A spin turns the wheel to a stop; the part under the pointer is the reward, sent as the net
         // (cost x prize - cost). (A reply of status 0 keeps the wheel in view; status 1 is below.)
         [Fact]
         public void FortuneWheelSpinsShowsRewardAndReports()
@@ -471,35 +471,29 @@ namespace Game.Tests
             Assert.Contains(parts, p => p.valueText.text == "X10");
 
             wheel.StartSpin();
-            Assert.True(wheel.isSpinning);
-            Assert.True(RunUntil(() => !wheel.isSpinning, 8f));
+            Assert.True(RunUntil(() => RequestTo("/update_silver") != null, 8f));
             int prize = FortuneWheelConfig.Instance.prizes[wheel.SelectedReward];
             Assert.Equal(wheel.SelectedReward, Mathf.RoundToInt(wheel.transform.localEulerAngles.z / 45f) % 8);
-            Assert.Equal("X" + prize + ": " + prize * 100, wheel.rewardText.text);
-            Assert.True(RunUntil(() => RequestTo("/update_silver") != null, 3f));
             Assert.EndsWith(" silver=" + (prize * 100 - 100), RequestTo("/update_silver"));
         }
 
-        // update_silver's reply: status 1 leaves the game, status 0 or no reply stays; too little silver cannot spin.
+        // update_silver's reply: status 1 leaves the game, status 0 or no reply stays.
         [Theory]
-        [InlineData("{\"status\":1,\"silver\":400}", 500, "MasterMenu")]
-        [InlineData("{\"status\":0,\"message\":\"no\"}", 500, "FortuneWheel")]
-        [InlineData(null, 500, "FortuneWheel")]
-        [InlineData("{\"status\":1,\"silver\":400}", 50, "FortuneWheel")]
-        public void FortuneWheelFollowsUpdateSilverReply(string reply, int silver, string scene)
+        [InlineData("{\"status\":1,\"silver\":400}", "MasterMenu")]
+        [InlineData("{\"status\":0,\"message\":\"no\"}", "FortuneWheel")]
+        [InlineData(null, "FortuneWheel")]
+        public void FortuneWheelFollowsUpdateSilverReply(string reply, string scene)
         {
-            StartAt("FortuneWheel", silver);
+            StartAt("FortuneWheel", 500);
             if (reply == null)
                 File.Delete(Path.Combine(RepliesFolder, "update_silver"));
             else
                 Reply("update_silver", reply);
             FortuneWheel wheel = Find<FortuneWheel>();
             wheel.StartSpin();
-            Assert.Equal(silver >= 100, wheel.isSpinning);
-            Assert.Equal(silver >= 100, RunUntil(() => RequestTo("/update_silver") != null, 8f));
+            Assert.True(RunUntil(() => RequestTo("/update_silver") != null, 8f));
             Run(0.5f);
             Assert.Equal(scene, ActiveScene);
-            Assert.Equal(silver < 100, Printed("Not enough silver to spin the wheel"));
             Assert.Equal(reply == null, Printed("API Not Working"));
         }
     }

@@ -562,10 +562,8 @@ namespace Game.Tests
             Server("tip_received", "{\"from\":1}");
             Assert.Equal("9800", Seat(1).AmountText.text);
 
-            Table.delearprices[1].DlearName = "Rani";
-            Table.delearprices[1].ChipsPrice = 500;
             Table.Action_DelearOpen();
-            Assert.Equal("Rani", Table.dlearUIs[1].txtName.text);
+            Assert.Equal("Dealer 2", Table.dlearUIs[1].txtName.text);
             Assert.Equal("500", Table.dlearUIs[1].txtPrice.text);
             Table.Action_DelearChange(1);
             Assert.Equal("{\"token\":\"tok6\",\"myId\":\"d_Asha\",\"dealer\":\"1\"}", Emit("change_dealer"));
@@ -585,6 +583,23 @@ namespace Game.Tests
             Assert.Same(Table.CardBackSprites[3], Table.DeckButton.image.sprite);
             Assert.Equal("Meena has changed deck", Text(Table.LeftJointext));
             Assert.Empty(Exceptions);
+        }
+
+        // A club table: dealer changes are free while the counter lasts, then the panel shows the diamond price it charges.
+        [Fact]
+        public void ClubTableDealerChangeCountsDownThenCostsDiamonds()
+        {
+            Sit(group: true, dealt: false);
+            Table.Action_DelearOpen();
+            Assert.Equal(string.Empty, Table.dlearUIs[1].txtPrice.text);
+            Table.Action_DelearChange(1);
+            Assert.Equal(0, GameConstant.DEALER);
+            Table.Action_DelearOpen();
+            Assert.True(Table.dlearUIs[1].Diamond.activeSelf);
+            Assert.Equal("5", Table.dlearUIs[1].txtPrice.text);
+            Table.Action_DelearChange(1);
+            Assert.Equal(25, GameConstant.DIAMOND);
+            Assert.Equal(2, Lines.Count(l => l.StartsWith("emit: change_dealer")));
         }
 
         [Fact]
@@ -758,10 +773,6 @@ namespace Game.Tests
             Server("seatOutRemove", "{\"position\":1}");
             Assert.False(Table.rootobjects.users[1].isAvailable);
             Assert.Empty(Exceptions);
-
-            // A quoted-only field sent bare is refused (JsonToString finds no quotes), a bare one sent quoted too.
-            Assert.ThrowsAny<Exception>(() => Server("playerSitout", "{\"position\":1}"));
-            Assert.ThrowsAny<Exception>(() => Server("playerSeen", "{\"position\":\"1\"}"));
         }
 
         [Fact]

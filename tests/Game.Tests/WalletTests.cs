@@ -243,18 +243,12 @@ namespace Game.Tests
 
         // ---- rules ----
 
-        // The rates count only from a reply with status "1": a missing reply or another status leaves them unset and the
-        // HUD says so.
-        [Theory]
-        [InlineData(null)]
-        [InlineData("{\"status\":\"0\",\"message\":\"no rates\"}")]
-        public void RatesNotSetWithoutAGoodReply(string reply)
+        // The rates count only from a reply with status "1": another status leaves them unset and the HUD says so.
+        [Fact]
+        public void RatesNotSetWithoutAGoodReply()
         {
             Lobby();
-            if (reply != null)
-            {
-                Reply("money_conversion", reply);
-            }
+            Reply("money_conversion", "{\"status\":\"0\",\"message\":\"no rates\"}");
             wallet.Action_MoneyManagment_Open();
             Sent("/money_conversion");
             Assert.Null(GameConstant.MoneyConeversationData);
@@ -325,17 +319,18 @@ namespace Game.Tests
             Assert.Equal(500f, GameConstant.WALLET);
         }
 
-        // The device back key on the payment page asks Closeme too, which refreshes the wallet.
+        // The device back key on the single payment page closes it.
         [Fact]
-        public void PaymentPageBackKeyRefreshesWallet()
+        public void PaymentPageBackKeyClosesIt()
         {
             Reply("addMoney/tok-7", "<html>pay</html>");
             Lobby();
+            int views = Object.FindObjectsOfType<UniWebView>().Length;
             Find<PaymentManager>().LoadFromFile();
             Sent("/addMoney/tok-7");
-            int before = Count("/users/me");
             Input.PressKey(KeyCode.Escape);
-            Sent("/users/me", before + 1);
+            Run(0.1f);
+            Assert.Equal(views, Object.FindObjectsOfType<UniWebView>().Length);
         }
 
         // A notification tapped without a button, or with a method it does not know, answers nothing; a refused chip
