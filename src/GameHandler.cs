@@ -434,9 +434,8 @@ public class GameHandler : MonoBehaviour {
          CardsObj.SetActive(true);
 
         SoundManagerIK.Instance.PlayTapSound();
-        // Rounds up to a multiple of 5, for example 12 becomes 15. OnValueChanged rounds down
-        // instead.
-        InPlayAmount = Mathf.CeilToInt(SliderBat.value / 5f) * 5;
+        // Rounds down to a multiple of 5, as OnValueChanged shows it, for example 12 becomes 10.
+        InPlayAmount = Mathf.FloorToInt((int)SliderBat.value / 5) * 5;
         if (BatAmount > InPlayAmount)
         {
             BatAmount = InPlayAmount;

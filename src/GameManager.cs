@@ -245,11 +245,10 @@ public class GameManager : MonoBehaviour
         b.GetComponent<RectTransform>().DOLocalMove(new Vector3(xc, 0, 0), 0.5f)
             .OnComplete(() =>
             {
-                // ComputerTurn decides on the dealer's current hand before HitComputerCard adds a
-                // face-down card.
+                // ComputerTurn applies the dealer rule to the dealer's current hand: it draws at 16
+                // or less and stands from 17.
                 IsButtonIncrestion = true;
                 ComputerTurn();
-                HitComputerCard(false);
                 Destroy(b);
             });
     }

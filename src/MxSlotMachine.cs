@@ -1188,7 +1188,11 @@ public class MxSlotMachine : MonoBehaviour {
 				if (m_note != 0)
 				{
 					m_coinPrevious = m_note;
-					loseammount += m_note;
+					// A free spin reuses the kept bet without charging it, so only a staked bet counts as lost.
+					if (m_freeSpinCount <= 0)
+					{
+						loseammount += m_note;
+					}
 					Debug.Log("Spin_1");
 				}
 				else if (m_coinPrevious > m_credits)
@@ -1201,12 +1205,11 @@ public class MxSlotMachine : MonoBehaviour {
 					
 					
 					// A repeat spin with no staked bet reuses the previous bet and deducts it from
-					// the credits now. loseammount is cumulative, and all of it is subtracted from
-					// GameConstant.SILVER.
+					// the credits and from GameConstant.SILVER now.
 					m_note = m_coinPrevious;
 					m_credits -= m_note;
 					loseammount += m_note;
-					GameConstant.SILVER -= (int)loseammount;
+					GameConstant.SILVER -= m_note;
 
 					Debug.Log("Spin_3");
 				}

@@ -8,11 +8,13 @@ public class SaveLoadManager : MonoBehaviour
 
     void Awake()
     {
-        SaveData data = new SaveData
+        // Reads the saved sound and music at start; the gold stays from the silver sync.
+        if (File.Exists(Application.persistentDataPath + "/save.bin"))
         {
-            dalrara = true,
-            savedGold = 1,
-        };
+            SaveData data = JsonUtility.FromJson<SaveData>(File.ReadAllText(Application.persistentDataPath + "/save.bin"));
+            SoundManagerBJ.soundOn = data.savedSoundOn;
+            SoundManagerBJ.musicOn = data.savedMusicOn;
+        }
     }
 
     public void CreateSave()

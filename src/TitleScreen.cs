@@ -116,9 +116,10 @@ public class TitleScreen : MonoBehaviour
     {
         SoundManagerIK.Instance.PlayTapSound();
         DailyUI.SetActive(false);
-        // Adds a flat 300 to the current silver, then SetCoins refreshes the label from the new
-        // value.
-        GameConstans.SetChips(GameConstant.SILVER + 300);
+        // Adds a flat 300 to the current silver and sends it to the server as a balance change, so
+        // the next silver sync keeps it; then SetCoins refreshes the label from the new value.
+        GameConstant.SILVER += 300;
+        StartCoroutine(APIFunc.instant.UpdateBalance(300));
 
         SetCoins();
     }

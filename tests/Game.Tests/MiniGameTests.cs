@@ -21,6 +21,7 @@ namespace Game.Tests
             Reply("update_silver", "{\"status\":1,\"silver\":" + updatedSilver + "}");
             GoldManager.loseammount = GoldManager.winaamount = GoldManager.finalresult = 0;
             GameManager.IsRestart = false;
+            SoundManagerBJ.soundOn = SoundManagerBJ.musicOn = false;
             SoundManager.Sounds = true;
             LoadScene(0);
             Run(0.2f);
@@ -68,7 +69,8 @@ namespace Game.Tests
 
         // ---------------------------------------------------------------- 7 Up 7 Down
 
-        // Title: coins shown, the sound toggle saved, the daily bonus panel closed, play opens the table.
+        // Title: coins shown, the sound toggle saved, the daily bonus adds 300 to the silver and sends it, play opens
+        // the table.
         [Fact]
         public void SevenUpTitleShowsCoinsSavesSoundAndPlays()
         {
@@ -85,6 +87,8 @@ namespace Game.Tests
 
             title.GetBouns();
             Assert.False(title.DailyUI.activeSelf);
+            Assert.Equal("1200", title.CoinText.text);
+            Assert.EndsWith(" silver=300", RequestTo("/update_silver"));
 
             title.Action_Play();
             Run(0.2f);
@@ -106,8 +110,8 @@ namespace Game.Tests
             game.OnValueChanged();
             Assert.Equal("$ 100", game.PlayAmountSelectamount.text);
             game.ClosebatAmountWindow();
-            Assert.Equal(105, game.InPlayAmount);
-            Assert.Equal("895", game.MainAmount.text);
+            Assert.Equal(100, game.InPlayAmount);
+            Assert.Equal("900", game.MainAmount.text);
             Assert.False(game.PlayAmountUI.activeSelf);
 
             game.InputBatamount.text = "12";
@@ -122,9 +126,9 @@ namespace Game.Tests
             game.ClickUP();
             Assert.True(RunUntil(() => !game.InProcess, 8f));
             Assert.Equal("YOU WIN 20 CHIPS", game.WinText.text);
-            Assert.Equal(125, game.InPlayAmount);
-            Assert.Equal("$ 125", game.InPlayAmountText.text);
-            Assert.Equal("895", game.MainAmount.text);
+            Assert.Equal(120, game.InPlayAmount);
+            Assert.Equal("$ 120", game.InPlayAmountText.text);
+            Assert.Equal("900", game.MainAmount.text);
             Assert.Equal(1020, GameConstant.SILVER);
 
             Reply("get_silver", "{\"status\":1,\"silver\":1020}");
@@ -207,14 +211,15 @@ namespace Game.Tests
         }
 
         // A round: deal, hit, stand, the dealer's turn, the result panel and the payout; pause and resume keep the
-        // session's totals; sound and music are saved; Back sends the net and the reply reloads the game.
+        // session's totals; sound and music are read from the save at start and saved (the gold comes from the silver);
+        // Back sends the net and the reply reloads the game.
         [Fact]
         public void BlackJackRoundPaysOutAndBackSendsNet()
         {
+            File.WriteAllText(Path.Combine(DataFolder, "save.bin"), "{\"savedGold\":5,\"savedSoundOn\":true,\"savedMusicOn\":true}");
             StartAt("BlackJack", 1000, 1020);
-            // human 10, dealer 7 (up), human 2, dealer 10 (down); hit 8 -> 20; the dealer's reply: 17 stands, and the
-            // face-down card it gets after each hit is an ace (17 + 1 = 18).
-            GameManager game = DealRound(10, 7, 2, 10, 8, 1);
+            // human 10, dealer 7 (up), human 2, dealer 10 (down); hit 8 -> 20; the dealer's reply: 17 stands, no card.
+            GameManager game = DealRound(10, 7, 2, 10, 8);
             Assert.Equal(20f, GoldManager.currentBet);
             List<Card> human = (List<Card>)Field(game, "humanCards");
             Assert.Equal(2, human.Count);
@@ -223,7 +228,7 @@ namespace Game.Tests
             game.HitHUmmancardAnimation();
             Run(2f);
             Assert.Equal(3, human.Count);
-            Assert.Equal(3, ((List<Card>)Field(game, "computerCards")).Count);
+            Assert.Equal(2, ((List<Card>)Field(game, "computerCards")).Count);
             game.StandHuman();
             Run(1f);
             Assert.Equal(20, Field(game, "humanHandValue"));
@@ -239,12 +244,8 @@ namespace Game.Tests
             game.UnPause();
             Assert.Equal(20f, GoldManager.winaamount);
 
-            SoundManagerBJ sound = Find<SoundManagerBJ>();
-            SoundManagerBJ.soundOn = true;
-            SoundManagerBJ.musicOn = true;
-            File.WriteAllText(Path.Combine(DataFolder, "save.bin"), "{}");
-            sound.Music();
-            Assert.Contains("\"savedMusicOn\":false", File.ReadAllText(Path.Combine(DataFolder, "save.bin")));
+            Find<SoundManagerBJ>().Music();
+            Assert.Contains("\"savedSoundOn\":true,\"savedMusicOn\":false", File.ReadAllText(Path.Combine(DataFolder, "save.bin")));
             Assert.Contains("\"savedGold\":1020", File.ReadAllText(Path.Combine(DataFolder, "save.bin")));
 
             UIManager.instant.Action_BackButton();
@@ -342,6 +343,28 @@ namespace Game.Tests
             Assert.True(RunUntil(() => ActiveScene == "MasterMenu", 3f));
             Assert.EndsWith(" silver=5", RequestTo("/update_silver"));
             Assert.Empty(Exceptions);
+        }
+
+        // A free spin takes no credits and counts no loss; a repeat spin takes only its own bet from the credits and the
+        // silver; Back sends the net of the bets charged.
+        [Fact]
+        public void SlotFreeAndRepeatSpinsCountOnlyTheirBet()
+        {
+            StartAt("Slot", 100);
+            MxSlotMachine slot = Find<MxSlotMachine>();
+            Run(0.1f);
+            Gui("btnCoin");
+            Gui("btnSpin");
+            StopOn(slot, 0, 2, 0, 2, 2, 2);
+            Gui("btnSpin");
+            StopOn(slot, 1, 1, 1, 1, 1, 1);
+            Gui("btnSpin");
+            StopOn(slot, 1, 1, 1, 1, 1, 1);
+            Assert.Equal(98, slot.m_credits);
+            Assert.Equal(98, GameConstant.SILVER);
+            Gui("backbutton");
+            Assert.True(RunUntil(() => ActiveScene == "MasterMenu", 3f));
+            Assert.EndsWith(" silver=-2", RequestTo("/update_silver"));
         }
 
         // Sets where the reels stop (index into the 12 symbols, position 2 = on the line), then runs until the won
