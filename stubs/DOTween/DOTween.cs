@@ -8,23 +8,18 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+    public enum LogBehaviour { ErrorsOnly }
 
     public static class DOTween
     {
         static readonly List<Tween> tweens = new List<Tween>();
         static DOTweenComponent component;
-        static LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly;
 
         // Tweens always run in safe mode here (a tween whose target is destroyed is killed) and are never recycled.
         public static void Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null)
         {
-            if (logBehaviour.HasValue)
-            {
-                DOTween.logBehaviour = logBehaviour.Value;
-            }
             EnsureComponent();
         }
 
@@ -74,10 +69,6 @@ namespace DG.Tweening
                 }
                 if (tween.TargetDestroyed())
                 {
-                    if (logBehaviour == LogBehaviour.Verbose)
-                    {
-                        Debug.Log("DOTween: tween killed, its target was destroyed");
-                    }
                     tweens.Remove(tween);
                     continue;
                 }

@@ -138,10 +138,6 @@ namespace DG.Tweening
         {
             float t = LoopFraction(position, completedLoops);
             Vector3 from = startValue;
-            if (loopType == LoopType.Incremental)
-            {
-                from = from + changeValue * completedLoops;
-            }
             Vector3 value = offsetAt != null ? from + offsetAt(t) : from + changeValue * OutQuad(t);
             setter(options.Constrain(value, getter()));
         }

@@ -163,11 +163,6 @@ namespace Facebook.MiniJSON
         {
             return MiniJSONStandIn.JsonText.Deserialize(json);
         }
-
-        public static string Serialize(object obj)
-        {
-            return MiniJSONStandIn.JsonText.Serialize(obj);
-        }
     }
 }
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 public class OSNotificationPayload
 {
-    public string notificationID;
-    public string title;
     public string body;
     public Dictionary<string, object> additionalData;
 }
@@ -18,22 +16,13 @@ public class OSNotification
         Notification
     }
 
-    public bool isAppInFocus;
-    public bool shown;
     public DisplayType displayType;
     public OSNotificationPayload payload;
 }
 
 public class OSNotificationAction
 {
-    public enum ActionType
-    {
-        Opened,
-        ActionTaken
-    }
-
     public string actionID;
-    public ActionType type;
 }
 
 public class OSNotificationOpenedResult
@@ -51,32 +40,26 @@ public enum OSNotificationPermission
 
 public class OSPermissionState
 {
-    public bool hasPrompted;
     public OSNotificationPermission status;
 }
 
 public class OSPermissionStateChanges
 {
     public OSPermissionState to;
-    public OSPermissionState from;
 }
 
 public class OSSubscriptionState
 {
-    public bool userSubscriptionSetting;
     public string userId;
-    public string pushToken;
     public bool subscribed;
 }
 
 public class OSSubscriptionStateChanges
 {
     public OSSubscriptionState to;
-    public OSSubscriptionState from;
 }
 
 public class OSPermissionSubscriptionState
 {
-    public OSPermissionState permissionStatus;
     public OSSubscriptionState subscriptionStatus;
 }

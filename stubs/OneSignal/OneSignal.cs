@@ -7,11 +7,6 @@ public class OneSignal
     public enum LOG_LEVEL
     {
         NONE,
-        FATAL,
-        ERROR,
-        WARN,
-        INFO,
-        DEBUG,
         VERBOSE
     }
 
@@ -33,7 +28,6 @@ public class OneSignal
     public class UnityBuilder
     {
         public string appID;
-        public string googleProjectNumber;
         public NotificationReceived notificationReceivedDelegate;
         public NotificationOpened notificationOpenedDelegate;
 
@@ -80,7 +74,7 @@ public class OneSignal
 
     public static UnityBuilder StartInit(string appID, string googleProjectNumber = null)
     {
-        return new UnityBuilder { appID = appID, googleProjectNumber = googleProjectNumber };
+        return new UnityBuilder { appID = appID };
     }
 
     // The device has granted push and is registered under a fixed stand-in user id.
@@ -88,18 +82,15 @@ public class OneSignal
     {
         return new OSPermissionSubscriptionState
         {
-            permissionStatus = new OSPermissionState { hasPrompted = true, status = OSNotificationPermission.Authorized },
             subscriptionStatus = new OSSubscriptionState
             {
-                userSubscriptionSetting = true,
                 userId = PushUserId,
-                pushToken = "push-token-0001",
                 subscribed = true
             }
         };
     }
 
-    // Hook: the user opens a notification whose payload is json: keys "title", "body", "additionalData" (object),
+    // Hook: the user opens a notification whose payload is json: keys "body", "additionalData" (object),
     // "actionID" (the pressed button), "received" (true: it also arrived while the app was in focus).
     public static void OpenNotification(string json)
     {
@@ -115,13 +106,9 @@ public class OneSignal
         bool received = data.ContainsKey("received") && true.Equals(data["received"]);
         var notification = new OSNotification
         {
-            isAppInFocus = received,
-            shown = true,
             displayType = received ? (OSNotification.DisplayType)inFocusDisplayType : OSNotification.DisplayType.Notification,
             payload = new OSNotificationPayload
             {
-                notificationID = "notification-" + DateTime.UtcNow.Ticks,
-                title = Text(data, "title"),
                 body = Text(data, "body"),
                 additionalData = data.ContainsKey("additionalData") ? data["additionalData"] as Dictionary<string, object> : null
             }
@@ -136,8 +123,7 @@ public class OneSignal
             notification = notification,
             action = new OSNotificationAction
             {
-                actionID = actionID,
-                type = actionID == null ? OSNotificationAction.ActionType.Opened : OSNotificationAction.ActionType.ActionTaken
+                actionID = actionID
             }
         });
     }

@@ -6,9 +6,7 @@ using UnityEngine;
 
 public enum ISN_ImageSource
 {
-    Library,
-    Album,
-    Camera
+    Library
 }
 
 public class UM_Camera : Singleton<UM_Camera>

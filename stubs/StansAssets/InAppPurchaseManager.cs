@@ -31,7 +31,7 @@ public class UM_InAppClient
     public void Connect()
     {
         Console.WriteLine("billing: connect");
-        OnServiceConnected(new UM_BillingConnectionResult { isSuccess = true, message = "connected" });
+        OnServiceConnected(new UM_BillingConnectionResult { isSuccess = true });
     }
 
     public void Purchase(string productId)

@@ -41,5 +41,4 @@ public class UM_PurchaseResult
 public class UM_BillingConnectionResult
 {
     public bool isSuccess;
-    public string message = string.Empty;
 }

@@ -170,11 +170,7 @@ public class UniWebView : MonoBehaviour
 
 public enum UniWebViewTransitionEdge
 {
-    None,
-    Top,
-    Left,
-    Bottom,
-    Right
+    None
 }
 
 public static class UniWebViewHelper

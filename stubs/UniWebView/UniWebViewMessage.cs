@@ -5,7 +5,6 @@ using System.Collections.Generic;
 public class UniWebViewMessage
 {
     public string rawMessage { get; private set; }
-    public string scheme { get; private set; }
     public string path { get; private set; }
     public Dictionary<string, string> args { get; private set; }
 
@@ -14,7 +13,6 @@ public class UniWebViewMessage
         this.rawMessage = rawMessage;
         args = new Dictionary<string, string>();
         int schemeEnd = rawMessage.IndexOf("://", StringComparison.Ordinal);
-        scheme = schemeEnd < 0 ? "" : rawMessage.Substring(0, schemeEnd);
         string rest = schemeEnd < 0 ? rawMessage : rawMessage.Substring(schemeEnd + 3);
         int mark = rest.IndexOf('?');
         path = Uri.UnescapeDataString((mark < 0 ? rest : rest.Substring(0, mark)).TrimEnd('/'));

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine audio: AudioClip (samples held in a float[]), AudioSource (Play prints "audio: <clip name>"),
-// AudioListener (global volume and pause held as state).
+// AudioListener (global volume held as state).
 using System;
 using System.Text;
 
@@ -115,7 +115,6 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool mute;
         public bool loop;
-        public bool playOnAwake = true;
         bool playing;
         float playStarted;
 
@@ -138,12 +137,6 @@ namespace UnityEngine
             playStarted = Time.time;
         }
 
-        public void PlayOneShot(AudioClip oneShot)
-        {
-            if (oneShot == null) return;
-            Console.Out.WriteLine("audio: " + oneShot.name);
-        }
-
         public void Stop()
         {
             playing = false;
@@ -153,6 +146,5 @@ namespace UnityEngine
     public static class AudioListener
     {
         public static float volume = 1f;
-        public static bool pause;
     }
 }

@@ -7,9 +7,6 @@ namespace UnityEngine
 {
     public enum WrapMode
     {
-        Default = 0,
-        Once = 1,
-        Clamp = 1,
         Loop = 2,
         PingPong = 4,
         ClampForever = 8
@@ -78,11 +75,6 @@ namespace UnityEngine
         }
 
         public int length { get { return m_Keys.Count; } }
-
-        public int AddKey(float time, float value)
-        {
-            return AddKey(new Keyframe(time, value));
-        }
 
         // Inserts in time order; a key at a time that already has one is not added (-1).
         public int AddKey(Keyframe key)

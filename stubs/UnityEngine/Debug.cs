@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Debug: each message is printed as one line on stdout ("log: ", "warning: ", "error: ").
+// Stand-in for UnityEngine.Debug: each message is printed as one line on stdout ("log: ", "error: ").
 using System;
 
 namespace UnityEngine
@@ -12,34 +12,9 @@ namespace UnityEngine
             Write("log", message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write("log", message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Write("warning", message);
-        }
-
         public static void LogError(object message)
         {
             Write("error", message);
-        }
-
-        public static void LogError(object message, Object context)
-        {
-            Write("error", message);
-        }
-
-        public static void LogException(Exception exception)
-        {
-            Write("error", exception.GetType().Name + ": " + exception.Message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write("log", string.Format(format, args));
         }
 
         static void Write(string kind, object message)

@@ -1,31 +1,22 @@
 // Stand-in for the device parts of UnityEngine: SystemInfo, NetworkReachability, Microphone (records a quiet tone),
 // AndroidJavaObject/AndroidJavaClass (no Java here: calls answer defaults or further stand-in objects).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get { return "device-0001"; } }
-        public static string deviceModel { get { return "Stand-in Phone"; } }
-        public static string operatingSystem { get { return "Android OS 10 / API-29"; } }
     }
 
     public enum NetworkReachability
     {
         NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
         ReachableViaLocalAreaNetwork = 2
     }
 
     public static class Microphone
     {
-        static readonly HashSet<string> recording = new HashSet<string>();
-        const string BuiltIn = "Built-in Microphone";
-
-        public static string[] devices { get { return new[] { BuiltIn }; } }
-
         // The clip is filled at once with a quiet 440 Hz tone, so a recorded message holds data.
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
@@ -35,18 +26,11 @@ namespace UnityEngine
             for (int i = 0; i < samples; i++)
                 data[i] = 0.05f * (float)Math.Sin(2 * Math.PI * 440 * i / frequency);
             clip.SetData(data, 0);
-            recording.Add(deviceName ?? BuiltIn);
             return clip;
         }
 
         public static void End(string deviceName)
         {
-            recording.Remove(deviceName ?? BuiltIn);
-        }
-
-        public static bool IsRecording(string deviceName)
-        {
-            return recording.Contains(deviceName ?? BuiltIn);
         }
     }
 
@@ -69,13 +53,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void Call(string methodName, params object[] args)
-        {
-        }
-
         public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
-        public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
-        public T Get<T>(string fieldName) { return Answer<T>(fieldName); }
         public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName); }
 
         public void Dispose()

@@ -50,7 +50,6 @@ namespace UnityEngine
             Time.s_FrameCount++;
             Time.s_DeltaTime = DeltaTime * Time.timeScale;
             Time.s_Time += Time.s_DeltaTime;
-            Time.s_UnscaledTime += DeltaTime;
 
             foreach (MonoBehaviour mb in Behaviours())
             {
@@ -753,11 +752,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)mb && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Exists(i => i.owner == (object)mb && (method == null || i.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeCall call in invokes.ToArray())
@@ -828,7 +822,6 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
         {
             GameObject go = new GameObject(src.name);
-            go.tag = src.tag;
             go.hideFlags = src.hideFlags;
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.blank = src.blank;

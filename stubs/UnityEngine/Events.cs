@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Events (UnityAction, UnityEvent, UnityEvent<T0>): runtime listeners added, removed and invoked in order.
+// Stand-in for UnityEngine.Events (UnityAction, UnityEvent, UnityEvent<T0>): runtime listeners added and invoked in order.
 using System;
 using System.Collections.Generic;
 
@@ -18,13 +18,6 @@ namespace UnityEngine.Events
                 m_Listeners.Add(listener);
         }
 
-        protected void Remove(Delegate listener)
-        {
-            int i = m_Listeners.IndexOf(listener);
-            if (i >= 0)
-                m_Listeners.RemoveAt(i);
-        }
-
         // A copy, so a listener may add or remove listeners while the event runs.
         protected Delegate[] Listeners()
         {
@@ -42,8 +35,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) { Add(call); }
 
-        public void RemoveListener(UnityAction call) { Remove(call); }
-
         public void Invoke()
         {
             foreach (Delegate d in Listeners())
@@ -55,8 +46,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 
         public void Invoke(T0 arg0)
         {

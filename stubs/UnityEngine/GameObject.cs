@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GameObject: name, tag, active flag, its components and its place in the hierarchy (through its Transform).
+// Stand-in for UnityEngine.GameObject: name, active flag, its components and its place in the hierarchy (through its Transform).
 using System;
 using System.Collections.Generic;
 
@@ -13,12 +13,6 @@ namespace UnityEngine
         // DontDestroyOnLoad was called on this root object.
         internal bool persistent;
         private readonly Transform m_Transform;
-
-        public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -54,11 +48,6 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             m_ActiveSelf = value;
             Engine.HierarchyActiveChanged(this, was);
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
         }
 
         public T AddComponent<T>() where T : Component
@@ -100,11 +89,6 @@ namespace UnityEngine
                 c = FindInChildren(typeof(T), true, true) ?? Engine.AddToBlank(this, typeof(T));
             }
             return (T)(object)c;
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)

@@ -13,11 +13,8 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
         RGB24 = 3,
         RGBA32 = 4,
-        ARGB32 = 5,
         RGB565 = 7
     }
 
@@ -83,11 +80,6 @@ namespace UnityEngine
             pixels[y * w + x] = Stored(color);
         }
 
-        public Color[] GetPixels()
-        {
-            return (Color[])pixels.Clone();
-        }
-
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
             if (x < 0 || y < 0 || blockWidth < 0 || blockHeight < 0 || x + blockWidth > w || y + blockHeight > h)
@@ -103,15 +95,6 @@ namespace UnityEngine
             if (colors == null || colors.Length != pixels.Length)
                 throw new ArgumentException("Texture2D.SetPixels: array size must be width * height");
             for (int i = 0; i < pixels.Length; i++) pixels[i] = Stored(colors[i]);
-        }
-
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            if (colors == null || colors.Length != blockWidth * blockHeight)
-                throw new ArgumentException("Texture2D.SetPixels: array size must be blockWidth * blockHeight");
-            for (int row = 0; row < blockHeight; row++)
-                for (int col = 0; col < blockWidth; col++)
-                    SetPixel(x + col, y + row, colors[row * blockWidth + col]);
         }
 
         // There is no screen: what is read is a blank (black) screen.
@@ -137,16 +120,6 @@ namespace UnityEngine
         public byte[] EncodeToPNG()
         {
             return Encode(SKEncodedImageFormat.Png, 100);
-        }
-
-        public byte[] EncodeToJPG()
-        {
-            return EncodeToJPG(75);
-        }
-
-        public byte[] EncodeToJPG(int quality)
-        {
-            return Encode(SKEncodedImageFormat.Jpeg, quality);
         }
 
         byte[] Encode(SKEncodedImageFormat imageFormat, int quality)
@@ -239,7 +212,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Texture mainTexture;
-        public Color color = Color.white;
 
         internal Material()
         {
@@ -249,9 +221,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material ownMaterial;
-        public bool enabled = true;
         public int sortingOrder;
-        public string sortingLayerName = "Default";
 
         // Like Unity, the first read gives this renderer its own material.
         public Material material
@@ -278,17 +248,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
         public void SetBool(string name, bool value)
         {
-            bools[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            bool value;
-            return bools.TryGetValue(name, out value) && value;
         }
 
         // No animation clips exist: every state lasts one second.
@@ -300,23 +261,14 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
     }
 
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Collider2D : Behaviour
@@ -325,18 +277,11 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider;
-        public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
     }
 
     public class TextAsset : Object
     {
         readonly byte[] data;
-
-        public TextAsset(string text)
-        {
-            data = Encoding.UTF8.GetBytes(text ?? "");
-        }
 
         public TextAsset(byte[] bytes)
         {
@@ -344,7 +289,6 @@ namespace UnityEngine
         }
 
         public string text { get { return Encoding.UTF8.GetString(data); } }
-        public byte[] bytes { get { return (byte[])data.Clone(); } }
         public override string ToString() { return text; }
     }
 
@@ -385,11 +329,6 @@ namespace UnityEngine
             }
         }
 
-        public T LoadAsset<T>(string name) where T : Object
-        {
-            return LoadAsset(name, typeof(T)) as T;
-        }
-
         public Object LoadAsset(string name, Type type)
         {
             byte[] data;
@@ -412,19 +351,12 @@ namespace UnityEngine
         {
             return new AssetBundleRequest(LoadAsset(name, typeof(T)));
         }
-
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-            entries.Clear();
-        }
     }
 
     // The asset is loaded at once; yielding it resumes the coroutine on the next step (a finished enumerator).
     public class AssetBundleRequest : System.Collections.IEnumerator
     {
         public Object asset { get; private set; }
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
 
         internal AssetBundleRequest(Object asset)
         {

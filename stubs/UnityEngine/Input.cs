@@ -31,11 +31,8 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return IsDownThisFrame(key); }
         public static bool GetKeyUp(KeyCode key) { return IsDownThisFrame(key); }
-        public static bool GetKey(KeyCode key) { return IsDownThisFrame(key); }
 
         public static bool GetMouseButtonDown(int button) { return IsDownThisFrame(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return IsDownThisFrame(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButton(int button) { return IsDownThisFrame(KeyCode.Mouse0 + button); }
     }
 
     public enum KeyCode
@@ -70,7 +67,6 @@ namespace UnityEngine
         public float latitude;
         public float longitude;
         public float altitude;
-        public float horizontalAccuracy;
     }
 
     public class LocationService
@@ -108,8 +104,7 @@ namespace UnityEngine
             {
                 latitude = lat,
                 longitude = lon,
-                altitude = alt,
-                horizontalAccuracy = desiredAccuracyInMeters
+                altitude = alt
             };
             currentStatus = LocationServiceStatus.Running;
         }

@@ -30,12 +30,6 @@ namespace UnityEngine
             return target;
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json)) return;
-            Overwrite(json, ref objectToOverwrite);
-        }
-
         static void Overwrite(string json, ref object target)
         {
             JsonDocument doc;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.PlayerPrefs: int/float/string values kept in memory and written to
+// Stand-in for UnityEngine.PlayerPrefs: int/string values kept in memory and written to
 // <GAME_DATA>/prefs.json (GAME_DATA defaults to ./data); re-read when GAME_DATA names another folder.
 using System;
 using System.Collections.Generic;
@@ -39,7 +39,7 @@ namespace UnityEngine
             }
         }
 
-        // File shape: {"int":{"k":1},"float":{"k":1.5},"string":{"k":"v"}}
+        // File shape: {"int":{"k":1},"string":{"k":"v"}}
         static void Load()
         {
             values.Clear();
@@ -51,8 +51,6 @@ namespace UnityEngine
                 JsonElement section;
                 if (root.TryGetProperty("int", out section))
                     foreach (JsonProperty p in section.EnumerateObject()) values[p.Name] = p.Value.GetInt32();
-                if (root.TryGetProperty("float", out section))
-                    foreach (JsonProperty p in section.EnumerateObject()) values[p.Name] = p.Value.GetSingle();
                 if (root.TryGetProperty("string", out section))
                     foreach (JsonProperty p in section.EnumerateObject()) values[p.Name] = p.Value.GetString();
             }
@@ -68,7 +66,6 @@ namespace UnityEngine
                 {
                     w.WriteStartObject();
                     WriteSection(w, all, "int", typeof(int));
-                    WriteSection(w, all, "float", typeof(float));
                     WriteSection(w, all, "string", typeof(string));
                     w.WriteEndObject();
                 }
@@ -83,7 +80,6 @@ namespace UnityEngine
             {
                 if (kv.Value.GetType() != type) continue;
                 if (kv.Value is int i) w.WriteNumber(kv.Key, i);
-                else if (kv.Value is float f) w.WriteNumber(kv.Key, f);
                 else w.WriteString(kv.Key, (string)kv.Value);
             }
             w.WriteEndObject();
@@ -97,7 +93,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
@@ -105,13 +100,6 @@ namespace UnityEngine
         {
             object v;
             return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue;
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue;
         }
 
         public static string GetString(string key) { return GetString(key, ""); }

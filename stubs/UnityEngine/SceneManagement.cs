@@ -23,10 +23,6 @@ namespace UnityEngine
         // Script -> an earlier script of the scene whose object it sits on (default: an object of its own).
         public Dictionary<Type, Type> sameObject = new Dictionary<Type, Type>();
 
-        public SceneDef()
-        {
-        }
-
         public SceneDef(int index, string name, params Type[] scripts)
         {
             this.index = index;

@@ -4,27 +4,20 @@ namespace UnityEngine
     public static class Time
     {
         internal static float s_Time;
-        internal static float s_UnscaledTime;
         internal static float s_FixedTime;
         internal static float s_DeltaTime;
         internal static int s_FrameCount;
 
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = Engine.DeltaTime;
 
         public static float time { get { return s_Time; } }
         public static float deltaTime { get { return s_DeltaTime; } }
-        public static float unscaledTime { get { return s_UnscaledTime; } }
-        public static float unscaledDeltaTime { get { return Engine.DeltaTime; } }
         public static float fixedTime { get { return s_FixedTime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        // Frames are not real time here: the stand-in's real time is its unscaled frame time, so runs are repeatable.
-        public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
 
         internal static void Reset()
         {
             s_Time = 0f;
-            s_UnscaledTime = 0f;
             s_FixedTime = 0f;
             s_DeltaTime = 0f;
             s_FrameCount = 0;

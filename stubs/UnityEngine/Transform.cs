@@ -139,11 +139,6 @@ namespace UnityEngine
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
 
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
         public void SetAsLastSibling()
         {
             SetSiblingIndex(int.MaxValue);
@@ -158,12 +153,6 @@ namespace UnityEngine
         {
             get { return m_LocalPosition; }
             set { m_LocalPosition = value; }
-        }
-
-        public Quaternion localRotation
-        {
-            get { return m_LocalRotation; }
-            set { m_LocalRotation = value; }
         }
 
         public Vector3 localScale
@@ -239,28 +228,14 @@ namespace UnityEngine
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         internal RectTransform()
         {
         }
 
-        // With the anchors together (the stand-in's only layout) the anchored position is the local position in the parent's plane.
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
-
-        public Rect rect
-        {
-            get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
-        }
-
         internal void CopyRect(RectTransform from)
         {
             sizeDelta = from.sizeDelta;
-            pivot = from.pivot;
         }
     }
 

@@ -33,11 +33,6 @@ namespace UnityEngine
             AddField(fieldName, i.ToString());
         }
 
-        public void AddBinaryData(string fieldName, byte[] contents)
-        {
-            AddBinaryData(fieldName, contents, null, null);
-        }
-
         public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
         {
             files.Add(new BinaryField
@@ -66,7 +61,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static HttpClient client;
         static IWebProxy clientProxy;
@@ -75,8 +70,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public string error { get; private set; }
         public Dictionary<string, string> responseHeaders { get; private set; }
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
         public override bool keepWaiting { get { return false; } }
 
         public WWW(string url) : this(url, (WWWForm)null)
@@ -151,7 +144,6 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes { get { return data; } }
         public string text { get { return Encoding.UTF8.GetString(data); } }
 
         // A body that is no image gives Unity's small placeholder texture.
@@ -181,10 +173,6 @@ namespace UnityEngine
         public static WWW LoadFromCacheOrDownload(string url, int version)
         {
             return new WWW(url);
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -16,7 +16,6 @@ namespace GameServerStandIn
         public int Port { get; private set; }
 
         TcpListener listener;
-        readonly List<TcpClient> clients = new List<TcpClient>();
 
         public GameServer(string repliesFolder, int port = 0)
         {
@@ -32,22 +31,6 @@ namespace GameServerStandIn
             new Thread(AcceptLoop) { IsBackground = true, Name = "server" }.Start();
         }
 
-        public void Stop()
-        {
-            if (listener != null)
-            {
-                listener.Stop();
-            }
-            lock (clients)
-            {
-                foreach (TcpClient client in clients)
-                {
-                    client.Close();
-                }
-                clients.Clear();
-            }
-        }
-
         void AcceptLoop()
         {
             while (true)
@@ -60,10 +43,6 @@ namespace GameServerStandIn
                 catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
                 {
                     return;
-                }
-                lock (clients)
-                {
-                    clients.Add(client);
                 }
                 new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
@@ -79,14 +58,10 @@ namespace GameServerStandIn
                 {
                 }
             }
-            catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException || e is FormatException)
+            catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException)
             {
             }
             client.Close();
-            lock (clients)
-            {
-                clients.Remove(client);
-            }
         }
 
         // Reads one request and answers it; false when the connection is to be closed.
@@ -120,10 +95,6 @@ namespace GameServerStandIn
             if (line == null)
             {
                 return false;
-            }
-            if (Header(headers, "Expect").Equals("100-continue", StringComparison.OrdinalIgnoreCase))
-            {
-                Write(stream, Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n"));
             }
             byte[] body = ReadBody(reader, headers);
 
@@ -188,28 +159,6 @@ namespace GameServerStandIn
 
         static byte[] ReadBody(RequestReader reader, Dictionary<string, string> headers)
         {
-            if (Header(headers, "Transfer-Encoding").IndexOf("chunked", StringComparison.OrdinalIgnoreCase) >= 0)
-            {
-                MemoryStream body = new MemoryStream();
-                while (true)
-                {
-                    string sizeLine = reader.ReadLine();
-                    if (sizeLine == null)
-                    {
-                        throw new IOException("connection closed in a chunked body");
-                    }
-                    int size = Convert.ToInt32(sizeLine.Split(';')[0].Trim(), 16);
-                    if (size == 0)
-                    {
-                        while (!string.IsNullOrEmpty(reader.ReadLine()))
-                        {
-                        }
-                        return body.ToArray();
-                    }
-                    body.Write(reader.ReadBytes(size), 0, size);
-                    reader.ReadLine();
-                }
-            }
             int length;
             if (int.TryParse(Header(headers, "Content-Length"), out length) && length > 0)
             {
@@ -328,12 +277,6 @@ namespace GameServerStandIn
                     {
                         name = Parameter(headerLine.Trim(), "name");
                         fileName = Parameter(headerLine.Trim(), "filename");
-                        string fileNameStar = Parameter(headerLine.Trim(), "filename*");
-                        if (fileName == null && fileNameStar != null)
-                        {
-                            int quotes = fileNameStar.IndexOf("''", StringComparison.Ordinal);
-                            fileName = Uri.UnescapeDataString(quotes >= 0 ? fileNameStar.Substring(quotes + 2) : fileNameStar);
-                        }
                     }
                 }
                 if (fileName != null)

@@ -1,31 +1,16 @@
-// Stand-in for UnityEngine.UI.InputField: text with a character limit, change/end-edit events, and selection on click.
-using System;
-using UnityEngine.Events;
+// Stand-in for UnityEngine.UI.InputField: text with a character limit, and selection on click.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
     public class InputField : Selectable, IPointerClickHandler
     {
-        [Serializable]
-        public class OnChangeEvent : UnityEvent<string>
-        {
-        }
-
-        [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
-        public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public SubmitEvent onEndEdit = new SubmitEvent();
-
         // 0 = no limit.
         public int characterLimit;
 
         private string m_Text = string.Empty;
 
-        // As in Unity: cut to characterLimit; a change fires onValueChanged.
+        // As in Unity: cut to characterLimit.
         public string text
         {
             get { return m_Text; }
@@ -34,10 +19,7 @@ namespace UnityEngine.UI
                 string v = value ?? string.Empty;
                 if (characterLimit > 0 && v.Length > characterLimit)
                     v = v.Substring(0, characterLimit);
-                if (v == m_Text)
-                    return;
                 m_Text = v;
-                onValueChanged.Invoke(v);
             }
         }
 
@@ -45,7 +27,6 @@ namespace UnityEngine.UI
         public void SetTextFromUser(string s)
         {
             text = s;
-            onEndEdit.Invoke(m_Text);
         }
 
         // A click selects the field (Unity also puts the caret there).

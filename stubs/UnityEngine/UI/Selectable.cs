@@ -91,13 +91,6 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        public SliderEvent onValueChanged = new SliderEvent();
-
         private float m_MinValue;
         private float m_MaxValue = 1f;
         private float m_Value;
@@ -114,7 +107,7 @@ namespace UnityEngine.UI
             set { m_MaxValue = value; Set(m_Value); }
         }
 
-        // Clamped to [minValue, maxValue]; a change fires onValueChanged.
+        // Clamped to [minValue, maxValue].
         public float value
         {
             get { return m_Value; }
@@ -124,10 +117,7 @@ namespace UnityEngine.UI
         private void Set(float input)
         {
             float v = input < m_MinValue ? m_MinValue : (input > m_MaxValue ? m_MaxValue : input);
-            if (m_Value == v)
-                return;
             m_Value = v;
-            onValueChanged.Invoke(v);
         }
     }
 }
