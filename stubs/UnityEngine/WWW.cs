@@ -108,12 +108,13 @@ namespace UnityEngine
                 error = "Cannot connect to destination host";
                 return new byte[0];
             }
-            // Only loopback is reached directly: any other host goes through the http_proxy setting or is not contacted.
+            // Only loopback is contacted: the host when it is reached directly, else the proxy (http_proxy) it goes through.
             Uri uri = new Uri(url);
             Uri proxy = HttpClient.DefaultProxy.GetProxy(uri);
-            if ((proxy == null || proxy == uri) && !uri.IsLoopback)
+            bool direct = proxy == null || proxy == uri || HttpClient.DefaultProxy.IsBypassed(uri);
+            if (direct ? !uri.IsLoopback : !proxy.IsLoopback)
             {
-                error = "Cannot connect to destination host (no http_proxy set)";
+                error = "Cannot connect to destination host (no http_proxy on loopback)";
                 return new byte[0];
             }
             try
