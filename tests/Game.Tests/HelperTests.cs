@@ -42,26 +42,22 @@ namespace Game.Tests
 
         // ---- Animation2D.DoAnimate through TweenController ----
 
-        // The mode moves its own value from where it stands to the target in the given time, along the curve (linear
-        // here, so half-way at half time), then hands the controller back to the pool.
-        [Theory]
-        [InlineData(Animation2D.AnimationMode.Position)]
-        public void DoAnimateReachesTheTargetThenReturnsToThePool(Animation2D.AnimationMode mode)
+        // Position moves from where it stands to the target in the given time, along the curve (linear here, so
+        // half-way at half time), then hands the controller back to the pool.
+        [Fact]
+        public void DoAnimateReachesTheTargetThenReturnsToThePool()
         {
             Transform t = new GameObject("card").transform;
-            Vector3 start = mode == Animation2D.AnimationMode.LocalScale ? Vector3.one : Vector3.zero;
-            Vector3 to = mode == Animation2D.AnimationMode.EulerAngles ? new Vector3(0, 0, 90) : new Vector3(4, 2, 1);
-            Func<Vector3> value = () => mode == Animation2D.AnimationMode.Position ? t.position
-                : mode == Animation2D.AnimationMode.LocalPosition ? t.localPosition
-                : mode == Animation2D.AnimationMode.EulerAngles ? t.eulerAngles : t.localScale;
+            Vector3 start = Vector3.zero;
+            Vector3 to = new Vector3(4, 2, 1);
 
-            t.DoAnimate(to, mode, false, 0f, new OBTATIAAnimationCurve(), 1f, Vector3.zero);
+            t.DoAnimate(to, Animation2D.AnimationMode.Position, false, 0f, new OBTATIAAnimationCurve(), 1f, Vector3.zero);
             Run(0.5f);
-            Near(start + (to - start) * 0.5f, value());
+            Near(start + (to - start) * 0.5f, t.position);
             Assert.Empty(Pool);
 
             Run(0.6f);
-            Near(to, value());
+            Near(to, t.position);
             TweenController controller = Assert.Single(Pool);
             Assert.False(controller.enabled);
             Assert.Empty(Exceptions);
