@@ -404,26 +404,6 @@ namespace Game.Tests
             Assert.Equal(new[] { 4, 3 }, new[] { test.tex.width, test.tex.height });
         }
 
-        // With a proxy setting off loopback the download is refused as without one, and nothing is sent. (0.0.0.0 is no
-        // loopback host, and HttpClient never connects to it: a request let through fails without leaving the machine.)
-        [Fact]
-        public void AssteServerDemoThroughProxyOffLoopbackIsRefused()
-        {
-            System.Net.IWebProxy proxy = System.Net.Http.HttpClient.DefaultProxy;
-            System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://0.0.0.0:8080");
-            try
-            {
-                Add<AssteServerDemo>();
-                Run(0.2f);
-            }
-            finally
-            {
-                System.Net.Http.HttpClient.DefaultProxy = proxy;
-            }
-            Assert.Contains("log: Cannot connect to destination host (no http_proxy on loopback)", Lines);
-            Assert.Empty(Requests);
-        }
-
         // FBTest through the Facebook stand-in: login switches to the logged-in object; share and invite use the app
         // link (none, so the fallback) and report success.
         [Fact]

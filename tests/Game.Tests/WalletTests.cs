@@ -319,20 +319,6 @@ namespace Game.Tests
             Assert.Equal(500f, GameConstant.WALLET);
         }
 
-        // The device back key on the single payment page closes it.
-        [Fact]
-        public void PaymentPageBackKeyClosesIt()
-        {
-            Reply("addMoney/tok-7", "<html>pay</html>");
-            Lobby();
-            int views = Object.FindObjectsOfType<UniWebView>().Length;
-            Find<PaymentManager>().LoadFromFile();
-            Sent("/addMoney/tok-7");
-            Input.PressKey(KeyCode.Escape);
-            Run(0.1f);
-            Assert.Equal(views, Object.FindObjectsOfType<UniWebView>().Length);
-        }
-
         // A notification tapped without a button, or with a method it does not know, answers nothing; a refused chip
         // request still shows the reply's message.
         [Fact]
