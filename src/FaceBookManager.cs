@@ -161,6 +161,7 @@ public class FaceBookManager : MonoBehaviour {
         if (result.Error == null)
         {
             ProfilePic = result.Texture;
+            UserPic = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
         }
     }
 
@@ -296,6 +297,10 @@ public class FaceBookManager : MonoBehaviour {
 
     private void LeaderCallBack(IResult result)
     {
+        if (result.Error != null)
+        {
+            return;
+        }
         Debug.Log(result.RawResult.ToString());
         var dict = Json.Deserialize(result.RawResult.ToString()) as Dictionary<string, object>;
         // ScoreList is replaced on every call.
@@ -387,6 +392,7 @@ public class FaceBookManager : MonoBehaviour {
         {
             FB.LogOut();
         }
+        IsLoggedIn = false;
     }
 
     #endregion

@@ -442,7 +442,7 @@ public static class GameConstant {
     /// </summary>
     /// <value>The SILVER.</value>
     public static int SILVER {
-        get { _sliver = Mathf.Clamp(_sliver, 0, PlayerPrefs.GetInt("_sliver", 0)); 
+        get { _sliver = Mathf.Clamp(PlayerPrefs.GetInt("_sliver", 0), 0, int.MaxValue); 
             return _sliver;
         }
         set { _sliver = Mathf.Clamp(value,0,value);

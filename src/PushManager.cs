@@ -149,6 +149,10 @@ public class PushManager : MonoBehaviour
         {
             Debug.Log(www.text);
             Dictionary<string, object> dict = ANMiniJSON.Json.Deserialize(www.text) as Dictionary<string, object>;
+            if (dict == null)
+            {
+                yield break;
+            }
             int status = System.Int32.Parse(dict["status"].ToString());
             if (status == 1)
             {
@@ -188,7 +192,7 @@ public class PushManager : MonoBehaviour
         {
             Debug.Log(www.text);
             Dictionary<string, object> dict = ANMiniJSON.Json.Deserialize(www.text) as Dictionary<string, object>;
-            int status = System.Int32.Parse(dict["status"].ToString());
+            int status = dict != null ? System.Int32.Parse(dict["status"].ToString()) : 0;
             if (status == 1)
             {
             }

@@ -216,7 +216,7 @@ public class SettingsManager : MonoBehaviour
 
         Dictionary<string, object> dict = ANMiniJSON.Json.Deserialize(www.text) as Dictionary<string, object>;
 
-        int status = System.Int32.Parse(dict["status"].ToString());
+        int status = dict != null ? System.Int32.Parse(dict["status"].ToString()) : 0;
 
         if (status == 1)
         {

@@ -110,6 +110,11 @@ public class WithdrawalScripts : MonoBehaviour
         form.AddBinaryData("doc2",docs[1].EncodeToPNG(),"image1.png", "image/png");
         WWW www = new WWW("http://203.0.113.10:3001/add_withdrawal_request", form);
         yield return www;
+        if (www.error != null)
+        {
+            OBTATIAHud.Instance.HudHideFailed();
+            yield break;
+        }
         LoginClasses.WebServiceBack withdrawalback = JsonUtility.FromJson<LoginClasses.WebServiceBack>(www.text);        
         Debug.Log(www.text);
         OBTATIAHud.Instance.HudHide();

@@ -347,6 +347,7 @@ public class LoginActivity : MonoBehaviour
 			if (maxWait < 1)
 			{
 				print("Timed out");
+				Input.location.Stop();
 				OBTATIAHud.Instance.HudHide();
 				yield break;
 			}
@@ -354,6 +355,7 @@ public class LoginActivity : MonoBehaviour
 			if (Input.location.status == LocationServiceStatus.Failed)
 			{
 				print("Unable to determine device location");
+				Input.location.Stop();
 				OBTATIAHud.Instance.HudHide();
 				yield break;
 			}
@@ -486,7 +488,12 @@ public class LoginActivity : MonoBehaviour
 				www = new WWW("http://203.0.113.10:3001/users/me", form);
 				yield return www;
 				Debug.Log(www.text);
-				LoginClasses.UserDetails userdetails = JsonUtility.FromJson<LoginClasses.UserDetails>(www.text);
+				LoginClasses.UserDetails userdetails = www.error == null ? JsonUtility.FromJson<LoginClasses.UserDetails>(www.text) : null;
+				if (userdetails == null || userdetails.status != 1)
+				{
+					OBTATIAHud.Instance.HudHide();
+					yield break;
+				}
 				GameConstant.PICICON = userdetails.data.profile_icon;
 				GameConstant.PROFILEPIC = userdetails.data.profile_pic;
 				GameConstant.CHIPS = userdetails.data.chips;
@@ -695,7 +702,12 @@ public class LoginActivity : MonoBehaviour
 				www = new WWW("http://203.0.113.10:3001/users/me", form);
 				yield return www;
 				Debug.Log(www.text);
-				LoginClasses.UserDetails userdetails = JsonUtility.FromJson<LoginClasses.UserDetails>(www.text);
+				LoginClasses.UserDetails userdetails = www.error == null ? JsonUtility.FromJson<LoginClasses.UserDetails>(www.text) : null;
+				if (userdetails == null || userdetails.status != 1)
+				{
+					OBTATIAHud.Instance.HudHide();
+					yield break;
+				}
 				GameConstant.PICICON = userdetails.data.profile_icon;
 				GameConstant.PROFILEPIC = userdetails.data.profile_pic;
 				GameConstant.CHIPS = userdetails.data.chips;

@@ -158,6 +158,7 @@ namespace Game.Tests
             Assert.Equal("request: POST /facebook_login facebook_id=fb77 device_id=device-0001 onesignal_id=push-user-0001 platform=Android",
                 RequestTo("/facebook_login"));
             Assert.Equal("tok-fb", GameConstant.AUTH_KEY);
+            Assert.NotNull(FaceBookManager.Instance.UserPic);
         }
 
         // facebook_login status 2 opens the Facebook sign-up; with a field missing nothing is sent, then signup
@@ -284,12 +285,15 @@ namespace Game.Tests
         }
 
         // A refused sign-up shows the server's message; an empty reply only hides the HUD. No users/me either way.
+        // A sign-up whose users/me is refused also only hides the HUD.
         [Theory]
         [InlineData("{\"status\":0,\"message\":\"Email already used\"}", "Email already used")]
         [InlineData("", "")]
+        [InlineData("{\"status\":1,\"message\":\"Signed up\",\"token\":\"tok-new\"}", "")]
         public void SignUpRefusedOrEmptyReplyStaysOnLogin(string reply, string message)
         {
             Reply("signup", reply);
+            Reply("users/me", "{\"status\":0,\"message\":\"Bad token\"}");
             StartApp();
             Login.Action_SignUp_Open();
             Login.STxtEmail.text = "a@b.c";
@@ -298,7 +302,7 @@ namespace Game.Tests
             Login.Action_SignUpClick();
             Run(0.5f);
             Assert.NotNull(RequestTo("/signup"));
-            Assert.Null(RequestTo("/users/me"));
+            Assert.Equal(reply.Contains("tok-new"), RequestTo("/users/me") != null);
             Assert.Equal(message, Login.SignUpInfo2.text);
             Assert.False(HudShown);
             Assert.Equal("Game", ActiveScene);
@@ -417,11 +421,13 @@ namespace Game.Tests
             Assert.False(HudShown);
         }
 
-        // No get_silver reply (404): "API Not Working", the HUD hides and the saved silver stays.
+        // No get_silver reply (404): "API Not Working", the HUD hides and the saved silver stays, also after a restart.
         [Fact]
         public void BalanceSyncFailureKeepsSilver()
         {
             GameConstant.SILVER = 500;
+            // A new process has the saved value only.
+            typeof(GameConstant).GetField("_sliver", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
             StartApp();
             Assert.NotNull(RequestTo("/get_silver"));
             Assert.Contains("error: API Not Working", Lines);

@@ -227,6 +227,12 @@ namespace Game.Tests
             Assert.Equal("आयडी: 1042", lobby.txtPlayerID.text);
             Assert.Equal("स्तर: 2", lobby.txtlevels[0].text);
             Assert.Equal("देश: India", lobby.txtUserCountryName.text);
+
+            // A reply that is no JSON still hides the HUD.
+            Reply("update_language", "Server error");
+            settings.LangToggle[1].isOn = true;
+            Run(0.1f);
+            Assert.False(OBTATIAHud.Instance.Hud.activeSelf);
         }
 
         // Quit: Escape opens the dialog, No closes it, Yes quits the app.

@@ -305,18 +305,23 @@ namespace Game.Tests
             Assert.Equal(0, Count("/add_withdrawal_request"));
         }
 
-        // A withdrawal refused by the server (status 0) shows its message and keeps the wallet.
-        [Fact]
-        public void RefusedWithdrawalKeepsWallet()
+        // A withdrawal refused by the server (status 0) shows its message and keeps the wallet; with no reply (404) the HUD
+        // says it failed and the wallet stays.
+        [Theory]
+        [InlineData("{\"status\":0,\"message\":\"Documents unreadable\"}", "Documents unreadable")]
+        [InlineData(null, "")]
+        public void RefusedWithdrawalKeepsWallet(string reply, string message)
         {
-            Reply("add_withdrawal_request", "{\"status\":0,\"message\":\"Documents unreadable\"}");
+            if (reply != null)
+                Reply("add_withdrawal_request", reply);
             Lobby();
             FillWithdrawal("120");
             PickDocuments();
             withdrawal.WithDrawal_Click();
             Sent("/add_withdrawal_request");
-            Assert.Equal("Documents unreadable", withdrawal.txtWithDrwalInfo.text);
+            Assert.Equal(message, withdrawal.txtWithDrwalInfo.text);
             Assert.Equal(500f, GameConstant.WALLET);
+            Assert.False(OBTATIAHud.Instance.Hud.activeSelf);
         }
 
         // A notification tapped without a button, or with a method it does not know, answers nothing; a refused chip
