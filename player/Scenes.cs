@@ -108,8 +108,8 @@ public static class Scenes
         TestScript testScript = script as TestScript;
         if (testScript != null)
         {
-            // The XML test-case file it reads (shipped beside the program under Resources/).
-            testScript.jsondata = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "TestCases.xml");
+            // The XML test cases it reads, as its text area holds them (from the file shipped beside the program under Resources/).
+            testScript.jsondata = System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "TestCases.xml"));
         }
     }
 

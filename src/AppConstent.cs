@@ -9,7 +9,7 @@ public class AppConstent : MonoBehaviour
     public void Start()
     {
         // Writes five bytes from byt, starting at index 1, so byt needs at least six bytes.
-        FileStream fs =  File.Create("tmp.dat");
+        using FileStream fs =  File.Create("tmp.dat");
         fs.Write(byt, 1, 5);
         fs.Close();
 

@@ -9,7 +9,7 @@ public class AssteServerDemo : MonoBehaviour
 
     /// <summary>
     /// Coroutine: waits for the bundle download, then for the async load of the texture named "01",
-    /// then shows it on Downloaded.
+    /// then shows it on Downloaded and unloads the bundle (the texture stays). A failed download is only logged.
     /// </summary>
     IEnumerator Start()
     {
@@ -19,12 +19,14 @@ public class AssteServerDemo : MonoBehaviour
         if (!string.IsNullOrEmpty(www.error))
         {
             Debug.Log(www.error);
+            yield break;
         }
         var image1request = www.assetBundle.LoadAssetAsync<Texture2D>("01");
         yield return image1request;
         Debug.Log("Load Texture");
         tex = image1request.asset as Texture2D;
         Downloaded.texture = tex;
+        www.assetBundle.Unload(false);
     }
 
     // Update is called once per frame

@@ -328,7 +328,7 @@ public static class ExtensionMethods
     {
         var n = (int)amount;
         var num = n.ToString();
-        if (amount < 0)
+        if (n < 0)
         {
             num = num.Substring(1);
         }
@@ -337,7 +337,7 @@ public static class ExtensionMethods
         var work = num;
         if (num.Length <= 4)
         {
-            if (amount < 0)
+            if (n < 0)
             {
                 return "-" + num;
             }
@@ -369,7 +369,7 @@ public static class ExtensionMethods
         }
 
         formattedNumber += "," + work[i] + work[i + 1] + work[i + 2];
-        if (amount < 0)
+        if (n < 0)
         {
             return "-" + formattedNumber;
         }

@@ -37,7 +37,7 @@ public class SaveLoad
         // Any type the formatter asks this binder to resolve is rejected, so only values needing
         // no binding can load.
         binaryFormatter.Binder = new StringOnlyBinder();
-        FileStream fileStream = File.Open(Application.persistentDataPath + filename + value, FileMode.Open);
+        using FileStream fileStream = File.Open(Application.persistentDataPath + filename + value, FileMode.Open);
         for (int i = 0; i < arg.Length; i++)
         {
             arg[i] = (string)binaryFormatter.Deserialize(fileStream);

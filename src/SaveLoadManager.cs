@@ -19,8 +19,8 @@ public class SaveLoadManager : MonoBehaviour
 
     public void CreateSave()
     {
-        // A new file is written only when none exists and the "_sliver" key is set. Load runs in
-        // either case.
+        // A new file is written only when none exists and the "_sliver" key is set, and Load then
+        // reads it back.
         if (!File.Exists(Application.persistentDataPath + "/save.bin") && PlayerPrefs.HasKey("_sliver"))
         {
             FileStream file = File.Open(Application.persistentDataPath + "/save.bin", FileMode.Create);
@@ -35,8 +35,8 @@ public class SaveLoadManager : MonoBehaviour
             StreamWriter writer = new StreamWriter(file);
             writer.Write(JsonUtility.ToJson(data));
             writer.Close();
+            Load();
         }
-        Load();
     }
 
     public void Save()
@@ -73,7 +73,7 @@ public class SaveLoadManager : MonoBehaviour
             if (File.Exists(Application.persistentDataPath + "/save.bin"))
             {
                 FileStream file = File.Open(Application.persistentDataPath + "/save.bin", FileMode.Open);
-                StreamReader reader = new StreamReader(file);
+                using StreamReader reader = new StreamReader(file);
                 SaveData data = JsonUtility.FromJson<SaveData>(reader.ReadToEnd());
                 
                 GoldManager.currentGold = data.savedGold;
@@ -89,8 +89,8 @@ public class SaveLoadManager : MonoBehaviour
         }
         catch
         {
-            DirectoryInfo dir = new DirectoryInfo(Application.persistentDataPath);
-            dir.Delete(true);
+            FileInfo save = new FileInfo(Application.persistentDataPath + "/save.bin");
+            save.Delete();
             CreateSave();
         }
     }

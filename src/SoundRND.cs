@@ -17,7 +17,7 @@ public class SoundRND : MonoBehaviour {
     public void StartRecord()
     {
         RecAudio = null;
-        RecAudio = Microphone.Start("Built-in Microphone", true, 10, 44100);
+        RecAudio = Microphone.Start(null, true, 10, 44100);
     }
 
     IEnumerator SoundRecordingProcess()
@@ -41,11 +41,11 @@ public class SoundRND : MonoBehaviour {
 
     public void SendRecord()
     {
-        Microphone.End("Built-in Microphone");
+        Microphone.End(null);
 
         float[] f = new float[RecAudio.samples * RecAudio.channels];
 
-        RecAudio.GetData(f,RecAudio.channels);
+        RecAudio.GetData(f,0);
 
         NetworkSounds aa = new NetworkSounds();
 

@@ -27,7 +27,7 @@ public class TestScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        XmlTextReader reader = new XmlTextReader(jsondata);
+        XmlTextReader reader = new XmlTextReader(new System.IO.StringReader(jsondata));
         reader.XmlResolver = null;
 
         // Ignore whitespace.
@@ -41,9 +41,10 @@ public class TestScript : MonoBehaviour
             if (reader.Name == "suite" && !reader.IsStartElement())
                 break;
             // If it is not the test case start element - keep reading.
-            while (reader.Name != "testcase" || !reader.IsStartElement())
+            if (reader.Name != "testcase" || !reader.IsStartElement())
             {
                 reader.Read();
+                continue;
             }
 
             // We have the start element.

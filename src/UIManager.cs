@@ -54,7 +54,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 
-    void FixedUpdate() {
+    void Update() {
         if (Input.GetKeyDown(KeyCode.Escape))
 
         {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 namespace OBTATIA
 {
@@ -54,7 +55,7 @@ namespace OBTATIA
 
             for (int i = 0; i < keys.Length; i++)
             {
-                returnString += keys[i].inTangent +","+ keys[i].outTangent +","+ keys[i].tangentMode +","+ keys[i].time +","+ keys[i].value +"$";
+                returnString += keys[i].inTangent.ToString(CultureInfo.InvariantCulture) +","+ keys[i].outTangent.ToString(CultureInfo.InvariantCulture) +","+ keys[i].tangentMode +","+ keys[i].time.ToString(CultureInfo.InvariantCulture) +","+ keys[i].value.ToString(CultureInfo.InvariantCulture) +"$";
             }
 
             return returnString;
@@ -77,11 +78,11 @@ namespace OBTATIA
 
                 Keyframe key = new Keyframe();
 
-                key.inTangent  =  float.Parse(_data[0]) ;
-                key.outTangent =  float.Parse(_data[1]) ;
+                key.inTangent  =  float.Parse(_data[0], CultureInfo.InvariantCulture) ;
+                key.outTangent =  float.Parse(_data[1], CultureInfo.InvariantCulture) ;
                 key.tangentMode=  int.Parse(_data[2]) ;
-                key.time       =  float.Parse(_data[3]) ;
-                key.value      =  float.Parse(_data[4]) ;
+                key.time       =  float.Parse(_data[3], CultureInfo.InvariantCulture) ;
+                key.value      =  float.Parse(_data[4], CultureInfo.InvariantCulture) ;
 
                 animCurve.AddKey(key);
             }

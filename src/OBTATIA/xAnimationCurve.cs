@@ -14,7 +14,7 @@ namespace OBTATIA
         [ProtoBuf.ProtoMember(3)]
         public WrapMode postWrapMode;
         [ProtoBuf.ProtoMember(1)]
-        public xKeyFrame[] xkeyFrames;
+        public xKeyFrame[] xkeyFrames = new xKeyFrame[0];
 
 
         public static xAnimationCurve ConvertFromAnimationCurve(AnimationCurve crv)

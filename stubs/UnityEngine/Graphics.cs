@@ -347,6 +347,8 @@ namespace UnityEngine
             return asset;
         }
 
+        public void Unload(bool unloadAllLoadedObjects) { entries.Clear(); }
+
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
         {
             return new AssetBundleRequest(LoadAsset(name, typeof(T)));

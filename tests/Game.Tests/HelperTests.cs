@@ -136,6 +136,7 @@ namespace Game.Tests
             xAnimationCurve dto = xSerialization<xAnimationCurve>.DeserializeProto(bytes);
             Assert.Equal(3, dto.xkeyFrames.Length);
             Assert.Equal(0.8f, dto.xkeyFrames[1].value);
+            Assert.Empty(new AnimationCurve().SerializeAnimationCurve().DeserializeAnimationCurve().keys);
         }
 
         // ---- GeneralExtension ----
@@ -303,7 +304,8 @@ namespace Game.Tests
             Assert.Contains("log: 4", Lines);
         }
 
-        // TestScript reads its XML file (Resources/TestCases.xml, the path the developer sets) into one TestCase per case.
+        // TestScript reads the XML its text area holds (Resources/TestCases.xml's, as the developer sets it) into one TestCase
+        // per case; a suite with no case reads none and returns.
         [Fact]
         public void TestScriptReadsEveryXmlCase()
         {
@@ -313,6 +315,11 @@ namespace Game.Tests
             List<TestCase> cases = test.s.items.Cast<TestCase>().ToList();
             Assert.Equal(new[] { "0001|add|2|3|5", "0002|add|-4|4|0", "0003|concat|red|blue|redblue" },
                 cases.Select(c => c.id + "|" + c.kind + "|" + c.arg1 + "|" + c.arg2 + "|" + c.expected));
+
+            TestScript empty = Add<TestScript>();
+            empty.jsondata = "<suite></suite>";
+            Assert.True(System.Threading.Tasks.Task.Run(() => Run(0.1f)).Wait(5000));
+            Assert.Empty(empty.s.items);
         }
 
         // DebugChangeCard's "Hit me!" shows the next face each press, then the back once, then starts over.
@@ -381,10 +388,16 @@ namespace Game.Tests
             Assert.Equal("log: 6", Lines.Last());
         }
 
-        // AssteServerDemo downloads its bundle through the server and shows texture "01" from it.
+        // AssteServerDemo downloads its bundle through the server and shows texture "01" from it; with no bundle it logs the
+        // error and stops.
         [Fact]
         public void AssteServerDemoShowsTheDownloadedTexture()
         {
+            Add<AssteServerDemo>();
+            Assert.True(RunUntil(() => Printed("log: 404 Not Found"), 5f));
+            Run(0.1f);
+            Assert.Empty(Exceptions);
+
             Texture2D picture = new Texture2D(4, 3);
             byte[] png = picture.EncodeToPNG();
             using (MemoryStream zip = new MemoryStream())

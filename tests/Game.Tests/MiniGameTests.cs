@@ -247,6 +247,15 @@ namespace Game.Tests
             Find<SoundManagerBJ>().Music();
             Assert.Contains("\"savedSoundOn\":true,\"savedMusicOn\":false", File.ReadAllText(Path.Combine(DataFolder, "save.bin")));
             Assert.Contains("\"savedGold\":1020", File.ReadAllText(Path.Combine(DataFolder, "save.bin")));
+            // A save that does not parse is made anew, the rest of the data kept; with no save nor silver, none is made.
+            File.WriteAllText(Path.Combine(DataFolder, "save.bin"), "{\"savedGold\":");
+            Find<SaveLoadManager>().Load();
+            Assert.True(File.Exists(Path.Combine(DataFolder, "prefs.json")));
+            Assert.Contains("\"savedGold\":1020", File.ReadAllText(Path.Combine(DataFolder, "save.bin")));
+            File.Delete(Path.Combine(DataFolder, "save.bin"));
+            PlayerPrefs.DeleteKey("_sliver");
+            Find<SoundManagerBJ>().Music();
+            Assert.False(File.Exists(Path.Combine(DataFolder, "save.bin")));
 
             UIManager.instant.Action_BackButton();
             Assert.True(RunUntil(() => Lines.Count(l => l == "scene: BlackJack (7)") == 3, 3f));
