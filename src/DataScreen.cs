@@ -38,7 +38,7 @@ public class DataScreen : MonoBehaviour
         {
             Debug.Log("Web view is not prepared yet. Trying to reload.");
             Debug.Log(GroupDataUrl + "?token=***&group=" + groupId);
-            _webView.Load (GroupDataUrl + "?token=" + GameConstant.AUTH_KEY + "&group=" + groupId);
+            _webView.Load (GroupDataUrl + "?token=" + GameConstant.AUTH_KEY + "&group=" + System.Uri.EscapeDataString (groupId));
             _webView.OnLoadBegin += (view, url) => {
                 OBTATIAHud.Instance.ShowHud();
             };

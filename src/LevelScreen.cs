@@ -790,7 +790,7 @@ public class LevelScreen : MonoBehaviour {
 
         var dict = Json.Deserialize(www.text) as Dictionary<string, object>;
 
-		int status = int.Parse (dict ["status"].ToString ());
+		int status = dict != null ? int.Parse (dict ["status"].ToString ()) : 0;
         
 		if (status == 1) {
 			GroupCreated.SetActive (true);
@@ -954,7 +954,7 @@ public class LevelScreen : MonoBehaviour {
 		yield return www;
 		Debug.Log (www.text);
 		var webservicecallback = JsonUtility.FromJson<LoginClasses.WebServiceBack> (www.text);
-		if (webservicecallback.status == 1) {
+		if (webservicecallback != null && webservicecallback.status == 1) {
 			oldname = inpusername.text;
 		} else {
 			inpusername.text = oldname;
@@ -1119,7 +1119,7 @@ public class LevelScreen : MonoBehaviour {
         
         var dict = Json.Deserialize(www.text) as Dictionary<string, object>;
         
-		int status = int.Parse (dict ["status"].ToString ());
+		int status = dict != null ? int.Parse (dict ["status"].ToString ()) : 0;
 		if (status == 1) {
 			SystemMessageList = (List<object>)dict ["messages"];
 			Debug.Log (SystemMessageList.Count.ToString () + " Total");
@@ -1351,7 +1351,7 @@ public class LevelScreen : MonoBehaviour {
 			yield return www;
 			Debug.Log (www.text);
 			var webservicecallback = JsonUtility.FromJson<LoginClasses.WebServiceBack> (www.text);
-			if (webservicecallback.status == 1) {
+			if (webservicecallback != null && webservicecallback.status == 1) {
 				Profileimg.texture = docs.RoundCrop();
 				StartCoroutine ("GetUserBalance");
 			}
@@ -1372,7 +1372,7 @@ public class LevelScreen : MonoBehaviour {
 			yield return www;
 			Debug.Log (www.text);
 			var webservicecallback = JsonUtility.FromJson<LoginClasses.WebServiceBack> (www.text);
-			if (webservicecallback.status == 1) {
+			if (webservicecallback != null && webservicecallback.status == 1) {
 				Profileimg.texture = FaceBookManager.Instance.ProfilePic.RoundCrop ();
 			}
 		}
@@ -1391,7 +1391,7 @@ public class LevelScreen : MonoBehaviour {
 		Debug.Log (www.text);
 		var webservicecallback = JsonUtility.FromJson<LoginClasses.WebServiceBack> (www.text);
 
-		if (webservicecallback.status == 4) 
+		if (webservicecallback != null && webservicecallback.status == 4) 
 		{
 			SettingsManager.Instance.Action_ShowDeactivated (webservicecallback.message);
 		}
@@ -1765,6 +1765,7 @@ public class LevelScreen : MonoBehaviour {
 			}
 		}else {
 			AndroidToast.ShowToastNotification ("Please check your internet connection");
+			OBTATIAHud.Instance.HudHide ();
 		}
 		yield return null;
 	}
@@ -2732,6 +2733,10 @@ public class LevelScreen : MonoBehaviour {
 
 				OBTATIAHud.Instance.HudHide ();
 			}
+			else
+			{
+				OBTATIAHud.Instance.HudHide ();
+			}
 
 			if (status == 4) 
 			{
@@ -2922,6 +2927,7 @@ public class LevelScreen : MonoBehaviour {
 		else 
 		{
 			AndroidToast.ShowToastNotification ("Please check your internet connection");
+			OBTATIAHud.Instance.HudHide ();
 		}
 	}
 
@@ -2993,6 +2999,10 @@ public class LevelScreen : MonoBehaviour {
 				}
 				OBTATIAHud.Instance.HudHide ();
 			}
+			else
+			{
+				OBTATIAHud.Instance.HudHide ();
+			}
 
 			if (status == 4) 
 			{
@@ -3002,6 +3012,7 @@ public class LevelScreen : MonoBehaviour {
 		else 
 		{
 			AndroidToast.ShowToastNotification ("Please check your internet connection");
+			OBTATIAHud.Instance.HudHide ();
 		}
 	}
 
@@ -3075,6 +3086,10 @@ public class LevelScreen : MonoBehaviour {
 				SettingsManager.Instance.Action_ShowDeactivated (dict ["message"].ToString ());
 
 			}
+		}
+		else
+		{
+			OBTATIAHud.Instance.HudHide ();
 		}
 	}
 
@@ -3152,6 +3167,7 @@ public class LevelScreen : MonoBehaviour {
 					if (counter > 4) {
 						MyTableList [counter-1].btnStop.gameObject.SetActive (true);
 						int jtid = counter - 1;
+						MyTableList [counter-1].btnStop.GetComponent<Button> ().onClick.RemoveAllListeners ();
 						MyTableList [counter-1].btnStop.GetComponent<Button> ().onClick.AddListener (() => {
 							Action_Stop_Table (jtid);
 						});
@@ -3561,6 +3577,10 @@ public class LevelScreen : MonoBehaviour {
 			}
 
 		}
+		else
+		{
+			OBTATIAHud.Instance.HudHide ();
+		}
 		yield return null;
 	}
 
@@ -3838,6 +3858,10 @@ public class LevelScreen : MonoBehaviour {
 			OBTATIAHud.Instance.HudHide ();
 
 		}
+		else
+		{
+			OBTATIAHud.Instance.HudHide ();
+		}
 
 	}
 
@@ -3911,7 +3935,7 @@ public class LevelScreen : MonoBehaviour {
 				SettingsManager.Instance.Action_ShowDeactivated (dict ["message"].ToString ());
 			}
 		}
-		OBTATIAHud.Instance.ShowHud ();
+		OBTATIAHud.Instance.HudHide ();
 	}
 
 	//SEND CHIP REQUEST

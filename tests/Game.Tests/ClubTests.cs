@@ -89,11 +89,18 @@ namespace Game.Tests
         [Fact]
         public void CreateGroupSavesAndShowsTheNewGroup()
         {
-            Reply("create_group", "{\"status\":1,\"name\":\"Club 77\",\"code\":777777}");
+            Reply("create_group", "");
             Lobby();
+            ls.Action_Create_Group();
+            Sent("/create_group");
+            Assert.False(OBTATIAHud.Instance.Hud.activeSelf);
+            Assert.Equal(123456, GameConstant.GROUPID);
+            Assert.Empty(Exceptions);
+
+            Reply("create_group", "{\"status\":1,\"name\":\"Club 77\",\"code\":777777}");
             ls.GroupCreated.SetActive(false);
             ls.Action_Create_Group();
-            Assert.Equal("request: POST /create_group token=tok5", Sent("/create_group"));
+            Assert.Equal("request: POST /create_group token=tok5", Sent("/create_group", 2));
             Assert.Equal(777777, GameConstant.GROUPID);
             Assert.Equal("Club 77", GameConstant.GROUPNAME);
             Assert.Equal(0, GameConstant.GROUPLEVEL);
@@ -554,6 +561,12 @@ namespace Game.Tests
             ls.ChipsReqsList[0].BtnReject.onClick.Invoke();
             Assert.Equal("request: POST /request_chip_response token=tok5 req_id=q1 response=false", Sent("/request_chip_response", 2));
             Sent("/request_list", 3);
+            Assert.False(OBTATIAHud.Instance.Hud.activeSelf);
+
+            Reply("request_chip_response", "");
+            ls.ChipsReqsList[0].BtnAccept.onClick.Invoke();
+            Sent("/request_chip_response", 3);
+            Assert.False(OBTATIAHud.Instance.Hud.activeSelf);
         }
 
         // Levels cost the scene's grouplevelList[id].Diamonds; no downgrade, no same level, not more than the user has.
@@ -610,6 +623,7 @@ namespace Game.Tests
                 case "delete_group": ls.Action_DeleteMyGroup(); ls.Action_DeleteGroup_Yes(); ls.Action_DeleteGroup_Yes(); break;
                 case "transfer_to_admin": ls.inpTransDiamonds.text = "40"; ls.Action_TrnsCnfYes(); break;
                 case "get_member_detail": ls.Action_MemberInfoOpen("u2"); break;
+                case "delete_member": ls.memberOpenID = "u2"; ls.Action_MemberDelete_Yes(); break;
                 case "upgrade_level": ls.Action_LevelU_Yes(); break;
             }
         }
@@ -643,6 +657,7 @@ namespace Game.Tests
         [InlineData("delete_group")]
         [InlineData("transfer_to_admin")]
         [InlineData("get_member_detail")]
+        [InlineData("delete_member")]
         public void EmptyReplyShowsTheConnectionToast(string path)
         {
             Reply(path, "");
@@ -650,6 +665,7 @@ namespace Game.Tests
             StartJob(path);
             Sent("/" + path);
             Assert.True(Printed("toast: Please check your internet connection"));
+            Assert.False(OBTATIAHud.Instance.Hud.activeSelf);
             Assert.Equal(123456, GameConstant.GROUPID);
             Assert.Equal(500, GameConstant.DIAMOND);
             Assert.Empty(Exceptions);

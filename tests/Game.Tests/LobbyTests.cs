@@ -358,7 +358,7 @@ namespace Game.Tests
             Assert.Equal(120, GameConstant.DIAMOND);
         }
 
-        // Rename: a refused name and an emptied field both put the old name back; the same name sends nothing.
+        // Rename: a refused name, an empty reply and an emptied field put the old name back; the same name sends nothing.
         [Fact]
         public void RenameRefusedOrEmptyKeepsOldName()
         {
@@ -370,6 +370,12 @@ namespace Game.Tests
             Assert.NotNull(RequestTo("/update_profile"));
             Assert.Equal("Asha", lobby.inpusername.text);
             Assert.Equal("Asha", GameConstant.USERNAME);
+
+            Reply("update_profile", "");
+            lobby.inpusername.text = "Bob";
+            Call("OnNameEdit", "Bob");
+            Assert.Equal("Asha", lobby.inpusername.text);
+            Assert.False(OBTATIAHud.Instance.Hud.activeSelf);
 
             int sent = Requests.Count;
             lobby.inpusername.text = "";
@@ -425,7 +431,7 @@ namespace Game.Tests
             Assert.True(SettingsManager.Instance.DeactivateMenu.activeSelf);
         }
 
-        // System messages: a refused reply leaves the dialog closed; no important message hides every row.
+        // System messages: a refused or empty reply leaves the dialog closed; no important message hides every row.
         [Fact]
         public void SystemMessagesRefusedOrNoneImportant()
         {
@@ -434,6 +440,12 @@ namespace Game.Tests
             lobby.MesaageUI.SetActive(false);
             Call("Action_MsgOpen");
             Assert.False(lobby.MesaageUI.activeSelf);
+
+            Reply("get_system_messages", "");
+            Call("Action_MsgOpen");
+            Assert.False(lobby.MesaageUI.activeSelf);
+            Assert.False(OBTATIAHud.Instance.Hud.activeSelf);
+            Assert.Empty(Exceptions);
 
             Reply("get_system_messages", "{\"status\":1,\"messages\":[{\"type\":\"regular\",\"message\":\"Hi\"}]}");
             Call("Action_MsgOpen");
