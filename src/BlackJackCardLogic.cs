@@ -11,7 +11,7 @@ public class BlackJackCardLogic : MonoBehaviour {
    public void Action_card()
     {
         index = UnityEngine.Random.Range(0, 14);
-        Havecard.Add(Cards[index]+ Cards[index]);
+        Havecard.Add(Cards[index]+ (Havecard.Count > 0 ? Havecard[Havecard.Count - 1] : 0));
 
         if (Havecard[Havecard.Count - 1] > 21)
         {

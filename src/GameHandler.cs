@@ -468,6 +468,11 @@ public class GameHandler : MonoBehaviour {
             // amount / 5 is integer division, so this rounds down despite CeilToInt. Example: 12
             // becomes 10.
             amount = Mathf.CeilToInt(amount / 5) * 5;
+            // The stake is at least 5, the table's minimum, as BatReset and the slider keep it.
+            if (amount < 5)
+            {
+                amount = 5;
+            }
             if (amount > InPlayAmount)
             {
                 BatAmount = InPlayAmount;
@@ -536,14 +541,14 @@ public class GameHandler : MonoBehaviour {
         CardsObj.SetActive(false);
     }
     /// <summary>
-    /// Saved chips = SILVER − amount taken to the table + amount left on it. The net is then
-    /// reported.
+    /// Saved chips = chips before the table − amount taken to the table + amount left on it. The
+    /// net is then reported.
     /// </summary>
     public void ActionLeaveGameYes()
     {
         SoundManagerIK.Instance.PlayTapSound();
         int chipsAmount;
-        chipsAmount = GameConstant.SILVER;
+        chipsAmount = GameConstans.GetChips();
         chipsAmount -= TempPlayAmount;
         chipsAmount += InPlayAmount;
         GameConstans.SetChips(chipsAmount);
@@ -579,6 +584,7 @@ public class GameHandler : MonoBehaviour {
         // Read screen contents into the texture
         tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         tex.Apply();
+        Destroy(tex);
 
     }
 }

@@ -365,7 +365,7 @@ public class GameManager : MonoBehaviour
                 {
                     humanHandValue = humanHandValue + 11 + (aces - 1);
                 }
-                else if (humanHandValue + aces <= 21)
+                else
                 {
                     humanHandValue = humanHandValue + aces;
                 }
@@ -419,7 +419,7 @@ public class GameManager : MonoBehaviour
                 {
                     humanHandValue = humanHandValue + 11 + (aces - 1);
                 }
-                else if (humanHandValue + aces <= 21)
+                else
                 {
                     humanHandValue = humanHandValue + aces;
                 }
@@ -468,7 +468,7 @@ public class GameManager : MonoBehaviour
             {
                 computerHandValue = computerHandValue + 11 + (aces - 1);
             }
-            else if (computerHandValue + aces <= 21)
+            else
             {
                 computerHandValue = computerHandValue + aces;
             }
@@ -513,7 +513,8 @@ public class GameManager : MonoBehaviour
     public void UnPause()
     {
         soundManager.ClickSound();
-        gameStarted = true;
+        // A round runs from Deal, which locks Deal and New Game, until GameOver frees New Game.
+        gameStarted = !dealButton.interactable && !newGameButton.interactable;
         uiManager.ChangeUI(1);
     }
 

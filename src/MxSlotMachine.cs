@@ -1146,9 +1146,9 @@ public class MxSlotMachine : MonoBehaviour {
 		{
 			if (GUI.Button(m_btnMaxRect, string.Empty, "btnMax"))
 			{
-				// Max stakes the whole balance in one go, which leaves credits at 0.
-				m_note = m_credits;
-				m_credits -= m_note;
+				// Max adds the whole balance to the bet in one go, which leaves credits at 0.
+				m_note += m_credits;
+				m_credits = 0;
 				m_coinPrevious = m_note;
 				GetComponent<AudioSource>().loop = false;
 				GetComponent<AudioSource>().Stop();
@@ -1287,7 +1287,7 @@ public class MxSlotMachine : MonoBehaviour {
 			Debug.Log(m_wonSpeed);
 			Debug.Log(m_won);
 			Debug.Log(m_wonSpeed);
-			GameConstant.SILVER = m_won;
+			GameConstant.SILVER = m_credits + m_won;
 		}
 		else
 		{

@@ -4271,7 +4271,7 @@ namespace NodeWork
         public void StopRecord()
         {
             StopCoroutine("SoundRecordingProcess");
-            Microphone.End("Built-in Microphone");
+            Microphone.End(null);
             BtnStartRecording.sprite = SpSoundGreen;
             btnSendRecording.gameObject.SetActive(true);
             btnDeleteRecording.gameObject.SetActive(true);
@@ -4281,7 +4281,7 @@ namespace NodeWork
         {
             txtSeconds.text = "Click to record".TranslateifAvailable();
             StopCoroutine("SoundRecordingProcess");
-            Microphone.End("Built-in Microphone");
+            Microphone.End(null);
             if (RecAudio.length > 0)
             {
                 StartCoroutine(SendRecord());
@@ -4320,7 +4320,7 @@ namespace NodeWork
                 }
                 yield return new WaitForSeconds(1);
             }
-            Microphone.End("Built-in Microphone");
+            Microphone.End(null);
             BtnStartRecording.sprite = SpSoundGreen;
             btnSendRecording.gameObject.SetActive(true);
             btnDeleteRecording.gameObject.SetActive(true);
@@ -4341,7 +4341,7 @@ namespace NodeWork
             var www = new WWW("http://203.0.113.10:3001/test", form);
             yield return www;
             Debug.Log(www.text);
-            if (www.text == null || www.text != string.Empty)
+            if (www.text != null && www.text != string.Empty)
             {
                 Dictionary<string, string> data = new Dictionary<string, string>();
                 data["token"] = GameConstant.AUTH_KEY;

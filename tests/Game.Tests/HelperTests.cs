@@ -356,7 +356,7 @@ namespace Game.Tests
             Assert.Throws<FormatException>(() => test.Action_Event2());
         }
 
-        // BlackJackCardLogic adds a doubled card: up to 21 is a hit (the scene reloads), over is game over.
+        // BlackJackCardLogic adds the drawn card to the hand's total: up to 21 is a hit (the scene reloads), over is game over.
         [Fact]
         public void BlackJackCardLogicHitOrOver()
         {
@@ -368,8 +368,9 @@ namespace Game.Tests
             {
                 UnityEngine.Random.InitState(seed);
                 int before = Lines.Count;
+                int total = test.Havecard.Count > 0 ? test.Havecard.Last() : 0;
                 test.Action_card();
-                int drawn = test.Cards[test.index] * 2;
+                int drawn = total + test.Cards[test.index];
                 Assert.Equal(drawn, test.Havecard.Last());
                 string log = Lines.Skip(before).First(l => l.StartsWith("log: "));
                 Assert.Equal(drawn > 21 ? "log: Gave Over" : "log: Hit", log);

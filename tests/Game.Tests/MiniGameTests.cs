@@ -114,6 +114,9 @@ namespace Game.Tests
             Assert.Equal("900", game.MainAmount.text);
             Assert.False(game.PlayAmountUI.activeSelf);
 
+            game.InputBatamount.text = "-5";
+            game.OnEndEdit("-5");
+            Assert.Equal(5, game.BatAmount);
             game.InputBatamount.text = "12";
             game.OnEndEdit("12");
             game.SetNewBat(10);
@@ -135,6 +138,7 @@ namespace Game.Tests
             game.ActionGiveUp();
             Assert.True(game.LeaveGameUI.activeSelf);
             game.ActionLeaveGameYes();
+            Assert.Equal(1020, GameConstans.GetChips());
             Assert.True(RunUntil(() => ActiveScene == "Title7UP", 3f));
             Assert.Matches("request: POST /update_silver token=\\S* silver=20$", RequestTo("/update_silver"));
             Run(0.2f);
@@ -242,6 +246,7 @@ namespace Game.Tests
             game.Pause();
             Assert.True(UIManager.instant.uiObjects[2].activeSelf);
             game.UnPause();
+            Assert.False(GameManager.gameStarted);
             Assert.Equal(20f, GoldManager.winaamount);
 
             Find<SoundManagerBJ>().Music();
@@ -283,10 +288,19 @@ namespace Game.Tests
         [InlineData(new[] { 10, 9, 8, 9 }, 18, 18, 2, 0)]
         // dealer A+6 = 17 (ace 11) stands; human 10+8 wins
         [InlineData(new[] { 10, 1, 8, 6 }, 18, 17, 2, 20)]
-        public void BlackJackHandValuesAndDealerRule(int[] deck, int human, int dealer, int dealerCards, int change)
+        // dealer 10+5 draws A (16) and 6: 21 + ace = 22, bust, win
+        [InlineData(new[] { 10, 10, 8, 5, 1, 6 }, 18, 22, 4, 20)]
+        // human 10+5 hits A (16) and 6: 21 + ace = 22, bust, loss; dealer 10+7 stands
+        [InlineData(new[] { 10, 10, 5, 7, 1, 6 }, 22, 17, 2, -20, 2)]
+        public void BlackJackHandValuesAndDealerRule(int[] deck, int human, int dealer, int dealerCards, int change, int hits = 0)
         {
             StartAt("BlackJack", 1000);
             GameManager game = DealRound(deck);
+            for (int i = 0; i < hits; i++)
+            {
+                game.HitHUmmancardAnimation();
+                Run(2f);
+            }
             game.StandHuman();
             Run(1f);
             Assert.Equal(human, Field(game, "humanHandValue"));
@@ -344,6 +358,7 @@ namespace Game.Tests
             int won = StopOn(slot, 9, 2, 0, 1, 0, 1);
             Assert.Equal(8, won);
             Assert.Equal(305, slot.m_credits);
+            Assert.Equal(305, GameConstant.SILVER);
             Assert.Equal(3f, slot.loseammount);
             Assert.Equal(8f, slot.winaamount);
             Assert.Contains("audio: winAudio", Lines);
@@ -449,10 +464,12 @@ namespace Game.Tests
         [Fact]
         public void SlotGameOverQuitsToLobby()
         {
-            StartAt("Slot", 1, 9);
+            StartAt("Slot", 2, 9);
             MxSlotMachine slot = Find<MxSlotMachine>();
             Run(0.1f);
+            Gui("btnCoin");
             Gui("btnMax");
+            Assert.Equal(2, slot.m_note);
             Assert.Equal(0, slot.m_credits);
             Gui("btnSpin");
             StopOn(slot, 1, 1, 1, 1, 1, 1);
@@ -464,7 +481,7 @@ namespace Game.Tests
             Gui("refreshbtn");
             Run(0.5f);
             Assert.Equal("Slot", ActiveScene);
-            Assert.EndsWith(" silver=-1", RequestTo("/update_silver"));
+            Assert.EndsWith(" silver=-2", RequestTo("/update_silver"));
 
             Reply("update_silver", "{\"status\":1,\"silver\":9}");
             Gui("button");
