@@ -64,49 +64,49 @@ public class APIFunc : MonoBehaviour
 
 
 
-        WWW url = new WWW("http://203.0.113.10:3001/get_silver", post);
+        WWW www = new WWW("http://203.0.113.10:3001/get_silver", post);
         OBTATIAHud.Instance.ShowHud();
         Debug.Log("Stuck 2");
-        yield return url;
+        yield return www;
         Debug.Log("Stuck 1");
 
 
-        if (url.error != null)
+        if (www.error != null)
         {
             Debug.LogError("API Not Working");
             OBTATIAHud.Instance.HudHideFailed();
         }
         else
         {
-            balance = JsonUtility.FromJson<GetBalanceAccount>(url.text);
+            balance = JsonUtility.FromJson<GetBalanceAccount>(www.text);
             GameConstant.SILVER = balance.silver;
             OBTATIAHud.Instance.HudHide();
-            Debug.Log(url.text);
+            Debug.Log(www.text);
         }
     }
 
-    public IEnumerator UpdateBalance(float ammount)
+    public IEnumerator UpdateBalance(float amount)
     {
 
 
         WWWForm post = new WWWForm();
         post.AddField("token", GameConstant.AUTH_KEY);
-        post.AddField("silver", Convert.ToInt32(ammount));
+        post.AddField("silver", Convert.ToInt32(amount));
 
-        WWW url = new WWW("http://203.0.113.10:3001/update_silver", post);
+        WWW www = new WWW("http://203.0.113.10:3001/update_silver", post);
         OBTATIAHud.Instance.ShowHud();
-        yield return url;
+        yield return www;
 
 
-        if (url.error != null)
+        if (www.error != null)
         {
             Debug.LogError("API Not Working");
             OBTATIAHud.Instance.HudHideFailed();
         }
         else
         {
-            updatebalance = JsonUtility.FromJson<UpdateBalanceGet>(url.text);
-            Debug.Log(url.text);
+            updatebalance = JsonUtility.FromJson<UpdateBalanceGet>(www.text);
+            Debug.Log(www.text);
 
             if (updatebalance.status == 1)
             {
@@ -121,8 +121,7 @@ public class APIFunc : MonoBehaviour
                 }
                 else if (SceneManager.GetActiveScene().name == "BlackJack")
                 {
-                    var activeScene1 = SceneManager.GetActiveScene();
-                    SceneManager.LoadScene(activeScene1.name);
+                    SceneManager.LoadScene(activeScene.name);
 
                     Debug.Log("Blackjack");
                 }
