@@ -114,7 +114,7 @@ public class FaceBookManager : MonoBehaviour {
     {
         // These two requests are independent, so their callbacks may arrive in either order.
         FB.API("/me?fields=first_name,last_name,name,email", HttpMethod.GET, DisplayUserName);
-        FB.API("/me/picture?type=square&height=128&width=128", HttpMethod.GET, GetProfilePicURL);
+        FB.API("/me/picture?type=square&height=128&width=128", HttpMethod.GET, ProfilePicCallBack);
     }
 
     private void DisplayUserName(IResult result)
@@ -156,7 +156,7 @@ public class FaceBookManager : MonoBehaviour {
     /// <summary>
     /// The picture was requested at 128x128. On error, ProfilePic keeps its previous value.
     /// </summary>
-    private void GetProfilePicURL(IGraphResult result)
+    private void ProfilePicCallBack(IGraphResult result)
     {
         if (result.Error == null)
         {
@@ -176,7 +176,7 @@ public class FaceBookManager : MonoBehaviour {
     {
         if (!string.IsNullOrEmpty(result.Url))
         {
-            AppLinkURL = "" + result.Url + "";
+            AppLinkURL = result.Url;
             Debug.Log(AppLinkURL);
         }
         else
@@ -315,9 +315,9 @@ public class FaceBookManager : MonoBehaviour {
 
                 // An entry that is not a dictionary or lacks a name key is logged and skipped.
                 // count counts only readable entries.
-                var item2 = (Dictionary<string, object>)item;
-                Debug.Log(" " + item2["first_name"].ToString() + " "
-                    + item2["last_name"].ToString());
+                var friend = (Dictionary<string, object>)item;
+                Debug.Log(" " + friend["first_name"].ToString() + " "
+                    + friend["last_name"].ToString());
                   count++;
 
             }
