@@ -85,7 +85,7 @@ public class FBTest : MonoBehaviour {
             }
             else
             {
-                StartCoroutine(WaitForPriflePicture());
+                StartCoroutine(WaitForProfilePicture());
             }
 
         }
@@ -96,7 +96,7 @@ public class FBTest : MonoBehaviour {
     /// <summary>
     /// Polls every frame and never ends while UserPic stays null.
     /// </summary>
-    IEnumerator WaitForPriflePicture()
+    IEnumerator WaitForProfilePicture()
     {
         while (FaceBookManager.Instance.UserPic == null)
         {
