@@ -266,7 +266,7 @@ public static class GameConstant {
             country = PlayerPrefs.GetString("country",string.Empty); 
             return country;
         }
-        set { profilepic = value;
+        set { country = value;
             PlayerPrefs.SetString("country",value);
             PlayerPrefs.Save();
         }
