@@ -98,14 +98,14 @@ public class InGameExchange : MonoBehaviour {
 		BtnRecords.image.color = col;
 
 
-		StartCoroutine (ReordsOpenProcess ());
+		StartCoroutine (RecordsOpenProcess ());
 	}
 
 	/// <summary>
-	/// Reordses the open process.
+	/// Loads the counter records and shows them.
 	/// </summary>
 	/// <returns>The open process.</returns>
-	IEnumerator ReordsOpenProcess()
+	IEnumerator RecordsOpenProcess()
 	{
 		OBTATIAHud.Instance.ShowHud ();
 		WWWForm form = new WWWForm ();
@@ -153,7 +153,7 @@ public class InGameExchange : MonoBehaviour {
 
 					for(;i<counter.Count; i++)
 					{
-						GameObject tempObj = (GameObject)Instantiate(PrefabRecords);
+						GameObject tempObj = Instantiate(PrefabRecords);
 						tempObj.transform.SetParent(RecordstParent.transform);
 						tempObj.transform.localScale = Vector3.one;
 						tempObj.SetActive(true);
@@ -215,8 +215,8 @@ public class InGameExchange : MonoBehaviour {
 	public DateTime UnixTimestampToDateTime( long unixTime )
 	{
 		DateTime epoch = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
-			long microseconds = unixTime / 1000L * 10000000L;
-		DateTime convertedTime = new DateTime(epoch.Ticks + microseconds, DateTimeKind.Utc);
+			long ticks = unixTime / 1000L * 10000000L;
+		DateTime convertedTime = new DateTime(epoch.Ticks + ticks, DateTimeKind.Utc);
 			return convertedTime;
 	}
 
@@ -272,7 +272,7 @@ public class InGameExchange : MonoBehaviour {
 
 					for(;i<members.Count; i++)
 					{
-						GameObject tempObj = (GameObject)Instantiate(PrefabExchange);
+						GameObject tempObj = Instantiate(PrefabExchange);
 						tempObj.transform.SetParent(ExchangeParent.transform);
 						tempObj.transform.localScale = Vector3.one;
 						tempObj.SetActive(true);
@@ -348,12 +348,12 @@ public class InGameExchange : MonoBehaviour {
 				objs.Add (obj);
 			}
 		}
-		Debug.Log (Json.Serialize (objs).ToString());
+		Debug.Log (Json.Serialize (objs));
 		OBTATIAHud.Instance.ShowHud ();
 		WWWForm form = new WWWForm ();
 		form.AddField ("token", GameConstant.AUTH_KEY);
 		form.AddField ("room", LevelScreen.myOpenRoomID);
-		form.AddField ("members", Json.Serialize (objs).ToString());
+		form.AddField ("members", Json.Serialize (objs));
 		form.AddField ("type", type);
 
 		WWW www = new WWW (GameConstant.APIURL +"update_counter", form);
