@@ -588,7 +588,6 @@ public class LoginActivity : MonoBehaviour
 	IEnumerator GetUserBalance()
 	{
 		WWWForm form = new WWWForm();
-		form = new WWWForm();
 		form.AddField("token", loginobject.token);
 		WWW www = new WWW("http://203.0.113.10:3001/users/me", form);
 		yield return www;
@@ -633,8 +632,8 @@ public class LoginActivity : MonoBehaviour
 
 	string JsonToString(string target, string s = "\"")
 	{
-		string[] phase = System.Text.RegularExpressions.Regex.Split(target, s);
-		return phase[1];
+		string[] parts = System.Text.RegularExpressions.Regex.Split(target, s);
+		return parts[1];
 	}
 
 	#region FACEBOOK LOGIN
@@ -903,6 +902,6 @@ public class LoginActivity : MonoBehaviour
 		}
 		OBTATIAHud.Instance.HudHide();
 		StopCoroutine("AutoLoginTimer");
-		TitleScreenUI.transform.DOLocalMoveY(0, 0.5f); ;
+		TitleScreenUI.transform.DOLocalMoveY(0, 0.5f);
 	}
 }
