@@ -32,7 +32,6 @@ public class PaymentManager : MonoBehaviour
         _webView.url = "http://203.0.113.10:3001/addMoney/" + GameConstant.AUTH_KEY;
 
         // Listen to messages sent from the loaded page.
-        int height = UniWebViewHelper.screenHeight;
         _webView.OnReceivedMessage += OnReceivedMessage;
         _webView.toolBarShow = true;
         _webView.Load();
@@ -50,7 +49,7 @@ public class PaymentManager : MonoBehaviour
 
     bool Closeme(UniWebView uniweb)
     {
-        UpdateWallate();
+        UpdateWallet();
         return uniweb.CanGoBack();
     }
 
@@ -70,7 +69,7 @@ public class PaymentManager : MonoBehaviour
         return newWebView;
     }
 
-    void UpdateWallate()
+    void UpdateWallet()
     {
         if (LevelScreen.Instance != null)
         {
