@@ -128,10 +128,10 @@ public class PushManager : MonoBehaviour
 
     public void chipsrequest(string req_id, bool state)
     {
-        StartCoroutine(ChipReqACC_Reje_Process(req_id, state));
+        StartCoroutine(ChipRequestResponseProcess(req_id, state));
     }
 
-    IEnumerator ChipReqACC_Reje_Process(string req_id, bool state)
+    IEnumerator ChipRequestResponseProcess(string req_id, bool state)
     {
         WWWForm form = new WWWForm();
 
@@ -166,9 +166,9 @@ public class PushManager : MonoBehaviour
         }
     }
 
-    public void joinrequest(string req_id, bool state)
+    public void joinrequest(string userid, bool state)
     {
-        StartCoroutine(GroupJoinProcess(req_id, state));
+        StartCoroutine(GroupJoinProcess(userid, state));
     }
 
 
