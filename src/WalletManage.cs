@@ -96,7 +96,7 @@ public class WalletManage : MonoBehaviour
         SoundManager.Instance.PlayTapSound();
         if (GameConstant.CHIPS >= GameConstant.MoneyConeversationData.chipsToMoney[Id].chips)
         {
-            StartCoroutine(ChipsToMoney(Id));
+            StartCoroutine(ChipsToMoneyProcess(Id));
         }        
     }
 
@@ -123,7 +123,7 @@ public class WalletManage : MonoBehaviour
             {
                 chipstomoney[i].Chips.transform.parent.gameObject.SetActive(true);
                 chipstomoney[i].Chips.text = GameConstant.MoneyConeversationData.chipsToMoney[i].chips.ToString();
-                chipstomoney[i].Money.text = System.Convert.ToString("₹ ") + GameConstant.MoneyConeversationData.chipsToMoney[i].money.ToString();
+                chipstomoney[i].Money.text = "₹ " + GameConstant.MoneyConeversationData.chipsToMoney[i].money.ToString();
             }
             for (; i < 6; i++)
             {
@@ -133,7 +133,7 @@ public class WalletManage : MonoBehaviour
             {
                 moneytochips[i].Chips.transform.parent.gameObject.SetActive(true);
                 moneytochips[i].Chips.text = GameConstant.MoneyConeversationData.moneyToChips[i].chips.ToString();
-                moneytochips[i].Money.text = System.Convert.ToString("₹ ") + GameConstant.MoneyConeversationData.moneyToChips[i].money.ToString();
+                moneytochips[i].Money.text = "₹ " + GameConstant.MoneyConeversationData.moneyToChips[i].money.ToString();
             }
             for (; i < 6; i++)
             {
@@ -173,11 +173,11 @@ public class WalletManage : MonoBehaviour
 
         WWW www = new WWW("http://203.0.113.10:3001/money_to_chips", form);
         yield return www;
-        MoneyClasses.ConvertedMoneyToChips moneymanage = JsonUtility.FromJson<MoneyClasses.ConvertedMoneyToChips>(www.text);
-        if (moneymanage.status == 1)
+        MoneyClasses.ConvertedMoneyToChips converted = JsonUtility.FromJson<MoneyClasses.ConvertedMoneyToChips>(www.text);
+        if (converted.status == 1)
         {
-            GameConstant.CHIPS = moneymanage.datamoneytochips.chips;
-            GameConstant.WALLET = moneymanage.datamoneytochips.money;
+            GameConstant.CHIPS = converted.datamoneytochips.chips;
+            GameConstant.WALLET = converted.datamoneytochips.money;
             OBTATIAHud.Instance.HudHideSuccess();
         }
         else
@@ -187,7 +187,7 @@ public class WalletManage : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator ChipsToMoney(int id)
+    IEnumerator ChipsToMoneyProcess(int id)
     {
         OBTATIAHud.Instance.ShowHud();
         WWWForm form = new WWWForm();
@@ -196,11 +196,11 @@ public class WalletManage : MonoBehaviour
 
         WWW www = new WWW("http://203.0.113.10:3001/chips_to_money", form);
         yield return www;
-        MoneyClasses.ConvertedChipsToMoney moneymanage = JsonUtility.FromJson<MoneyClasses.ConvertedChipsToMoney>(www.text);
-        if (moneymanage.status == 1)
+        MoneyClasses.ConvertedChipsToMoney converted = JsonUtility.FromJson<MoneyClasses.ConvertedChipsToMoney>(www.text);
+        if (converted.status == 1)
         {
-            GameConstant.CHIPS = moneymanage.datachipstomoney.chips;
-            GameConstant.WALLET = moneymanage.datachipstomoney.money;
+            GameConstant.CHIPS = converted.datachipstomoney.chips;
+            GameConstant.WALLET = converted.datachipstomoney.money;
             OBTATIAHud.Instance.HudHideSuccess();
         }
         else
