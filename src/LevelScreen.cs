@@ -835,7 +835,6 @@ public class LevelScreen : MonoBehaviour {
     IEnumerator GetUserBalance()
     {
         WWWForm form = new WWWForm();
-        form = new WWWForm();
         form.AddField("token", GameConstant.AUTH_KEY);
         WWW www = new WWW("http://203.0.113.10:3001/users/me", form);
         yield return www;
@@ -1177,7 +1176,7 @@ public class LevelScreen : MonoBehaviour {
 
 			if(www.error == null)
 			{
-				Profileimg.texture = ((Texture2D)www.texture).RoundCrop();
+				Profileimg.texture = www.texture.RoundCrop();
 			}
 		} catch(Exception) {
 
@@ -1194,7 +1193,7 @@ public class LevelScreen : MonoBehaviour {
 
 			if(www.error == null)
 			{
-				img.texture = ((Texture2D)www.texture).RoundCrop();
+				img.texture = www.texture.RoundCrop();
 			}
 		} catch(Exception) {
 
@@ -2832,8 +2831,7 @@ public class LevelScreen : MonoBehaviour {
 				else
 				{					
 					txtmemWinings.color = Color.red;
-					int goldfromstring = int.Parse(userdata ["winnings"].ToString ());
-					txtmemWinings.text = goldfromstring.ConvertToIndian ();
+					txtmemWinings.text = win.ConvertToIndian ();
 				}
 
 				txtmemGivenDiamonds.text = userdata ["diamonds_given"].ToString ();
@@ -3541,13 +3539,13 @@ public class LevelScreen : MonoBehaviour {
 		}
 
 		string jsonString = Json.Serialize (objs);
-		Debug.Log (jsonString.ToString());
+		Debug.Log (jsonString);
 
 		OBTATIAHud.Instance.ShowHud ();
 		WWWForm form = new WWWForm ();
 		form.AddField ("token", GameConstant.AUTH_KEY);
 		form.AddField ("room", myOpenRoomID);
-		form.AddField ("members", jsonString.ToString());
+		form.AddField ("members", jsonString);
 		form.AddField ("type", type);
 		WWW www = new WWW ("http://203.0.113.10:3001/update_counter", form);
 		yield return www;

@@ -27,7 +27,7 @@ public class LocalNotifications : MonoBehaviour {
             NotificationTime = (60 * 60 * 24) * FireTimeInDays;
         }
         SA.Common.Pattern.Singleton<UM_NotificationController>.Instance.CancelAllLocalNotifications();
-        int Id  = SA.Common.Pattern.Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification(Title, Message, NotificationTime);
+        SA.Common.Pattern.Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification(Title, Message, NotificationTime);
     }
 	
 	
