@@ -1523,15 +1523,15 @@ public class LevelScreen : MonoBehaviour {
 					} else {
 						mincount = groupUIs.Count;
 					}
-					int jc = 0;
-					for (; jc < mincount; jc++) {
-						Dictionary<string, object> clubeitem = (Dictionary<string, object>)MyJoinedGroupList [jc];
-						Debug.Log ("i " + jc + " Count" + groupUIs.Count + "Mincount " + mincount);
-						SetGroupList (groupUIs [jc], clubeitem);
+					int i = 0;
+					for (; i < mincount; i++) {
+						Dictionary<string, object> clubeitem = (Dictionary<string, object>)MyJoinedGroupList [i];
+						Debug.Log ("i " + i + " Count" + groupUIs.Count + "Mincount " + mincount);
+						SetGroupList (groupUIs [i], clubeitem);
 					}
-					if (jc < MyJoinedGroupList.Count) 
+					if (i < MyJoinedGroupList.Count) 
 					{
-						for (; jc < MyJoinedGroupList.Count; jc++) {
+						for (; i < MyJoinedGroupList.Count; i++) {
 								GameObject go = Instantiate (groupUIPrefab);
 								go.transform.SetParent (groupUIParent);
 								go.transform.localScale = Vector3.one;
@@ -1539,14 +1539,14 @@ public class LevelScreen : MonoBehaviour {
 
 								GroupUI data = go.GetComponent<GroupUI> ();
 								groupUIs.Add (data);
-								Dictionary<string, object> clubeitem = (Dictionary<string, object>)MyJoinedGroupList [jc];
-								SetGroupList (groupUIs [jc], clubeitem);
+								Dictionary<string, object> clubeitem = (Dictionary<string, object>)MyJoinedGroupList [i];
+								SetGroupList (groupUIs [i], clubeitem);
 						}
 					}
-					if (jc < groupUIs.Count) 
+					if (i < groupUIs.Count) 
 					{
-						for (; jc < groupUIs.Count; jc++) {
-							groupUIs [jc].Parent.SetActive (false);
+						for (; i < groupUIs.Count; i++) {
+							groupUIs [i].Parent.SetActive (false);
 						}
 					}
 
@@ -1630,14 +1630,14 @@ public class LevelScreen : MonoBehaviour {
 					} else {
 						mincount = DataList.Count;
 					}
-					int jc = 0;
-					for (; jc < mincount; jc++) {
-						Dictionary<string, object> clubeitem = (Dictionary<string, object>)MyJoinedGroupList [jc];
-						SetDataList (DataList [jc], clubeitem);
+					int i = 0;
+					for (; i < mincount; i++) {
+						Dictionary<string, object> clubeitem = (Dictionary<string, object>)MyJoinedGroupList [i];
+						SetDataList (DataList [i], clubeitem);
 					}
-					if (jc < MyJoinedGroupList.Count) 
+					if (i < MyJoinedGroupList.Count) 
 					{
-						for (; jc < MyJoinedGroupList.Count; jc++) {
+						for (; i < MyJoinedGroupList.Count; i++) {
 							GameObject go = Instantiate (DataSceenPrefab);
 							go.transform.SetParent (DataScreenParent);
 							go.transform.localScale = Vector3.one;
@@ -1645,14 +1645,14 @@ public class LevelScreen : MonoBehaviour {
 
 							GroupUI data = go.GetComponent<GroupUI> ();
 							DataList.Add (data);
-							Dictionary<string, object> clubeitem = (Dictionary<string, object>)MyJoinedGroupList [jc];
-							SetDataList (DataList [jc], clubeitem);
+							Dictionary<string, object> clubeitem = (Dictionary<string, object>)MyJoinedGroupList [i];
+							SetDataList (DataList [i], clubeitem);
 						}
 					}
-					if (jc < DataList.Count) 
+					if (i < DataList.Count) 
 					{
-						for (; jc < DataList.Count; jc++) {
-							DataList [jc].Parent.SetActive (false);
+						for (; i < DataList.Count; i++) {
+							DataList [i].Parent.SetActive (false);
 						}
 					}
 
@@ -1793,9 +1793,9 @@ public class LevelScreen : MonoBehaviour {
 				txtGroupName.text = gdata ["name"].ToString ();
 				List<object> Rooms = (List<object>)gdata ["rooms"];
 				int counter = 0;
-				foreach (object userdata in Rooms) {
+				foreach (object room in Rooms) {
 					
-					Dictionary<string, object> roomdata = (Dictionary<string, object>)userdata;
+					Dictionary<string, object> roomdata = (Dictionary<string, object>)room;
 					
 					grouproomlist [counter].Parent.gameObject.SetActive (true);
 					grouproomlist [counter].txtboot.text = "Boot".TranslateifAvailable () + " " + roomdata ["boot"].ToString ();
@@ -1893,12 +1893,12 @@ public class LevelScreen : MonoBehaviour {
 
 			if (status == 1) {
 				OtherGroupTableListUI.SetActive (true);
-				Dictionary<string, object> gdata = (Dictionary<string, object>)dict ["roomData"];
-				txtRoomNo.text = gdata ["name"].ToString () + " (Boot".TranslateifAvailable() + " " + gdata ["boot"].ToString () + ")";
-				txtGroupName2.text = gdata ["group"].ToString ();
+				Dictionary<string, object> roomData = (Dictionary<string, object>)dict ["roomData"];
+				txtRoomNo.text = roomData ["name"].ToString () + " (Boot".TranslateifAvailable() + " " + roomData ["boot"].ToString () + ")";
+				txtGroupName2.text = roomData ["group"].ToString ();
 
 				// MYCHIPS
-				MyChipsintable = int.Parse (gdata ["myChips"].ToString ());
+				MyChipsintable = int.Parse (roomData ["myChips"].ToString ());
 				txtMyChipsintable.text = MyChipsintable.ConvertToIndian ();
 
 
@@ -1906,15 +1906,15 @@ public class LevelScreen : MonoBehaviour {
 				// AVAILABLE
 				txtMyAvliablechipsintable.text = MyChipsintable.ConvertToIndian ();
 
-				CurrentRoomBoot = int.Parse (gdata ["boot"].ToString ());
+				CurrentRoomBoot = int.Parse (roomData ["boot"].ToString ());
 
-				List<object> Rooms = (List<object>)gdata ["tables"];
+				List<object> tables = (List<object>)roomData ["tables"];
 				int counter = 0;
 
 				userTablesList.Clear ();
-				foreach (object userdata in Rooms) {
-					Dictionary<string, object> roomdata = (Dictionary<string, object>)userdata;
-					SetTableData (othertablelist [counter], roomdata, counter);
+				foreach (object table in tables) {
+					Dictionary<string, object> tabledata = (Dictionary<string, object>)table;
+					SetTableData (othertablelist [counter], tabledata, counter);
 					counter++;
 				}
 
@@ -1952,18 +1952,18 @@ public class LevelScreen : MonoBehaviour {
 		gTable.txtplayers.text = tabledata ["playing"].ToString () + "/5";
 
 		gTable.Parent.GetComponent<Button> ().onClick.RemoveAllListeners ();
-		int jtid = count;
+		int tableIndex = count;
 		gTable.Parent.GetComponent<Button> ().onClick.AddListener (() => {
-			Action_JoinPredefineTableOpen (jtid);
+			Action_JoinPredefineTableOpen (tableIndex);
 		});
 
-		UserTable tempUT = new UserTable ();
-		tempUT.tableid = tabledata ["room"].ToString();
-		tempUT.tabletype = tabledata ["type"].ToString ().ToUpper ();
-		tempUT.tableminbuy = int.Parse (tabledata ["minBuy"].ToString ());
-		tempUT.tablemaxbuy = int.Parse (tabledata ["maxBuy"].ToString ());
-		tempUT.PlayerCount = int.Parse (tabledata ["playing"].ToString ());
-		userTablesList.Add (tempUT);
+		UserTable userTable = new UserTable ();
+		userTable.tableid = tabledata ["room"].ToString();
+		userTable.tabletype = tabledata ["type"].ToString ().ToUpper ();
+		userTable.tableminbuy = int.Parse (tabledata ["minBuy"].ToString ());
+		userTable.tablemaxbuy = int.Parse (tabledata ["maxBuy"].ToString ());
+		userTable.PlayerCount = int.Parse (tabledata ["playing"].ToString ());
+		userTablesList.Add (userTable);
 
 	}
 
@@ -2285,8 +2285,8 @@ public class LevelScreen : MonoBehaviour {
 								go.transform.localScale = Vector3.one;
 								go.SetActive (true);
 
-								GRecords msg = go.GetComponent<GRecords> ();
-								DiamondList.Add (msg);
+								GRecords record = go.GetComponent<GRecords> ();
+								DiamondList.Add (record);
 								Dictionary<string, object> user = (Dictionary<string, object>)userlist [i];
 
 								DiamondList [i].txtno.text = (i + 1).ToString ();
@@ -2567,21 +2567,21 @@ public class LevelScreen : MonoBehaviour {
 				Dictionary<string, object> gdata = (Dictionary<string, object>)dict ["data"];
 				List<object> Rooms = (List<object>)gdata ["rooms"];
 
-				int val;
-				int val2;
+				int membersCount;
+				int maxMembers;
 
 				try {
-					val = int.Parse (gdata ["membersCount"].ToString ());
-					val2 = int.Parse (gdata ["maxMembers"].ToString ());
-					txtTotalGroupMember.text = "MEMBERS".TranslateifAvailable()  + " :"  + val.ToString () + "/" + val2.ToString ();
-					txtTotalGroupMember2.text = "MEMBERS".TranslateifAvailable()  +  " :" +  val.ToString () + "/" + val2.ToString ();
+					membersCount = int.Parse (gdata ["membersCount"].ToString ());
+					maxMembers = int.Parse (gdata ["maxMembers"].ToString ());
+					txtTotalGroupMember.text = "MEMBERS".TranslateifAvailable()  + " :"  + membersCount.ToString () + "/" + maxMembers.ToString ();
+					txtTotalGroupMember2.text = "MEMBERS".TranslateifAvailable()  +  " :" +  membersCount.ToString () + "/" + maxMembers.ToString ();
 				}
 				catch(Exception) {
 				}
 
 				int counter = 0;
-				foreach (object userdata in Rooms) {
-					Dictionary<string, object> roomdata = (Dictionary<string, object>)userdata;
+				foreach (object room in Rooms) {
+					Dictionary<string, object> roomdata = (Dictionary<string, object>)room;
 
 					MyRoomList [counter].Parent.gameObject.SetActive (true);
 					MyRoomList [counter].txtboot.text = "Boot".TranslateifAvailable() + " " + roomdata ["boot"].ToString ();
@@ -2685,36 +2685,36 @@ public class LevelScreen : MonoBehaviour {
 			if (status == 1) {
 				NewMemberParentUI.SetActive (false);
 				OldMemberParentUI.SetActive (true);
-				Dictionary<string, object> RoomData = (Dictionary<string, object>)dict ["groupData"];
-				List<object> Rooms = (List<object>)RoomData ["activeMembers"];
+				Dictionary<string, object> groupData = (Dictionary<string, object>)dict ["groupData"];
+				List<object> members = (List<object>)groupData ["activeMembers"];
 				int mincount = 0;
 				int i = 0;
-				if (Rooms.Count > 0) {
-					if (Rooms.Count < MyActiveMemberList.Count) 
+				if (members.Count > 0) {
+					if (members.Count < MyActiveMemberList.Count) 
 					{
-						mincount = Rooms.Count;
+						mincount = members.Count;
 					}
 					else 
 					{
 						mincount = MyActiveMemberList.Count;
 					}
 						for (; i < mincount; i++) {
-							Dictionary<string, object> roomdata = (Dictionary<string, object>)Rooms [i];
-							SetPlayerData (MyActiveMemberList [i], roomdata);
+							Dictionary<string, object> member = (Dictionary<string, object>)members [i];
+							SetPlayerData (MyActiveMemberList [i], member);
 						}
 
-					if (i < Rooms.Count) 
+					if (i < members.Count) 
 					{
-						for (; i < Rooms.Count; i++) {
+						for (; i < members.Count; i++) {
 								GameObject go = Instantiate (MemberPrefab);
 								go.transform.SetParent (MemberListParent);
 								go.transform.localScale = Vector3.one;
 								go.SetActive (true);
 
-								GMemberUI msg = go.GetComponent<GMemberUI> ();
-								MyActiveMemberList.Add (msg);
-								Dictionary<string, object> roomdata = (Dictionary<string, object>)Rooms [i];
-								SetPlayerData (MyActiveMemberList [i], roomdata);
+								GMemberUI memberUI = go.GetComponent<GMemberUI> ();
+								MyActiveMemberList.Add (memberUI);
+								Dictionary<string, object> member = (Dictionary<string, object>)members [i];
+								SetPlayerData (MyActiveMemberList [i], member);
 						}
 					}
 
@@ -2750,35 +2750,35 @@ public class LevelScreen : MonoBehaviour {
 	}
 
 
-	void SetPlayerData(GMemberUI recordobj, Dictionary<string, object> member)
+	void SetPlayerData(GMemberUI memberUI, Dictionary<string, object> member)
 	{
-		recordobj.gameObject.SetActive (true);
-		recordobj.txtMemberName.text = member ["name"].ToString ();
-		recordobj.txtMemberId.text = "ID".TranslateifAvailable () + ": " + member ["numeric_id"].ToString ();
+		memberUI.gameObject.SetActive (true);
+		memberUI.txtMemberName.text = member ["name"].ToString ();
+		memberUI.txtMemberId.text = "ID".TranslateifAvailable () + ": " + member ["numeric_id"].ToString ();
 		int win = int.Parse(member ["winnings"].ToString ());
 		if (win >= 0) 
 		{
-			recordobj.txtMemberChips.color = Color.green;
-			recordobj.txtMemberChips.text = "+" + win.ConvertToIndian ();
+			memberUI.txtMemberChips.color = Color.green;
+			memberUI.txtMemberChips.text = "+" + win.ConvertToIndian ();
 		} 
 		else
 		{
-			recordobj.txtMemberChips.color = Color.red;
-			recordobj.txtMemberChips.text = win.ConvertToIndian ();
+			memberUI.txtMemberChips.color = Color.red;
+			memberUI.txtMemberChips.text = win.ConvertToIndian ();
 		}
 
-		recordobj.Parent.GetComponent<Button> ().onClick.RemoveAllListeners ();
-		recordobj.Parent.GetComponent<Button> ().onClick.AddListener (() => {
+		memberUI.Parent.GetComponent<Button> ().onClick.RemoveAllListeners ();
+		memberUI.Parent.GetComponent<Button> ().onClick.AddListener (() => {
 			Action_MemberInfoOpen (member ["id"].ToString ());
 		});
 
 		if (member ["profile_pic"].ToString () != string.Empty && member ["profile_pic"].ToString () != null) {
-			StartCoroutine (LoadOtherImage (recordobj.MemberImage, member ["profile_pic"].ToString ()));
+			StartCoroutine (LoadOtherImage (memberUI.MemberImage, member ["profile_pic"].ToString ()));
 		} 
 		else 
 		{
 			int id = int.Parse (member ["profile_icon"].ToString ());
-			recordobj.MemberImage.texture = AvatarList [id];
+			memberUI.MemberImage.texture = AvatarList [id];
 		}
 	}
 
@@ -2798,14 +2798,14 @@ public class LevelScreen : MonoBehaviour {
 
 
 
-	IEnumerator GetMemberDetail(string s)
+	IEnumerator GetMemberDetail(string memberid)
 	{
 		OBTATIAHud.Instance.ShowHud ();
 		WWWForm form = new WWWForm ();
 		form.AddField ("token", GameConstant.AUTH_KEY);
 		form.AddField ("groupCode", GameConstant.GROUPID);
-		form.AddField ("memberId", s);
-		Debug.Log (s);
+		form.AddField ("memberId", memberid);
+		Debug.Log (memberid);
 		txtmemberdeleteinfo.text = string.Empty;
 		WWW www = new WWW ("http://203.0.113.10:3001/get_member_detail", form);
 		yield return www;
@@ -2814,7 +2814,7 @@ public class LevelScreen : MonoBehaviour {
 			Debug.Log (www.text);
 			var dict = Json.Deserialize (www.text) as Dictionary<string, object>;
 			int status = int.Parse (dict ["status"].ToString ());
-			memberOpenID = s;
+			memberOpenID = memberid;
 			if (status == 1) {
 				MemberDetailsUI.SetActive (true);
 				Dictionary<string, object> userdata = (Dictionary<string, object>)dict ["member"];
@@ -2854,7 +2854,7 @@ public class LevelScreen : MonoBehaviour {
 				SettingsManager.Instance.Action_ShowDeactivated (dict ["message"].ToString ());
 			}
 
-			if (s == GameConstant.USERID) 
+			if (memberid == GameConstant.USERID) 
 			{
 				BtnMemberDelete.interactable = false;
 			} else 
@@ -2949,35 +2949,35 @@ public class LevelScreen : MonoBehaviour {
 
 			int status = int.Parse (dict ["status"].ToString ());
 			if (status == 1) {
-				Dictionary<string, object> RoomData = (Dictionary<string, object>)dict ["groupData"];
-				List<object> Rooms = (List<object>)RoomData ["requestMembers"];
+				Dictionary<string, object> groupData = (Dictionary<string, object>)dict ["groupData"];
+				List<object> members = (List<object>)groupData ["requestMembers"];
 
 				NewMemberParentUI.SetActive (true);
 				OldMemberParentUI.SetActive (false);
 				int mincount = 0;
 				int i = 0;
-				if (Rooms.Count > 0) {
-					if (Rooms.Count < MyNewMemberList.Count) {
-						mincount = Rooms.Count;
+				if (members.Count > 0) {
+					if (members.Count < MyNewMemberList.Count) {
+						mincount = members.Count;
 					} else {
 						mincount = MyNewMemberList.Count;
 					}
 						for (; i < mincount; i++) {
-							Dictionary<string, object> roomdata = (Dictionary<string, object>)Rooms [i];
-							SetNewMemberData (MyNewMemberList [i], roomdata);
+							Dictionary<string, object> memberdata = (Dictionary<string, object>)members [i];
+							SetNewMemberData (MyNewMemberList [i], memberdata);
 						}
-					if (i < Rooms.Count) 
+					if (i < members.Count) 
 					{
-						for (; i < Rooms.Count; i++) {
+						for (; i < members.Count; i++) {
 								GameObject go = Instantiate (MemberRequestPrefab);
 								go.transform.SetParent (MemberRequestListParent);
 								go.transform.localScale = Vector3.one;
 								go.SetActive (true);
 
-								GMemberRequest msg = go.GetComponent<GMemberRequest> ();
-								MyNewMemberList.Add (msg);
-								Dictionary<string, object> roomdata = (Dictionary<string, object>)Rooms [i];
-								SetNewMemberData (MyNewMemberList [i], roomdata);
+								GMemberRequest memberRequest = go.GetComponent<GMemberRequest> ();
+								MyNewMemberList.Add (memberRequest);
+								Dictionary<string, object> memberdata = (Dictionary<string, object>)members [i];
+								SetNewMemberData (MyNewMemberList [i], memberdata);
 						}
 
 					}
@@ -3119,10 +3119,10 @@ public class LevelScreen : MonoBehaviour {
 			int status = int.Parse (dict ["status"].ToString ());
 
 			if (status == 1) {
-				Dictionary<string, object> gdata = (Dictionary<string, object>)dict ["roomData"];
-				MyChipsintable = int.Parse (gdata ["myChips"].ToString ());
+				Dictionary<string, object> roomData = (Dictionary<string, object>)dict ["roomData"];
+				MyChipsintable = int.Parse (roomData ["myChips"].ToString ());
 				txtMyAvliablechipsintable.text = MyChipsintable.ToString ();
-				MyroomChipsUpdate (gdata ["roomChips"].ToString ());
+				MyroomChipsUpdate (roomData ["roomChips"].ToString ());
 			}
 		}
 	}
@@ -3145,29 +3145,29 @@ public class LevelScreen : MonoBehaviour {
 			if (status == 1) {
 				myOpenRoomID = roomid;
 				MyTableListUI.SetActive (true);
-				Dictionary<string, object> gdata = (Dictionary<string, object>)dict ["roomData"];
-				txtmyroomname.text = gdata ["name"].ToString () + " (Boot".TranslateifAvailable() + " " + gdata ["boot"].ToString () +")";
-				CurrentRoomBoot = int.Parse (gdata ["boot"].ToString ());
-				MyChipsintable = int.Parse (gdata ["myChips"].ToString ());
+				Dictionary<string, object> roomData = (Dictionary<string, object>)dict ["roomData"];
+				txtmyroomname.text = roomData ["name"].ToString () + " (Boot".TranslateifAvailable() + " " + roomData ["boot"].ToString () +")";
+				CurrentRoomBoot = int.Parse (roomData ["boot"].ToString ());
+				MyChipsintable = int.Parse (roomData ["myChips"].ToString ());
 				txtMyAvliablechipsintable.text = MyChipsintable.ConvertToIndian ();
-				MyroomChipsUpdate (gdata ["roomChips"].ToString ());
+				MyroomChipsUpdate (roomData ["roomChips"].ToString ());
 
 
-				List<object> Rooms = (List<object>)gdata ["tables"];
+				List<object> tables = (List<object>)roomData ["tables"];
 				int counter = 0;
 
 				userTablesList.Clear ();
-				foreach (object userdata in Rooms) {
-					Dictionary<string, object> roomdata = (Dictionary<string, object>)userdata;
-					SetTableData (MyTableList [counter], roomdata, counter);
+				foreach (object table in tables) {
+					Dictionary<string, object> tabledata = (Dictionary<string, object>)table;
+					SetTableData (MyTableList [counter], tabledata, counter);
 					MyTableList [counter].btnStop.gameObject.SetActive (false);
 					counter++;
 					if (counter > 4) {
 						MyTableList [counter-1].btnStop.gameObject.SetActive (true);
-						int jtid = counter - 1;
+						int tableIndex = counter - 1;
 						MyTableList [counter-1].btnStop.GetComponent<Button> ().onClick.RemoveAllListeners ();
 						MyTableList [counter-1].btnStop.GetComponent<Button> ().onClick.AddListener (() => {
-							Action_Stop_Table (jtid);
+							Action_Stop_Table (tableIndex);
 						});
 					}
 
@@ -3359,8 +3359,8 @@ public class LevelScreen : MonoBehaviour {
 								go.transform.localScale = Vector3.one;
 								go.SetActive (true);
 
-								GRecords msg = go.GetComponent<GRecords> ();
-								listofrecords.Add (msg);
+								GRecords record = go.GetComponent<GRecords> ();
+								listofrecords.Add (record);
 								Dictionary<string, object> user = (Dictionary<string, object>)userlist [i];
 
 								listofrecords [i].txtno.text = (i + 1).ToString ();
@@ -3467,8 +3467,8 @@ public class LevelScreen : MonoBehaviour {
 								go.transform.localScale = Vector3.one;
 								go.SetActive (true);
 
-								GChipsOP msg = go.GetComponent<GChipsOP> ();
-								listoftakegive.Add (msg);
+								GChipsOP chipsOP = go.GetComponent<GChipsOP> ();
+								listoftakegive.Add (chipsOP);
 								Dictionary<string, object> user = (Dictionary<string, object>)userlist [i];
 
 								listoftakegive [i].id = user ["id"].ToString ();
@@ -3800,24 +3800,24 @@ public class LevelScreen : MonoBehaviour {
 			int status = int.Parse (dict ["status"].ToString ());
 
 			if (status == 1) {
-				List<object> Rooms = (List<object>)dict ["records"];
+				List<object> requests = (List<object>)dict ["records"];
 
-				int pagesize = 0;
-				if (Rooms.Count > 0) {
-					if (Rooms.Count < ChipsReqsList.Count) {
-						pagesize = Rooms.Count;
+				int mincount = 0;
+				if (requests.Count > 0) {
+					if (requests.Count < ChipsReqsList.Count) {
+						mincount = requests.Count;
 					} else {
-						pagesize = ChipsReqsList.Count;
+						mincount = ChipsReqsList.Count;
 					}
 					int counter = 0;
-					for (; counter < pagesize; counter++) {
+					for (; counter < mincount; counter++) {
 						
-						Dictionary<string, object> roomdata = (Dictionary<string, object>)Rooms [counter];
-						SetChipReqData (ChipsReqsList [counter], roomdata);
+						Dictionary<string, object> requestdata = (Dictionary<string, object>)requests [counter];
+						SetChipReqData (ChipsReqsList [counter], requestdata);
 					}
-					if (counter < Rooms.Count) 
+					if (counter < requests.Count) 
 					{
-						for (; counter < Rooms.Count; counter++) {
+						for (; counter < requests.Count; counter++) {
 								GameObject go = Instantiate (ChipReqPrefab);
 								go.transform.SetParent (ChipReqParent);
 								go.transform.localScale = Vector3.one;
@@ -3825,8 +3825,8 @@ public class LevelScreen : MonoBehaviour {
 
 								GChipsReq data = go.GetComponent<GChipsReq> ();
 								ChipsReqsList.Add (data);
-								Dictionary<string, object> roomdata = (Dictionary<string, object>)Rooms [counter];
-								SetChipReqData (ChipsReqsList [counter], roomdata);
+								Dictionary<string, object> requestdata = (Dictionary<string, object>)requests [counter];
+								SetChipReqData (ChipsReqsList [counter], requestdata);
 						}
 					}
 					if (counter < ChipsReqsList.Count) 
@@ -3957,8 +3957,8 @@ public class LevelScreen : MonoBehaviour {
 		SoundManager.Instance.PlayTapSound ();
 		if (inpchipreq.text != null && inpchipreq.text != string.Empty) 
 		{
-			int reqdiamond = int.Parse (inpchipreq.text);
-			if (reqdiamond > 0) {
+			int reqchips = int.Parse (inpchipreq.text);
+			if (reqchips > 0) {
 				StartCoroutine ("ChipReSendProcess");
 			} else {
 				txtChipReqinfo.text = StringExtended.TranslateifAvailable ("Incorrect amount entered");
@@ -4457,8 +4457,8 @@ public class LevelScreen : MonoBehaviour {
 								go.transform.localScale = Vector3.one;
 								go.SetActive (true);
 
-								GSilver msg = go.GetComponent<GSilver> ();
-								SilverList.Add (msg);
+								GSilver silver = go.GetComponent<GSilver> ();
+								SilverList.Add (silver);
 								Dictionary<string, object> user = (Dictionary<string, object>)userlist [i];
 
 								SilverList [i].Parent.SetActive (true);
