@@ -16,11 +16,11 @@ public class ScoreElement : MonoBehaviour {
     /// </summary>
     void Awake()
     {
-       var first= this.transform.Find("FirendName");
-        var second = this.transform.Find("FirendScore");
-        UserName = first.GetComponent<Text>();
-        UserScore = second.GetComponent<Text>();
-        var Image = this.transform.Find("FirendPic");
-        UserImage = Image.GetComponent<Image>();
+       var nameChild= this.transform.Find("FirendName");
+        var scoreChild = this.transform.Find("FirendScore");
+        UserName = nameChild.GetComponent<Text>();
+        UserScore = scoreChild.GetComponent<Text>();
+        var picChild = this.transform.Find("FirendPic");
+        UserImage = picChild.GetComponent<Image>();
     }
 }

@@ -42,17 +42,17 @@ public class TitleScreen : MonoBehaviour
 
         // GameCount cycles 0, 1, 2, 0 across title-screen loads: at 2 it resets, otherwise it goes
         // up by one.
-        int cnt = PlayerPrefs.GetInt("GameCount", 0);
+        int gameCount = PlayerPrefs.GetInt("GameCount", 0);
 
-        if (cnt == 2)
+        if (gameCount == 2)
         {
             PlayerPrefs.SetInt("GameCount", 0);
             PlayerPrefs.Save();
         }
         else
         {
-            cnt++;
-            PlayerPrefs.SetInt("GameCount", cnt);
+            gameCount++;
+            PlayerPrefs.SetInt("GameCount", gameCount);
             PlayerPrefs.Save();
         }
     }
