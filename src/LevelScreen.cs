@@ -2220,7 +2220,7 @@ public class LevelScreen : MonoBehaviour {
 	public void Action_DaimondRecords_Open(int id)
 	{
 		SoundManager.Instance.PlayTapSound ();
-		StartCoroutine (DaimondsReordsOpenProcess (id));
+		StartCoroutine (DiamondsRecordsOpenProcess (id));
 	}
 
 	public void Action_DaimondRecords_Close()
@@ -2232,7 +2232,7 @@ public class LevelScreen : MonoBehaviour {
 
 
 
-	IEnumerator DaimondsReordsOpenProcess(int id)
+	IEnumerator DiamondsRecordsOpenProcess(int id)
 	{
 		OBTATIAHud.Instance.ShowHud ();
 		WWWForm form = new WWWForm ();
@@ -3308,11 +3308,11 @@ public class LevelScreen : MonoBehaviour {
 
 		temp.a = 1;
 		BtnRecords.image.color = temp;
-		StartCoroutine (ReordsOpenProcess ());
+		StartCoroutine (RecordsOpenProcess ());
 	}
 
 
-	IEnumerator ReordsOpenProcess()
+	IEnumerator RecordsOpenProcess()
 	{
 		OBTATIAHud.Instance.ShowHud ();
 		WWWForm form = new WWWForm ();
@@ -3893,16 +3893,16 @@ public class LevelScreen : MonoBehaviour {
 	public void Action_Chip_Acc(string reqid)
 	{
 		SoundManager.Instance.PlayTapSound ();
-		StartCoroutine (ChipReqACC_Reje_Process (reqid, true));
+		StartCoroutine (ChipRequestResponseProcess (reqid, true));
 	}
 
 	public void Action_Chip_Rej(string reqid)
 	{
 		SoundManager.Instance.PlayTapSound ();
-		StartCoroutine (ChipReqACC_Reje_Process (reqid, false));
+		StartCoroutine (ChipRequestResponseProcess (reqid, false));
 	}
 
-	IEnumerator ChipReqACC_Reje_Process(string req_id, bool state)
+	IEnumerator ChipRequestResponseProcess(string req_id, bool state)
 	{
 		OBTATIAHud.Instance.ShowHud ();
 		WWWForm form = new WWWForm ();
