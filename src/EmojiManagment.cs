@@ -78,7 +78,7 @@ public class EmojiManagment : MonoBehaviour {
 	{
 		Delears [CurrentDelar].StartAnimation ();
 		yield return new WaitForSeconds (0.5f);
-		GameObject obj = Instantiate (EmojiMovingImage [3]) as GameObject;
+		GameObject obj = Instantiate (EmojiMovingImage [3]);
 		obj.transform.SetParent (Parent);
 		obj.transform.localPosition = DealerPos.localPosition;
 		obj.transform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
@@ -87,15 +87,15 @@ public class EmojiManagment : MonoBehaviour {
 		obj.transform.DOScale (Vector3.one,0.5f);
 		obj.transform.DOLocalMove (MovingPostions [PlayerPos].localPosition, 0.5f);
 		yield return new WaitForSeconds (0.51f);
-		GameObject anim = Instantiate (EmojiPrefabList [3]) as GameObject;
+		GameObject anim = Instantiate (EmojiPrefabList [3]);
 		anim.transform.SetParent (Parent);
 		anim.transform.localPosition = MovingPostions [PlayerPos].localPosition;
 		anim.transform.localScale = Vector3.one;
 		anim.SetActive (true);
 		anim.GetComponent<AudioSource> ().Play ();
 		Destroy (obj);
-		var info = anim.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length;
-		yield return new WaitForSeconds (info);
+		var animLength = anim.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length;
+		yield return new WaitForSeconds (animLength);
 		Destroy (anim);
 	
 	}
@@ -108,12 +108,12 @@ public class EmojiManagment : MonoBehaviour {
 	IEnumerator doemojianiamte(int StartPos,int EndPos,int Index)
 	{
 		if (Index == 2) {
-			GameObject obj = Instantiate (EmojiMovingImage [Index]) as GameObject;
+			GameObject obj = Instantiate (EmojiMovingImage [Index]);
 			obj.transform.SetParent (Parent);
 			obj.transform.localPosition = MovingPostions [StartPos].localPosition;
 			obj.transform.localScale = Vector3.one;
 			obj.SetActive (true);
-			GameObject anim = Instantiate (EmojiPrefabList [Index]) as GameObject;
+			GameObject anim = Instantiate (EmojiPrefabList [Index]);
 			anim.transform.SetParent (Parent);
 			anim.transform.localPosition = MovingPostions [EndPos].localPosition;
 			anim.transform.localScale = Vector3.one;
@@ -124,13 +124,13 @@ public class EmojiManagment : MonoBehaviour {
 			anim.GetComponent<Animator> ().enabled = true;
 			anim.GetComponent<AudioSource> ().Play ();
 			Destroy (obj);
-			var info = anim.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length;
-			yield return new WaitForSeconds (info);
+			var animLength = anim.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length;
+			yield return new WaitForSeconds (animLength);
 			Destroy (anim);
 
 		} else if (Index == 3) {
 
-			GameObject obj = Instantiate (EmojiMovingImage [Index]) as GameObject;
+			GameObject obj = Instantiate (EmojiMovingImage [Index]);
 			obj.transform.SetParent (Parent);
 			obj.transform.localPosition = MovingPostions [StartPos].localPosition;
 			obj.transform.localScale = new Vector3(0.1f,0.1f,0.1f);
@@ -139,19 +139,19 @@ public class EmojiManagment : MonoBehaviour {
 			obj.transform.DOScale (Vector3.one,0.5f);
 			obj.transform.DOLocalMove (MovingPostions [EndPos].localPosition, 0.5f);
 			yield return new WaitForSeconds (0.51f);
-			GameObject anim = Instantiate (EmojiPrefabList [Index]) as GameObject;
+			GameObject anim = Instantiate (EmojiPrefabList [Index]);
 			anim.transform.SetParent (Parent);
 			anim.transform.localPosition = MovingPostions [EndPos].localPosition;
 			anim.transform.localScale = Vector3.one;
 			anim.SetActive (true);
 			anim.GetComponent<AudioSource> ().Play ();
 			Destroy (obj);
-			var info = anim.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length;
-			print (info);
-			yield return new WaitForSeconds (info);
+			var animLength = anim.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length;
+			print (animLength);
+			yield return new WaitForSeconds (animLength);
 			Destroy (anim);
 		}else {
-			GameObject obj = Instantiate (EmojiMovingImage [Index]) as GameObject;
+			GameObject obj = Instantiate (EmojiMovingImage [Index]);
 			obj.transform.SetParent (Parent);
 			obj.transform.localPosition = MovingPostions [StartPos].localPosition;
 			obj.transform.localScale = Vector3.one;
@@ -159,16 +159,16 @@ public class EmojiManagment : MonoBehaviour {
 			yield return new WaitForSeconds (0.2f);
 			obj.transform.DOLocalMove (MovingPostions [EndPos].localPosition, 0.5f);
 			yield return new WaitForSeconds (0.51f);
-			GameObject anim = Instantiate (EmojiPrefabList [Index]) as GameObject;
+			GameObject anim = Instantiate (EmojiPrefabList [Index]);
 			anim.transform.SetParent (Parent);
 			anim.transform.localPosition = MovingPostions [EndPos].localPosition;
 			anim.transform.localScale = Vector3.one;
 			anim.SetActive (true);
 			anim.GetComponent<AudioSource> ().Play ();
 			Destroy (obj);
-			float info = anim.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length;
-			print (info);
-			yield return new WaitForSeconds (info);
+			float animLength = anim.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).length;
+			print (animLength);
+			yield return new WaitForSeconds (animLength);
 			Destroy (anim);
 		}
 	}
