@@ -47,7 +47,7 @@ namespace NodeWork
         public Button BtnAllin;
         public Button BtnAllinShow;
 
-        private Coroutine Animations;
+        private Coroutine TurnTimer;
         private Coroutine CardDistribution;
         public List<Coroutine> TurnAniamtionList;
 
@@ -419,9 +419,9 @@ namespace NodeWork
             MySeat = rootobjects.myPosition;
             GamePlayersUI5[0].CardResetPos();
             EmojiManagment.Instance.SetEmojis(MySeat);
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
             UserAmount = rootobjects.users[MySeat].chips;
             UserAmountText.transform.parent.gameObject.SetActive(true);
@@ -1016,9 +1016,9 @@ namespace NodeWork
 
         void OnyouPacked(SocketIOEvent obj)
         {
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
             OtherTurnPanel.SetActive(false);
             Debug.Log("OnyouPacked " + obj.data.ToString());
@@ -1044,9 +1044,9 @@ namespace NodeWork
             TglShowMycards.gameObject.SetActive(false);
             GameIsStarted = false;
             AllInPanel.SetActive(false);
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
             for (int i = 0; i < GamePlayersUI.Count; i++)
             {
@@ -1389,7 +1389,7 @@ namespace NodeWork
 
             TglShowMycards.gameObject.SetActive(false);
             OffAllToggles();
-            StopCoroutine(Animations);
+            StopCoroutine(TurnTimer);
             Invoke("DisableStandup", 1.5f);
             if (SeatOutCount >= 3)
             {
@@ -1584,11 +1584,11 @@ namespace NodeWork
             int position = int.Parse(obj.data.GetField("position").ToString());
 
             CurrentTurn = position;
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
-            Animations = StartCoroutine(MyTurnTimer(15, GamePlayersUI[position].TurnImage));
+            TurnTimer = StartCoroutine(MyTurnTimer(15, GamePlayersUI[position].TurnImage));
 
             if (!IamInGame || IamSeatOut || rootobjects.users[MySeat].sitout)
             {
@@ -1753,9 +1753,9 @@ namespace NodeWork
                 TglAutoBlind.isOn = false;
                 TglAutoShow.isOn = false;
             }
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
 
             if (chipsToTable > 0)
@@ -1884,7 +1884,7 @@ namespace NodeWork
         void OnsideShowRequest(SocketIOEvent obj)
         {
 
-            StopCoroutine(Animations);
+            StopCoroutine(TurnTimer);
             SoundManager.Instance.TimerSoundoff();
 
             sideshowsender = int.Parse(obj.data.GetField("sender").ToString());
@@ -2483,9 +2483,9 @@ namespace NodeWork
             {
                 return;
             }
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
             Debug.Log("SeatPos:- " + SeatPos);
             SoundManager.Instance.PlayTapSound();
@@ -2524,7 +2524,7 @@ namespace NodeWork
             OutOfAmountUI.transform.localScale = Vector3.zero;
             TimeOutQuit = 0;
             ISMyTurn = false;
-            StopCoroutine(Animations);
+            StopCoroutine(TurnTimer);
             SeenButton.gameObject.SetActive(false);
             for (int i = 0; i < 3; i++)
             {
@@ -2546,7 +2546,7 @@ namespace NodeWork
             SoundManager.Instance.Pack();
             GamePlayersUI[MySeat].TimeOut();
             ISMyTurn = false;
-            StopCoroutine(Animations);
+            StopCoroutine(TurnTimer);
             SeenButton.gameObject.SetActive(false);
             for (int i = 0; i < 3; i++)
             {
@@ -2769,7 +2769,7 @@ namespace NodeWork
             SoundManager.Instance.TimerSoundoff();
             TimeOutQuit = 0;
             ISMyTurn = false;
-            StopCoroutine(Animations);
+            StopCoroutine(TurnTimer);
             Dictionary<string, string> data = new Dictionary<string, string>();
             data["moveAmount"] = MoveAmount.ToString();
             data["position"] = MySeat.ToString();
@@ -2800,7 +2800,7 @@ namespace NodeWork
         {
             SoundManager.Instance.TimerSoundoff();
             TimeOutQuit = 0;
-            StopCoroutine(Animations);
+            StopCoroutine(TurnTimer);
             MyBlindTurnCounter++;
             ISMyTurn = false;
             Dictionary<string, string> data = new Dictionary<string, string>();
@@ -2830,7 +2830,7 @@ namespace NodeWork
         {
             SoundManager.Instance.TimerSoundoff();
             SideShowEnabled = true;
-            StopCoroutine(Animations);
+            StopCoroutine(TurnTimer);
             TimeOutQuit = 0;
             ISMyTurn = false;
             PotAmount += MoveAmount;
@@ -2935,7 +2935,7 @@ namespace NodeWork
             data["position"] = MySeat.ToString();
             socketIO.Emit("show", new JSONObject(data));
             ISMyTurn = false;
-            StopCoroutine(Animations);
+            StopCoroutine(TurnTimer);
             SoundManager.Instance.TimerSoundoff();
             PotAmount += MoveAmount;
             StartCoroutine(BattingAniamtion(MySeat, MoveAmount));
@@ -3360,11 +3360,11 @@ namespace NodeWork
             }
             if (rootobjects.users[FirstcardHolder].state != "pack" && CurrentTurn == FirstcardHolder)
             {
-                if (Animations != null)
+                if (TurnTimer != null)
                 {
-                    StopCoroutine(Animations);
+                    StopCoroutine(TurnTimer);
                 }
-                Animations = StartCoroutine(MyTurnTimer(15, GamePlayersUI[FirstcardHolder].TurnImage));
+                TurnTimer = StartCoroutine(MyTurnTimer(15, GamePlayersUI[FirstcardHolder].TurnImage));
             }
 
 
@@ -3569,9 +3569,9 @@ namespace NodeWork
                     TimeOutQuit = 0;
                 }
             }
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
         }
 
@@ -3727,9 +3727,9 @@ namespace NodeWork
             OBTATIAHud.Instance.ShowHud();
             GameIsStarted = false;
             ISJoined = false;
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
             SoundManager.Instance.TimerSoundoff();
             SoundManager.Instance.CardGiveOff();
@@ -3999,9 +3999,9 @@ namespace NodeWork
 
         IEnumerator StandupProcess()
         {
-            if (Animations != null)
+            if (TurnTimer != null)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
             }
             StartCoroutine("UIStandupReset");
             yield return new WaitForSeconds(1.5f);
@@ -4027,13 +4027,13 @@ namespace NodeWork
             SideMenubar.gameObject.SetActive(false);
             if (ISMyTurn)
             {
-                StopCoroutine(Animations);
+                StopCoroutine(TurnTimer);
                 UserFrontCard.SetActive(false);
                 ISMyTurn = false;
                 SoundManager.Instance.TimerSoundoff();
-                if (Animations != null)
+                if (TurnTimer != null)
                 {
-                    StopCoroutine(Animations);
+                    StopCoroutine(TurnTimer);
                 }
             }
             ISMyTurn = false;
