@@ -814,9 +814,9 @@ namespace NodeWork
             Debug.Log("OngameStartSoon" + obj.data.ToString());
             OBTATIAHud.Instance.HudHide();
             Info.text += ("OngameStartSoon-----");
-            bool s = bool.Parse(JsonToString(obj.data.GetField("started").ToString(), "\""));
+            bool started = bool.Parse(JsonToString(obj.data.GetField("started").ToString(), "\""));
 
-            if (s)
+            if (started)
             {
                 PotAmount = int.Parse(JsonToString(obj.data.GetField("potCurrent").ToString(), "\""));
                 PotAmountText.text = PotAmount.ConvertToIndian();
@@ -1074,19 +1074,19 @@ namespace NodeWork
                     }
                     history.Add(RoundWinners.hand_ranks);
 
-                    MYCARDS mydummy = new MYCARDS();
+                    MYCARDS myHand = new MYCARDS();
 
-                    mydummy.card0 = rootobjects.users[MySeat].cards[0];
-                    mydummy.card1 = rootobjects.users[MySeat].cards[1];
-                    mydummy.card2 = rootobjects.users[MySeat].cards[2];
-                    mydummy.HandType = rootobjects.subType;
+                    myHand.card0 = rootobjects.users[MySeat].cards[0];
+                    myHand.card1 = rootobjects.users[MySeat].cards[1];
+                    myHand.card2 = rootobjects.users[MySeat].cards[2];
+                    myHand.HandType = rootobjects.subType;
 
                     if (rootobjects.hukam.Count > 0 && CurrentTableType == TABLETYPE.joker)
                     {
-                        mydummy.JokerCard = rootobjects.hukam[0];
+                        myHand.JokerCard = rootobjects.hukam[0];
                     }
 
-                    mycards.Add(mydummy);
+                    mycards.Add(myHand);
 
                 }
 
@@ -1146,9 +1146,9 @@ namespace NodeWork
                     {
                         winType = " " + "with Trail".TranslateifAvailable();
                     }
-                    int k = RoundWinners.winners[i].position;
-                    WinUsers = WinUsers + ((rootobjects.users[k].name).ToString() + " " + "won the game".TranslateifAvailable() + winType + ", ");
-                    rootobjects.users[k].totalBusiness += RoundWinners.winners[i].animation_amount;
+                    int position = RoundWinners.winners[i].position;
+                    WinUsers = WinUsers + ((rootobjects.users[position].name).ToString() + " " + "won the game".TranslateifAvailable() + winType + ", ");
+                    rootobjects.users[position].totalBusiness += RoundWinners.winners[i].animation_amount;
                 }
 
                 WinUsers = WinUsers.Remove(WinUsers.Length - 2);
@@ -1157,7 +1157,7 @@ namespace NodeWork
             }
             else
             {
-                int k = RoundWinners.winners[0].position;
+                int position = RoundWinners.winners[0].position;
                 winBy = RoundWinners.winners[0].winBy;
                 string winType = string.Empty;
                 if (winBy == 0)
@@ -1193,15 +1193,15 @@ namespace NodeWork
                     winType = " " + "with trail".TranslateifAvailable() + " ";
                 }
 
-                if (k == MySeat)
+                if (position == MySeat)
                 {
                     GameInfotext.gameObject.GetComponentInChildren<Text>().text = " " + "You won the game".TranslateifAvailable() + winType;
                 }
                 else
                 {
-                    GameInfotext.gameObject.GetComponentInChildren<Text>().text = rootobjects.users[k].name + " " + "won the game".TranslateifAvailable() + winType;
+                    GameInfotext.gameObject.GetComponentInChildren<Text>().text = rootobjects.users[position].name + " " + "won the game".TranslateifAvailable() + winType;
                 }
-                rootobjects.users[k].totalBusiness += RoundWinners.winners[0].animation_amount;
+                rootobjects.users[position].totalBusiness += RoundWinners.winners[0].animation_amount;
             }
             if (RoundWinners.winners.Count == 1 && winBy == 0)
             {
@@ -1760,7 +1760,7 @@ namespace NodeWork
 
             if (chipsToTable > 0)
             {
-                string s = string.Empty;
+                string moveText = string.Empty;
                 StartCoroutine(BattingAniamtion(position, chipsToTable));
                 rootobjects.users[position].chips -= chipsToTable;
                 GamePlayersUI[position].AmountText.text = rootobjects.users[position].chips.ConvertToIndian();
@@ -1774,22 +1774,22 @@ namespace NodeWork
                     }
                     if (mymove == "blind")
                     {
-                        s = rootobjects.users[position].name + " played" + doublestring + "blind of " + (chipsToTable).ConvertToIndian();
+                        moveText = rootobjects.users[position].name + " played" + doublestring + "blind of " + (chipsToTable).ConvertToIndian();
                         GamePlayersUI[position].Blind(chipsToTable);
                     }
                     else
                     {
-                        s = rootobjects.users[position].name + " played" + doublestring + "chaal of " + (chipsToTable).ConvertToIndian();
+                        moveText = rootobjects.users[position].name + " played" + doublestring + "chaal of " + (chipsToTable).ConvertToIndian();
                         GamePlayersUI[position].Chal(chipsToTable);
                     }
                 }
                 else
                 {
-                    s = rootobjects.users[position].name + " asked for show";
+                    moveText = rootobjects.users[position].name + " asked for show";
                     GamePlayersUI[position].Show(chipsToTable);
                 }
                 GameInfotext.SetActive(true);
-                GameInfotext.GetComponentInChildren<Text>().text = s;
+                GameInfotext.GetComponentInChildren<Text>().text = moveText;
             }
         }
 
@@ -1924,7 +1924,7 @@ namespace NodeWork
                 StopCoroutine("SideShowTimeOut");
             }
             Debug.Log("Side Show result " + obj.data.ToString());
-            int k = int.Parse(JsonToString(obj.data.GetField("position").ToString(), "\""));
+            int position = int.Parse(JsonToString(obj.data.GetField("position").ToString(), "\""));
             int resp = int.Parse(JsonToString(obj.data.GetField("response").ToString(), "\""));
             if (resp == 1)
             {
@@ -1934,8 +1934,8 @@ namespace NodeWork
                     GamePlayersUI[sideshowsender].CardResetPos();
                     for (int j = 0; j < 3; j++)
                     {
-                        int l = rootobjects.users[sideshowsender].cards[j];
-                        GamePlayersUI[sideshowsender].VisibalCards[j].sprite = UICards[l];
+                        int card = rootobjects.users[sideshowsender].cards[j];
+                        GamePlayersUI[sideshowsender].VisibalCards[j].sprite = UICards[card];
                         GamePlayersUI[sideshowsender].VisibalCards[j].gameObject.SetActive(true);
                     }
                     GamePlayersUI[sideshowsender].VisbalCardParent.transform.DOScale(Vector3.one, 0.5f);
@@ -1945,15 +1945,15 @@ namespace NodeWork
                     GamePlayersUI[sideshowreceiver].CardResetPos();
                     for (int j = 0; j < 3; j++)
                     {
-                        int l = rootobjects.users[sideshowreceiver].cards[j];
-                        GamePlayersUI[sideshowreceiver].VisibalCards[j].sprite = UICards[l];
+                        int card = rootobjects.users[sideshowreceiver].cards[j];
+                        GamePlayersUI[sideshowreceiver].VisibalCards[j].sprite = UICards[card];
                         GamePlayersUI[sideshowreceiver].VisibalCards[j].gameObject.SetActive(true);
                     }
                     GamePlayersUI[sideshowreceiver].VisbalCardParent.transform.DOScale(Vector3.one, 0.5f);
                 }
                 if (SideShowEnabled)
                 {
-                    if (k == MySeat)
+                    if (position == MySeat)
                     {
                         GameInfotext.GetComponentInChildren<Text>().text = "You won the sideshow";
                     }
@@ -1965,19 +1965,19 @@ namespace NodeWork
                 }
                 else
                 {
-                    GameInfotext.GetComponentInChildren<Text>().text = rootobjects.users[k].name + " won the sideshow";
+                    GameInfotext.GetComponentInChildren<Text>().text = rootobjects.users[position].name + " won the sideshow";
                 }
-                GamePlayersUI[k].SideShowWin.gameObject.SetActive(true);
-                LateOnOff(GamePlayersUI[k].SideShowWin.gameObject, 3, false);
+                GamePlayersUI[position].SideShowWin.gameObject.SetActive(true);
+                LateOnOff(GamePlayersUI[position].SideShowWin.gameObject, 3, false);
 
             }
-            else if (k == -1)
+            else if (position == -1)
             {
                 GameInfotext.GetComponentInChildren<Text>().text = " Sideshow canceled";
             }
             else
             {
-                GameInfotext.GetComponentInChildren<Text>().text = rootobjects.users[k].name + " rejected the sideshow";
+                GameInfotext.GetComponentInChildren<Text>().text = rootobjects.users[position].name + " rejected the sideshow";
             }
             SideShowEnabled = false;
             GameInfotext.SetActive(true);
@@ -2033,9 +2033,9 @@ namespace NodeWork
             }
             else if (messagetype == "voice")
             {
-                string s = JsonToString(obj.data.GetField("message").ToString(), "\"");
-                Debug.Log("Voice message Recived " + s);
-                StartCoroutine(PlayVoiceMessage(s, position));
+                string voiceUrl = JsonToString(obj.data.GetField("message").ToString(), "\"");
+                Debug.Log("Voice message Recived " + voiceUrl);
+                StartCoroutine(PlayVoiceMessage(voiceUrl, position));
             }
         }
 
@@ -2782,12 +2782,12 @@ namespace NodeWork
 
             GamePlayersUI[MySeat].AmountText.text = rootobjects.users[MySeat].chips.ToString();
             GameInfotext.SetActive(true);
-            string s = " ";
+            string doublestring = " ";
             if (MeDoubleBat)
             {
-                s = " double ";
+                doublestring = " double ";
             }
-            GameInfotext.GetComponentInChildren<Text>().text = "You played" + s + "chaal of " + MoveAmount.ToString();
+            GameInfotext.GetComponentInChildren<Text>().text = "You played" + doublestring + "chaal of " + MoveAmount.ToString();
             GameInfotext.SetActive(true);
 
             GamePlayersUI[MySeat].Chal(MoveAmount);
@@ -2814,12 +2814,12 @@ namespace NodeWork
             rootobjects.users[MySeat].chips -= MoveAmount;
             GamePlayersUI[MySeat].AmountText.text = rootobjects.users[MySeat].chips.ToString();
             GameInfotext.SetActive(true);
-            string s = " ";
+            string doublestring = " ";
             if (MeDoubleBat)
             {
-                s = " double ";
+                doublestring = " double ";
             }
-            GameInfotext.GetComponentInChildren<Text>().text = "You played" + s + "blind of " + MoveAmount.ToString();
+            GameInfotext.GetComponentInChildren<Text>().text = "You played" + doublestring + "blind of " + MoveAmount.ToString();
             GamePlayersUI[MySeat].Blind(MoveAmount);
             UserAmount -= MoveAmount;
             UserAmountText.text = UserAmount.ConvertToIndian();
@@ -3534,13 +3534,13 @@ namespace NodeWork
                 yield return new WaitForSeconds(1.5f);
             }
             seconds = rootobjects.actiontime;
-            float elaspsedtime = 0;
-            while (elaspsedtime <= seconds)
+            float elapsedTime = 0;
+            while (elapsedTime <= seconds)
             {
 
-                img.fillAmount = (float)(elaspsedtime / seconds);
-                elaspsedtime += Time.deltaTime;
-                if ((seconds - elaspsedtime) <= 5)
+                img.fillAmount = (float)(elapsedTime / seconds);
+                elapsedTime += Time.deltaTime;
+                if ((seconds - elapsedTime) <= 5)
                 {
                     img.color = TimerEndColor;
                 }
@@ -3548,7 +3548,7 @@ namespace NodeWork
                 {
                     img.color = TimerNormalColor;
                 }
-                if (ISMyTurn && ((seconds - elaspsedtime) <= 10) && SoundManager.Instance.ADSExtra.isPlaying == false && IamInGame)
+                if (ISMyTurn && ((seconds - elapsedTime) <= 10) && SoundManager.Instance.ADSExtra.isPlaying == false && IamInGame)
                 {
                     SoundManager.Instance.TimerSoundOn();
                 }
@@ -3667,9 +3667,9 @@ namespace NodeWork
             yield return null;
         }
 
-        string JsonToString(string target, string s = "\"")
+        string JsonToString(string target, string separator = "\"")
         {
-            string[] tokens = Regex.Split(target, s);
+            string[] tokens = Regex.Split(target, separator);
             return tokens[1];
         }
         IEnumerator LoadImageToSprite(RawImage img, string url, int id = 0)
@@ -3874,8 +3874,8 @@ namespace NodeWork
                 }
                 else
                 {
-                    float d = (float)rootobjects.users[playerid].blind_move / ((float)rootobjects.users[playerid].blind_move + (float)rootobjects.users[playerid].seen_move) * 100;
-                    txtBlindPer.text = d.ToString("n2") + "%";
+                    float blindPercent = (float)rootobjects.users[playerid].blind_move / ((float)rootobjects.users[playerid].blind_move + (float)rootobjects.users[playerid].seen_move) * 100;
+                    txtBlindPer.text = blindPercent.ToString("n2") + "%";
                 }
 
 
@@ -4130,14 +4130,14 @@ namespace NodeWork
                 {
                     for (int i = 0; i < data.message_data.Count; i++)
                     {
-                        GameObject dummy = Instantiate(Messagebox);
-                        dummy.transform.SetParent(MessageboxParent);
-                        dummy.transform.SetAsLastSibling();
-                        dummy.transform.localScale = Vector3.one;
-                        dummy.SetActive(true);
-                        dummy.transform.GetComponentInChildren<Text>().text = data.message_data[i];
-                        string s = data.message_data[i];
-                        dummy.GetComponent<Button>().onClick.AddListener(() => Action_SendMessage(s));
+                        GameObject messageButton = Instantiate(Messagebox);
+                        messageButton.transform.SetParent(MessageboxParent);
+                        messageButton.transform.SetAsLastSibling();
+                        messageButton.transform.localScale = Vector3.one;
+                        messageButton.SetActive(true);
+                        messageButton.transform.GetComponentInChildren<Text>().text = data.message_data[i];
+                        string message = data.message_data[i];
+                        messageButton.GetComponent<Button>().onClick.AddListener(() => Action_SendMessage(message));
                     }
                 }
             }
@@ -4230,21 +4230,21 @@ namespace NodeWork
         {
             if (sender == "you")
             {
-                GameObject dummy = Instantiate(ChatMyPrefab);
-                dummy.transform.SetParent(MessageHisParent.transform);
-                dummy.transform.localScale = Vector3.one;
-                dummy.SetActive(true);
-                dummy.GetComponentInChildren<Text>().text = msg;
+                GameObject chatRow = Instantiate(ChatMyPrefab);
+                chatRow.transform.SetParent(MessageHisParent.transform);
+                chatRow.transform.localScale = Vector3.one;
+                chatRow.SetActive(true);
+                chatRow.GetComponentInChildren<Text>().text = msg;
             }
             else
             {
-                GameObject dummy = Instantiate(ChatOtherPrefab);
-                dummy.transform.SetParent(MessageHisParent.transform);
-                dummy.transform.localScale = Vector3.one;
-                dummy.SetActive(true);
-                ChatComponent dummmychat = dummy.GetComponent<ChatComponent>();
-                dummmychat.txtname.text = sender;
-                dummmychat.txtmsg.text = msg;
+                GameObject chatRow = Instantiate(ChatOtherPrefab);
+                chatRow.transform.SetParent(MessageHisParent.transform);
+                chatRow.transform.localScale = Vector3.one;
+                chatRow.SetActive(true);
+                ChatComponent chat = chatRow.GetComponent<ChatComponent>();
+                chat.txtname.text = sender;
+                chat.txtmsg.text = msg;
             }
         }
 
@@ -4573,7 +4573,7 @@ namespace NodeWork
             myhands.Cards[1].sprite = UICards[mycards[id].card1];
             myhands.Cards[2].sprite = UICards[mycards[id].card2];
             Debug.Log("History " + id);
-            int MWinB = history[id][0].winBy;
+            int roundWinBy = history[id][0].winBy;
             int i = 0;
             for (; i < history[id].Count; i++)
             {
@@ -4611,7 +4611,7 @@ namespace NodeWork
                     }
                     handDetailList[i].txtPlayerName.text = history[id][i].name.ToString();
                 }
-                if (history[id][i].show && MWinB != 0)
+                if (history[id][i].show && roundWinBy != 0)
                 {
                     handDetailList[i].Cards[0].sprite = UICards[history[id][i].cards[0]];
                     handDetailList[i].Cards[1].sprite = UICards[history[id][i].cards[1]];
@@ -4829,40 +4829,40 @@ namespace NodeWork
 
         private string GetWinType(int winid)
         {
-            string s = string.Empty;
+            string winType = string.Empty;
             if (winid == 0)
             {
-                s = "other player pack";
+                winType = "other player pack";
             }
             else if (winid == 1 && CurrentTableType != TABLETYPE.muflis)
             {
-                s = "High Card";
+                winType = "High Card";
             }
             else if (winid == 1 && CurrentTableType == TABLETYPE.muflis)
             {
-                s = "Low Card";
+                winType = "Low Card";
             }
             else if (winid == 2)
             {
-                s = "Pair";
+                winType = "Pair";
             }
             else if (winid == 3)
             {
-                s = "Color";
+                winType = "Color";
             }
             else if (winid == 4)
             {
-                s = "Sequence";
+                winType = "Sequence";
             }
             else if (winid == 5)
             {
-                s = "Pure Sequence";
+                winType = "Pure Sequence";
             }
             else if (winid == 6)
             {
-                s = "Trail";
+                winType = "Trail";
             }
-            return s;
+            return winType;
         }
 
         #region DeckChange
@@ -4904,14 +4904,14 @@ namespace NodeWork
             Dictionary<string, string> data = new Dictionary<string, string>();
             data["token"] = GameConstant.AUTH_KEY;
             data["myId"] = rootobjects.users[MySeat].data_id;
-            int dm = GetRandoms.GetRandomExpact(0, 5, rootobjects.deckIcon);
-            data["deck"] = (dm).ToString();
+            int deck = GetRandoms.GetRandomExpact(0, 5, rootobjects.deckIcon);
+            data["deck"] = (deck).ToString();
             socketIO.Emit("change_deck", new JSONObject(data));
             LeftJointext.GetComponentInChildren<Text>().text = "You have changed Deck";
             LeftJointext.SetActive(true);
             LateOnOff(LeftJointext, 4, false);
 
-            StartCoroutine(Deck_change_Anim(dm));
+            StartCoroutine(Deck_change_Anim(deck));
         }
         #endregion
 
