@@ -3069,7 +3069,7 @@ namespace NodeWork
                 Dictionary<string, string> data = new Dictionary<string, string>();
                 data["token"] = GameConstant.AUTH_KEY;
                 data["room"] = rootobjects.room;
-                data["amount"] = inpBuyin.text.ToString();
+                data["amount"] = inpBuyin.text;
                 socketIO.Emit("reloadRequest", new JSONObject(data));
                 OBTATIAHud.Instance.ShowHud("Please Wait, top up chips");
             }
@@ -3538,7 +3538,7 @@ namespace NodeWork
             while (elapsedTime <= seconds)
             {
 
-                img.fillAmount = (float)(elapsedTime / seconds);
+                img.fillAmount = elapsedTime / seconds;
                 elapsedTime += Time.deltaTime;
                 if ((seconds - elapsedTime) <= 5)
                 {
