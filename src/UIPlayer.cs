@@ -107,11 +107,11 @@ public class UIPlayer : MonoBehaviour
 
         for(int i = 0; i < Cards.Count; i++)
         {
-            TransformX trnasformx = new TransformX();
-            trnasformx.Pos = CardStrtPos.position;
-            trnasformx.Rot = CardStrtPos.eulerAngles;
-            trnasformx.Scale = CardStrtPos.localScale;
-            StartTrans.Add(trnasformx);
+            TransformX startTransform = new TransformX();
+            startTransform.Pos = CardStrtPos.position;
+            startTransform.Rot = CardStrtPos.eulerAngles;
+            startTransform.Scale = CardStrtPos.localScale;
+            StartTrans.Add(startTransform);
         }
     }
 
