@@ -32,27 +32,24 @@ public static class GameConstans
     {
         if (UnityEngine.PlayerPrefs.HasKey("PlayDate"))
         {
-            string str = UnityEngine.PlayerPrefs.GetString("PlayDate", null);
+            string lastDayText = UnityEngine.PlayerPrefs.GetString("PlayDate", null);
             // The date is written and parsed as text with the current culture, so both must use
             // the same format.
-            DateTime time = Convert.ToDateTime(str);
+            DateTime lastDay = Convert.ToDateTime(lastDayText);
             DateTime now = DateTime.Now;
-            UnityEngine.Debug.Log("LastDay: " + time);
+            UnityEngine.Debug.Log("LastDay: " + lastDay);
             UnityEngine.Debug.Log("CurrDay: " + now);
-            TimeSpan span = now.Subtract(time);
+            TimeSpan span = now.Subtract(lastDay);
             if (span.Days >= 1)
             {
                 UnityEngine.Debug.Log("New Reward!");
-                string str2 = Convert.ToString(now);
-                UnityEngine.PlayerPrefs.SetString("PlayDate", str2);
+                UnityEngine.PlayerPrefs.SetString("PlayDate", Convert.ToString(now));
                 UnityEngine.PlayerPrefs.Save();
                 return true;
             }
             return false;
         }
-        DateTime time3 = DateTime.Now;
-        string str3 = Convert.ToString(time3);
-        UnityEngine.PlayerPrefs.SetString("PlayDate", str3);
+        UnityEngine.PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now));
         UnityEngine.PlayerPrefs.Save();
         return true;
     }
