@@ -57,14 +57,14 @@ public class GameManager : MonoBehaviour
     /// Set only once the opening deal finishes and during dealer draws; OnGUI uses it to enable Hit
     /// and Stand.
     /// </summary>
-    private bool IsButtonIncrestion = false;
+    private bool IsHitStandEnabled = false;
     public GameObject Animcard;
     public float wight, hight;
-    private float hum;
+    private float humcount;
     private bool humactive;
-    private float comx;
+    private float comcount;
     private bool comactive;
-    private bool IsActive = true;
+    private bool IsFirstComCard = true;
 
     private bool IsWaitcardplayer;
     public bool IsWaitcardcom;
@@ -106,7 +106,7 @@ public class GameManager : MonoBehaviour
     {
         if (gameStarted)
         {
-            if (IsButtonIncrestion)
+            if (IsHitStandEnabled)
             {
                 hitButton.interactable = true;
                 standButton.interactable = true;
@@ -156,18 +156,18 @@ public class GameManager : MonoBehaviour
     private IEnumerator AnimationCard()
     {
         yield return new WaitForSeconds(0.3f);
-        var a = Instantiate(cardPrefab, Animcard.transform.position, Quaternion.identity);
-        a.GetComponent<RectTransform>().sizeDelta = new Vector2(140, 190);
-        a.transform.SetParent(playerdummyholder);
-        a.GetComponent<RectTransform>().DOLocalMove(new Vector3(x, 0, 0), 0.5f)
+        var movingCard = Instantiate(cardPrefab, Animcard.transform.position, Quaternion.identity);
+        movingCard.GetComponent<RectTransform>().sizeDelta = new Vector2(140, 190);
+        movingCard.transform.SetParent(playerdummyholder);
+        movingCard.GetComponent<RectTransform>().DOLocalMove(new Vector3(x, 0, 0), 0.5f)
             .OnComplete(() =>
             {
                 HitHumanCard();
-                Destroy(a);
-                // hum counts human cards dealt by the opening animation; after two,
+                Destroy(movingCard);
+                // humcount counts human cards dealt by the opening animation; after two,
                 // HitHUmmancardAnimation accepts Hit presses.
-                hum += 1;
-                if (hum == 2)
+                humcount += 1;
+                if (humcount == 2)
                 {
                     humactive = true;
                 }
@@ -177,17 +177,17 @@ public class GameManager : MonoBehaviour
     private IEnumerator AnimationCardCom()
     {
         yield return new WaitForSeconds(0.3f);
-        var b = Instantiate(cardPrefab, Animcard.transform.position, Quaternion.identity);
-        b.GetComponent<RectTransform>().sizeDelta = new Vector2(140, 190);
-        b.transform.SetParent(computerdummyholder);
-        b.GetComponent<RectTransform>().DOLocalMove(new Vector3(xc, 0, 0), 0.5f)
+        var movingCard = Instantiate(cardPrefab, Animcard.transform.position, Quaternion.identity);
+        movingCard.GetComponent<RectTransform>().sizeDelta = new Vector2(140, 190);
+        movingCard.transform.SetParent(computerdummyholder);
+        movingCard.GetComponent<RectTransform>().DOLocalMove(new Vector3(xc, 0, 0), 0.5f)
             .OnComplete(() =>
             {
                 // Later human cards are placed 100 units right of the first one.
                 x = 100;
                 // The first dealer card goes through ComputerTurn, which draws it face up when the
                 // hand is 16 or less; the second is drawn face down.
-                if (comx == 0)
+                if (comcount == 0)
                 {
                     ComputerTurn();
 
@@ -197,22 +197,22 @@ public class GameManager : MonoBehaviour
                     HitComputerCard(false);
                 }
 
-                comx += 1;
-                Destroy(b);
-                // IsActive lets only the first dealer card trigger the second human card; it is
+                comcount += 1;
+                Destroy(movingCard);
+                // IsFirstComCard lets only the first dealer card trigger the second human card; it is
                 // cleared right after.
-                if (IsActive)
+                if (IsFirstComCard)
                 {
                     StartCoroutine("AnimationCard");
                     xc = 100;
                 }
-                IsActive = false;
+                IsFirstComCard = false;
                 // After two dealer cards the opening deal is done: comactive sends later human
                 // hits to the dealer path, and Hit and Stand become available.
-                if (comx == 2)
+                if (comcount == 2)
                 {
                     comactive = true;
-                    IsButtonIncrestion = true;
+                    IsHitStandEnabled = true;
                     Debug.Log("End Card Flip");
                 }
 
@@ -221,35 +221,35 @@ public class GameManager : MonoBehaviour
     private IEnumerator CardHummanAnimation()
     {
         // Hit and Stand are disabled until the dealer's reply card lands, so taps cannot overlap.
-        IsButtonIncrestion = false;
+        IsHitStandEnabled = false;
         // Each extra human card shifts a further 100 units right, so the third card sits at 200.
         x += 100;
         yield return new WaitForSeconds(0.3f);
-        var a = Instantiate(cardPrefab, Animcard.transform.position, Quaternion.identity);
-        a.GetComponent<RectTransform>().sizeDelta = new Vector2(140, 190);
-        a.transform.SetParent(playerdummyholder);
-        a.GetComponent<RectTransform>().DOLocalMove(new Vector3(x, 0, 0), 0.5f)
+        var movingCard = Instantiate(cardPrefab, Animcard.transform.position, Quaternion.identity);
+        movingCard.GetComponent<RectTransform>().sizeDelta = new Vector2(140, 190);
+        movingCard.transform.SetParent(playerdummyholder);
+        movingCard.GetComponent<RectTransform>().DOLocalMove(new Vector3(x, 0, 0), 0.5f)
             .OnComplete(() =>
             {
                 HitHumanCard();
-                Destroy(a);
+                Destroy(movingCard);
             });
     }
     private IEnumerator CardComputerAnimation()
     {
         xc += 100;
         yield return new WaitForSeconds(0.3f);
-        var b = Instantiate(cardPrefab, Animcard.transform.position, Quaternion.identity);
-        b.GetComponent<RectTransform>().sizeDelta = new Vector2(140, 190);
-        b.transform.SetParent(computerdummyholder);
-        b.GetComponent<RectTransform>().DOLocalMove(new Vector3(xc, 0, 0), 0.5f)
+        var movingCard = Instantiate(cardPrefab, Animcard.transform.position, Quaternion.identity);
+        movingCard.GetComponent<RectTransform>().sizeDelta = new Vector2(140, 190);
+        movingCard.transform.SetParent(computerdummyholder);
+        movingCard.GetComponent<RectTransform>().DOLocalMove(new Vector3(xc, 0, 0), 0.5f)
             .OnComplete(() =>
             {
                 // ComputerTurn applies the dealer rule to the dealer's current hand: it draws at 16
                 // or less and stands from 17.
-                IsButtonIncrestion = true;
+                IsHitStandEnabled = true;
                 ComputerTurn();
-                Destroy(b);
+                Destroy(movingCard);
             });
     }
 
@@ -345,11 +345,11 @@ public class GameManager : MonoBehaviour
         {
             humanHandValue = 0;
             int aces = 0;
-            foreach (Card card1 in humanCards)
+            foreach (Card handCard in humanCards)
             {
-                if (!card1.isAce)
+                if (!handCard.isAce)
                 {
-                    humanHandValue += card1.value;
+                    humanHandValue += handCard.value;
                 }
                 else
                 {
