@@ -73,16 +73,16 @@ public class GoldManager : MonoBehaviour
         // every GUI event.
         if (GameManager.gameStarted)
         {
-            foreach (Button bet in betButtons)
+            foreach (Button betButton in betButtons)
             {
-                bet.interactable = false;
+                betButton.interactable = false;
             }
         }
         if (!GameManager.gameStarted)
         {
-            foreach (Button bet in betButtons)
+            foreach (Button betButton in betButtons)
             {
-                bet.interactable = true;
+                betButton.interactable = true;
             }
         }
     }
