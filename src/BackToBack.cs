@@ -17,7 +17,6 @@ public class BackToBack : MonoBehaviour
     public int windowHeight = 200;
     void Start()
     {
-        int soundon1 = PlayerPrefs.GetInt("SoundOn");
         if (!SoundManager.Sounds)
         {
             audiox.volume = 0;
