@@ -269,23 +269,22 @@ public static class ExtensionMethods
     /// </summary>
     public static string ConvertToIndian(this int amount)
     {
-        var num = amount.ToString();
+        var digits = amount.ToString();
         if (amount < 0)
         {
-            num= num.Substring(1);
+            digits= digits.Substring(1);
         }
-        var digitCount = num.Length;
+        var digitCount = digits.Length;
         var formattedNumber = string.Empty;
-        var work = num;
-        if (num.Length <= 4)
+        if (digits.Length <= 4)
         {
             if (amount < 0)
             {
-                return "-" + num;
+                return "-" + digits;
               }   
             else
             {
-                return num;
+                return digits;
             }
         }
             
@@ -309,10 +308,10 @@ public static class ExtensionMethods
                 }
             }
 
-            formattedNumber += work[i];
+            formattedNumber += digits[i];
         }
 
-        formattedNumber += "," + work[i] + work[i + 1] + work[i + 2];
+        formattedNumber += "," + digits[i] + digits[i + 1] + digits[i + 2];
         if (amount < 0)
         {
             return "-" + formattedNumber;
@@ -327,23 +326,22 @@ public static class ExtensionMethods
     public static string ConvertToIndian(this float amount)
     {
         var n = (int)amount;
-        var num = n.ToString();
+        var digits = n.ToString();
         if (n < 0)
         {
-            num = num.Substring(1);
+            digits = digits.Substring(1);
         }
-        var digitCount = num.Length;
+        var digitCount = digits.Length;
         var formattedNumber = string.Empty;
-        var work = num;
-        if (num.Length <= 4)
+        if (digits.Length <= 4)
         {
             if (n < 0)
             {
-                return "-" + num;
+                return "-" + digits;
             }
             else
             {
-                return num;
+                return digits;
             }
         }
 
@@ -365,10 +363,10 @@ public static class ExtensionMethods
                 }
             }
 
-            formattedNumber += work[i];
+            formattedNumber += digits[i];
         }
 
-        formattedNumber += "," + work[i] + work[i + 1] + work[i + 2];
+        formattedNumber += "," + digits[i] + digits[i + 1] + digits[i + 2];
         if (n < 0)
         {
             return "-" + formattedNumber;
