@@ -15,13 +15,13 @@ public class SaveLoad
     {
         // The hex text becomes an ASCII suffix on the path, so it must match the one LoadFile
         // builds.
-        byte[] val = SaveLoad.FromHex("2e62696e");
-        string value = Encoding.ASCII.GetString(val);
+        byte[] suffixBytes = SaveLoad.FromHex("2e62696e");
+        string suffix = Encoding.ASCII.GetString(suffixBytes);
         BinaryFormatter binaryFormatter = new BinaryFormatter();
-        FileStream fileStream = File.Open(Application.persistentDataPath + filename + value, FileMode.Create);
-        foreach (string seri in arg)
+        FileStream fileStream = File.Open(Application.persistentDataPath + filename + suffix, FileMode.Create);
+        foreach (string item in arg)
         {
-            binaryFormatter.Serialize(fileStream, seri);
+            binaryFormatter.Serialize(fileStream, item);
         }
         fileStream.Close();
     }
@@ -31,13 +31,13 @@ public class SaveLoad
     /// </summary>
     public static void LoadFile(string filename, string[] arg)
     {
-        byte[] val = SaveLoad.FromHex("2e62696e");
-        string value = Encoding.ASCII.GetString(val);
+        byte[] suffixBytes = SaveLoad.FromHex("2e62696e");
+        string suffix = Encoding.ASCII.GetString(suffixBytes);
         BinaryFormatter binaryFormatter = new BinaryFormatter();
         // Any type the formatter asks this binder to resolve is rejected, so only values needing
         // no binding can load.
         binaryFormatter.Binder = new StringOnlyBinder();
-        using FileStream fileStream = File.Open(Application.persistentDataPath + filename + value, FileMode.Open);
+        using FileStream fileStream = File.Open(Application.persistentDataPath + filename + suffix, FileMode.Open);
         for (int i = 0; i < arg.Length; i++)
         {
             arg[i] = (string)binaryFormatter.Deserialize(fileStream);
@@ -53,9 +53,9 @@ public class SaveLoad
     {
         BinaryFormatter binaryFormatter = new BinaryFormatter();
         FileStream fileStream = File.Open(Application.persistentDataPath + filename + ".bin", FileMode.Create);
-        foreach (object seri in arg)
+        foreach (object item in arg)
         {
-            binaryFormatter.Serialize(fileStream, seri);
+            binaryFormatter.Serialize(fileStream, item);
         }
         fileStream.Close();
     }
@@ -66,12 +66,12 @@ public class SaveLoad
     private static byte[] FromHex(string hex)
     {
         hex = hex.Replace("-", string.Empty);
-        byte[] array = new byte[hex.Length / 2];
-        for (int i = 0; i < array.Length; i++)
+        byte[] bytes = new byte[hex.Length / 2];
+        for (int i = 0; i < bytes.Length; i++)
         {
-            array[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
+            bytes[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
         }
-        return array;
+        return bytes;
     }
 
     private sealed class StringOnlyBinder : SerializationBinder
