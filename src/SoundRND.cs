@@ -43,17 +43,17 @@ public class SoundRND : MonoBehaviour {
     {
         Microphone.End(null);
 
-        float[] f = new float[RecAudio.samples * RecAudio.channels];
+        float[] samples = new float[RecAudio.samples * RecAudio.channels];
 
-        RecAudio.GetData(f,0);
+        RecAudio.GetData(samples,0);
 
-        NetworkSounds aa = new NetworkSounds();
+        NetworkSounds sounds = new NetworkSounds();
 
-        aa.samples = f;
+        sounds.samples = samples;
 
-        aa.channels = RecAudio.channels;
+        sounds.channels = RecAudio.channels;
 
-        PlayConvertad2(aa);
+        PlayConvertad2(sounds);
     }
 
 
