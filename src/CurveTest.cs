@@ -37,7 +37,7 @@ public class CurveTest : MonoBehaviour
 
         Curve.keys = ks.ToArray();
 
-        (Curve).CorrectTheCurve();
+        Curve.CorrectTheCurve();
         Debug.Log(Curve.length);
     }
 }

@@ -26,8 +26,7 @@ public class DateTest : MonoBehaviour
         // Input is seconds since the Unix epoch in UTC, returned in local time.
         DateTime unixStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         TimeSpan timeSpan = TimeSpan.FromSeconds(unixTime);
-        DateTime dt;
-       return dt = unixStart.Add(timeSpan).ToLocalTime();
+       return unixStart.Add(timeSpan).ToLocalTime();
     }
     
     /// <summary>

@@ -77,9 +77,9 @@ public class TestScript : MonoBehaviour
         reader.Close();
         s.Display();
     }
-    IEnumerator WaitForStart(float daily)
+    IEnumerator WaitForStart(float delay)
     {
-        yield return new WaitForSeconds(daily);
+        yield return new WaitForSeconds(delay);
         if (FortuneWheel.Instance != null)
         {
             FortuneWheel.Instance.StartSpin();
