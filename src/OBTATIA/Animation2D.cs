@@ -156,11 +156,11 @@ namespace OBTATIA
         {
             // Loads every TextAsset under Resources/OBTATIAData/AnimationData and unloads each
             // right after reading its text.
-            TextAsset[] stuff = Resources.LoadAll<TextAsset>("OBTATIAData/AnimationData");
-            for (int i = 0; i < stuff.Length; i++)
+            TextAsset[] animationData = Resources.LoadAll<TextAsset>("OBTATIAData/AnimationData");
+            for (int i = 0; i < animationData.Length; i++)
             {
-                string json = stuff[i].text;
-                Resources.UnloadAsset(stuff[i]);
+                string json = animationData[i].text;
+                Resources.UnloadAsset(animationData[i]);
             }
         }
 

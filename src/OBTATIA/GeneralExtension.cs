@@ -13,8 +13,8 @@ namespace OBTATIA
         /// </summary>
         public static String Base64Decode(String base64EncodedData)
         {
-            byte[] r = System.Convert.FromBase64String (base64EncodedData);
-            return System.Text.Encoding.UTF8.GetString (r);
+            byte[] bytes = System.Convert.FromBase64String (base64EncodedData);
+            return System.Text.Encoding.UTF8.GetString (bytes);
         }
 
         public static String Base64Encode(String plainText)
@@ -36,12 +36,12 @@ namespace OBTATIA
         /// </summary>
         public static void CorrectTheCurve (this AnimationCurve curve)
         {
-            Keyframe[] m_Keyfemes = curve.keys;
-            m_Keyfemes[0].value = 0;
-            m_Keyfemes[0].time = 0;
-            m_Keyfemes[(m_Keyfemes.Length - 1)].value = 1;
-            m_Keyfemes[(m_Keyfemes.Length - 1)].time = 1;
-            curve.keys = m_Keyfemes;
+            Keyframe[] keys = curve.keys;
+            keys[0].value = 0;
+            keys[0].time = 0;
+            keys[(keys.Length - 1)].value = 1;
+            keys[(keys.Length - 1)].time = 1;
+            curve.keys = keys;
         }
 
         /// <summary>
@@ -104,16 +104,12 @@ namespace OBTATIA
         /// </summary>
         public static byte[] GetASCIIBytes(this String str)
         {
-            byte[] returnArray;
-            returnArray = System.Text.Encoding.UTF8.GetBytes (str);
-            return returnArray;
+            return System.Text.Encoding.UTF8.GetBytes (str);
         }
 
         public static String GetASCIIString(this byte[] b)
         {
-            string returnString;
-            returnString = System.Text.Encoding.UTF8.GetString (b);
-            return returnString;
+            return System.Text.Encoding.UTF8.GetString (b);
         }
         #endregion
 

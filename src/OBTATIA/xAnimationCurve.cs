@@ -78,8 +78,7 @@ namespace OBTATIA
 
         public Keyframe ToKeyFrame()
         {
-            Keyframe k = new Keyframe(time, value, inTangent, outTangent);
-            return k;
+            return new Keyframe(time, value, inTangent, outTangent);
         }
 
     }

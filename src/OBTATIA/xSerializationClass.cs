@@ -53,9 +53,9 @@ namespace OBTATIA
                 // the end after Write.
                 stream.Position = 0;
                 formatter.Binder = new VersionDeserializationBinder();
-                T buffer = (T)formatter.Deserialize(stream);
+                T result = (T)formatter.Deserialize(stream);
                 stream.Close();
-                return buffer;
+                return result;
             }
         }
 
@@ -65,8 +65,7 @@ namespace OBTATIA
             // The stream wraps data directly, so nothing needs rewinding here.
             using (MemoryStream stream = new MemoryStream(data))
             {
-                T tmp = ProtoBuf.Serializer.Deserialize<T>(stream);
-                return tmp;
+                return ProtoBuf.Serializer.Deserialize<T>(stream);
             }
         }
 
