@@ -1,5 +1,5 @@
 // The player's scene table: per build index and name, which of the project's scripts the scene holds, the list sizes
-// the code's indices need where the loader's default (10) is wrong, and the few inspector values a job needs.
+// the code's indices need where the loader's default (10) is wrong, and the few inspector values a run needs.
 using System.Collections.Generic;
 using UnityEngine;
 
